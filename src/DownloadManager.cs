@@ -1,0 +1,56 @@
+using UnityEngine;
+using System.Collections;
+
+public class DownloadManager : MonoBehaviour
+{
+	public static DownloadManager instance;
+
+	static string Tag = "[DownloadManager] ";
+
+	// Use this for initialization
+	void Start ()
+	{
+		instance = this;
+	}
+
+	public void GetText (WWW request, System.Action<string> respond)
+	{
+		StartCoroutine (GetTextFromUrl (request, respond));
+	}
+
+	IEnumerator GetTextFromUrl (WWW request, System.Action<string> respond)
+	{
+		yield return null;
+
+		// Add a wait to allow the bytesDownloaded to update - WWW is really bad at this.
+		int bytesDownloaded = 0;
+		float waitTime = 5f;
+
+		using (request) {
+			while (!request.isDone && waitTime > 0f) {
+				waitTime -= Time.deltaTime;
+				if (bytesDownloaded < request.bytesDownloaded) {
+					waitTime = 5f;
+					bytesDownloaded = request.bytesDownloaded;
+				}
+				yield return new WaitForSeconds (0.1f);
+			}
+
+			if (waitTime < 0f) {
+				Error ("TimeOutError");
+				yield break;
+			}
+
+			if (string.IsNullOrEmpty (request.error)) {
+				respond (request.text);
+			} else {
+				Error (request.error);
+				yield break;
+			}
+		}
+	}
+
+	void Error (string msg)
+	{
+	}
+}

@@ -1,0 +1,164 @@
+using UnityEngine;
+
+public class StarterGift : MonoBehaviour {
+
+
+    int hardCurrencyWithoutVideoAd, hardCurrencyWithVideoAd, softCurrencyWithoutVideoAd, softCurrencyWithVideoAd,
+        weaponIDWithoutVideoAd, weaponIDWithVideoAd;
+    public TextMesh hardCurrencyWithoutVideoAdTextMesh, hardCurrencyWithVideoAdTextMesh, softCurrencyWithoutVideoAdTextMesh, softCurrencyWithVideoAdTextMesh;
+    public SpriteRenderer weaponIDWithoutVideoAdSpriteRenderer, weaponIDWithVideoAdSpriteRenderer;
+    bool watched = false;
+
+    public Transform[] AdNoadObjects;
+    Vector3[] positions = new Vector3[2];
+
+    void Start()
+    {
+        // Once claimed, the gift hides itself on every later load.
+        if (!Global.GetStarterPack)
+        {
+            Init();
+        }
+        else
+            gameObject.SetActive(false);
+    }
+
+
+    public void Init()
+    {
+
+        // positions holds two entries; more than two AdNoadObjects throws.
+        for (int i = 0; i < AdNoadObjects.Length; i++)
+        {
+            positions[i] = AdNoadObjects[i].position;
+        }
+
+        hardCurrencyWithoutVideoAd = StarterGiftData.GetHardAmount(false);
+        hardCurrencyWithVideoAd = StarterGiftData.GetHardAmount(true);
+        softCurrencyWithoutVideoAd = StarterGiftData.GetSoftAmount(false);
+        softCurrencyWithVideoAd = StarterGiftData.GetSoftAmount(true);
+        weaponIDWithoutVideoAd = StarterGiftData.GetWeaponId(false);
+        weaponIDWithVideoAd = StarterGiftData.GetWeaponId(true);
+        // Offline, or with kill switch value 2, the plain gift is granted at once without a
+        // choice.
+        if (Application.internetReachability == NetworkReachability.NotReachable || KillSwitchManager.starterGift == 2)
+        {
+            GetNow();
+        }
+        else
+        {
+
+            // Kill switch value 1 swaps the two option positions.
+            if (KillSwitchManager.starterGift == 1)
+            {
+                AdNoadObjects[0].position = positions[1];
+                AdNoadObjects[1].position = positions[0];
+            }
+            hardCurrencyWithoutVideoAdTextMesh.text = hardCurrencyWithoutVideoAd.ToString();
+            hardCurrencyWithVideoAdTextMesh.text = hardCurrencyWithVideoAd.ToString();
+            softCurrencyWithoutVideoAdTextMesh.text = softCurrencyWithoutVideoAd.ToString();
+            softCurrencyWithVideoAdTextMesh.text = softCurrencyWithVideoAd.ToString();
+            if (WeaponSpriteController.instance != null)
+            {
+                // Weapon IDs are 1-based: ID 3 shows sprite 2. Only IDs from 1 to count-1 pass.
+                if (weaponIDWithoutVideoAd > 0 && weaponIDWithoutVideoAd < WeaponSpriteController.instance.count)
+                {
+                    weaponIDWithoutVideoAdSpriteRenderer.sprite = WeaponSpriteController.instance.weaponSprites(weaponIDWithoutVideoAd - 1);
+                }
+            }
+            if (WeaponSpriteController.instance != null)
+            {
+                if (weaponIDWithVideoAd > 0 && weaponIDWithVideoAd < WeaponSpriteController.instance.count)
+                {
+                    weaponIDWithVideoAdSpriteRenderer.sprite = WeaponSpriteController.instance.weaponSprites(weaponIDWithVideoAd - 1);
+                }
+            }
+
+            // Back claims the plain gift, then clears itself.
+            Global.BackAction = () =>
+            {
+                GetNow();
+                Global.BackAction = null;
+            };
+        }
+
+
+    }
+
+
+
+
+    public void WatchVideoAd()
+    {
+        Firebase.Analytics.FirebaseAnalytics.LogEvent("ad_free_starter_gift");
+        // Set before the readiness check, so it stays true even when no video plays.
+        watched = true;
+        if (AdManager.Instance.IsRewardedVideoReady())
+        {
+            AdManager.Instance.ShowRewardedVideo();
+            // Subscribed only when a video actually starts.
+            this.AddLiseners();
+        }
+        else
+        {
+            PopupController.instance.ShowInfoPopup("Video not available. \nCheck your internet connection \nor try again later.", null);
+        }
+    }
+
+    public void GetNow()
+    {
+        Firebase.Analytics.FirebaseAnalytics.LogEvent("get_free_starter_gift");
+        // GoldCoins is the hard currency and NormalCoins the soft one.
+        VirtualCurrencyManager.AddCurrencyBalance(CurrencyEnum.GoldCoins.ToString(), hardCurrencyWithoutVideoAd);
+        VirtualCurrencyManager.AddCurrencyBalance(CurrencyEnum.NormalCoins.ToString(), softCurrencyWithoutVideoAd);
+        GunData.GunBuy(weaponIDWithoutVideoAd);
+        gameObject.SetActive(false);
+        // Persisted flag makes Start hide the gift next time.
+        Global.GetStarterPack = true;
+        UpperBarcontroller.UpdateUpperBarStats();
+        Global.BackAction = null;
+
+    }
+
+    /// <summary>
+    /// The video reward replaces the plain gift instead of adding to it.
+    /// </summary>
+    public void VideoWatched()
+    {
+        if (watched)
+        {
+
+            VirtualCurrencyManager.AddCurrencyBalance(CurrencyEnum.GoldCoins.ToString(), hardCurrencyWithVideoAd);
+            VirtualCurrencyManager.AddCurrencyBalance(CurrencyEnum.NormalCoins.ToString(), softCurrencyWithVideoAd);
+            GunData.GunBuy(weaponIDWithVideoAd);
+            this.RemoveLiseners();
+            gameObject.SetActive(false);
+            Global.GetStarterPack = true;
+            UpperBarcontroller.UpdateUpperBarStats();
+            RemoveLiseners();
+        }
+        else
+        {
+            VideoFail();
+
+        }
+    }
+
+    public void VideoFail()
+    {
+        PopupController.instance.ShowInfoPopup("Video not watched", null);
+        RemoveLiseners();
+    }
+
+
+
+    private void AddLiseners()
+    {
+        AdManager.RewardedVideoReceivedRewardEvent += this.VideoWatched;
+    }
+
+    private void RemoveLiseners()
+    {
+        AdManager.RewardedVideoReceivedRewardEvent -= this.VideoWatched;
+    }
+}
