@@ -1,0 +1,173 @@
+// Stand-in for Unity's built-in components and assets: renderers, text meshes, colliders, the
+// camera, audio (plays nothing), animation, and blank art placeholders (Sprite, Texture,
+// Material, Font, AudioClip, Shader); WWW does a real HTTP GET, sent to the setting GAME_SERVER
+// when it is given (keeping host and path).
+using System;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public class Texture : Object { public int width = 1, height = 1; }
+	public class Texture2D : Texture { }
+	public class Sprite : Object
+	{
+		public Texture2D texture = new Texture2D();
+		public Rect rect;
+	}
+	public class Shader : Object
+	{
+		public static void WarmupAllShaders() { }
+		public static Shader Find(string name) { return new Shader { name = name }; }
+	}
+	public class ShaderVariantCollection : Object { public void WarmUp() { } }
+	public class Material : Object
+	{
+		public Color color = Color.white;
+		public Texture mainTexture;
+		public Shader shader;
+		public void SetColor(string property, Color value) { if (property == "_Color") color = value; }
+		public Color GetColor(string property) { return color; }
+	}
+	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+	public class Font : Object { public void RequestCharactersInTexture(string characters, int size, FontStyle style) { } }
+	public class AudioClip : Object { public float length; }
+	public class ScriptableObject : Object
+	{
+		public static T CreateInstance<T>() where T : ScriptableObject, new() { return new T(); }
+	}
+
+	public class Collider : Component { public bool enabled = true; }
+	public class BoxCollider : Collider { public Vector3 size = Vector3.one, center; }
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		Material mat;
+		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
+		public Material sharedMaterial { get { return material; } set { material = value; } }
+		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
+		public int sortingOrder;
+		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
+	}
+	public class MeshRenderer : Renderer { }
+	public class SpriteRenderer : Renderer
+	{
+		public Sprite sprite;
+		public Color color = Color.white;
+	}
+
+	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public class TextMesh : Component
+	{
+		public string text = "";
+		public Color color = Color.white;
+		public int fontSize;
+		public Font font;
+		public FontStyle fontStyle;
+		public TextAnchor anchor;
+		public float characterSize = 1;
+	}
+
+	public class Camera : Behaviour
+	{
+		public static Camera main
+		{
+			get
+			{
+				foreach (var go in Engine.AllObjects)
+					if (go.activeInHierarchy && go.tag == "MainCamera")
+					{
+						var c = go.GetComponent<Camera>();
+						if (c != null && c.enabled) return c;
+					}
+				return null;
+			}
+		}
+		public float orthographicSize = 5;
+		public Ray ScreenPointToRay(Vector3 position) { return new Ray(position, Vector3.forward); }
+		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
+		public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
+	}
+
+	public class AudioListener : Behaviour { public static float volume = 1; }
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1, pitch = 1;
+		public bool loop, mute, playOnAwake = true;
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = clip != null && enabled; }
+		public void Stop() { isPlaying = false; }
+		public void Pause() { isPlaying = false; }
+		public void PlayOneShot(AudioClip c) { }
+		public void PlayOneShot(AudioClip c, float volumeScale) { }
+	}
+
+	public class Animation : Behaviour
+	{
+		public bool isPlaying { get; private set; }
+		public bool Play() { isPlaying = true; return true; }
+		public bool Play(string name) { isPlaying = true; return true; }
+		public void Stop() { isPlaying = false; }
+		public bool IsPlaying(string name) { return isPlaying; }
+	}
+
+	/// <summary>A real HTTP GET. With GAME_SERVER set (e.g. http://127.0.0.1:8765) the request goes
+	/// there as SERVER/host/path; without it, to the URL itself.</summary>
+	public class WWW : IDisposable
+	{
+		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		readonly Task task;
+		byte[] data;
+		string err;
+		public readonly string url;
+
+		public WWW(string url)
+		{
+			this.url = url;
+			task = Fetch(Route(url));
+		}
+
+		public static string Route(string url)
+		{
+			var server = Environment.GetEnvironmentVariable("GAME_SERVER");
+			Uri uri;
+			if (string.IsNullOrEmpty(server) || !Uri.TryCreate(url, UriKind.Absolute, out uri)) return url;
+			return server.TrimEnd('/') + "/" + uri.Host + uri.PathAndQuery;
+		}
+
+		async Task Fetch(string target)
+		{
+			try
+			{
+				using (var r = await client.GetAsync(target).ConfigureAwait(false))
+				{
+					var body = await r.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+					if (r.IsSuccessStatusCode) data = body;
+					else err = (int)r.StatusCode + " " + r.ReasonPhrase;
+				}
+			}
+			catch (Exception e) { err = e.GetBaseException().Message; }
+		}
+
+		public bool isDone { get { return task.IsCompleted; } }
+		public string error { get { return isDone ? err : null; } }
+		public byte[] bytes { get { return isDone && data != null ? data : new byte[0]; } }
+		public string text { get { return Encoding.UTF8.GetString(bytes); } }
+		public int bytesDownloaded { get { return bytes.Length; } }
+		public float progress { get { return isDone ? 1 : 0; } }
+		public void Dispose() { }
+	}
+}
+
+namespace TMPro
+{
+	/// <summary>Stand-in for TextMesh Pro's UI text.</summary>
+	public class TextMeshProUGUI : UnityEngine.Behaviour
+	{
+		public string text = "";
+		public UnityEngine.Color color = UnityEngine.Color.white;
+	}
+}
