@@ -88,6 +88,7 @@ namespace UnityEngine
 		public float orthographicSize = 5;
 		public Ray ScreenPointToRay(Vector3 position) { return new Ray(position, Vector3.forward); }
 		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
+		public Vector3 ScreenToViewportPoint(Vector3 p) { return new Vector3(p.x / Screen.width, p.y / Screen.height, p.z); }
 		public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
 	}
 

@@ -59,7 +59,7 @@ namespace UnityEngine
 		public static AsyncOperation LoadLevelAsync(string name) { return SceneManager.LoadSceneAsync(name); }
 	}
 
-	public enum SleepTimeout { NeverSleep = -1, SystemSetting = -2 }
+	public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
 	public static class Screen
 	{
 		public static int width = 1280, height = 720, sleepTimeout = -2;
