@@ -1,9 +1,11 @@
 using UnityEngine;
 using System;
+using MIVEFEN.Ads.Base;
 
-public class AdManager : MonoBehaviour {
+public class AdManager : AdManagerBase<AdManager> {
 
     public static AdManager instance;
+    public static int CanShowEntry;
 
     private static int bannercount = 10;
     private static int counteradmob = 15;

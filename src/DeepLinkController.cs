@@ -3,7 +3,6 @@ using System.Collections.Specialized;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using UnityEngine;
-using Swrve;
 
 public class DeepLinkController : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MIVEFEN.Ads;
 
 public class ExampleSettings : ScriptableObject
 {

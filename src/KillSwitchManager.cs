@@ -1,5 +1,5 @@
 using UnityEngine;
-using MIVEFEN.LitJson;
+using LitJson;
 using System;
 using Random = UnityEngine.Random;
 using MIVEFEN.Rater.Controller;

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using Assets.SimpleAndroidNotifications;
-using Prime31;
-using MoPubInternal.ThirdParty.MiniJSON;
 using System.Collections.Generic;
 using MIVEFEN.Rater.Examples;
 using MIVEFEN.Rater.Standard;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Prime31;
 
 /// <summary>
 /// Loading screen for a mission. It shows the new enemy or the boss, loads the mission scene, then

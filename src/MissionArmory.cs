@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using Random = UnityEngine.Random;
-using Tapjoy;
 using UnityEngine;
 
 /// <summary>

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System;
-using Unibill;
-using Unibill.Impl;
-using Prime31;
 
 public class PopupController : MonoBehaviour 
 {

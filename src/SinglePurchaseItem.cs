@@ -1,5 +1,4 @@
 using UnityEngine;
-using Prime31;
 
 /// <summary>
 /// Shop button for one pack. ID is the internal pack id, which PurchaseData maps to and from the

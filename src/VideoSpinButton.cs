@@ -1,7 +1,5 @@
 using UnityEngine;
-using MIVEFEN.Ads;
 using Firebase.Analytics;
-using MIVEFEN.Ads.Base;
 
 public class VideoSpinButton : MonoBehaviour
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using MIVEFEN.Ads;
-
 namespace MIVEFEN.Ads.Example{
 public class InstantVideo : MonoBehaviour
 {
