@@ -1,7 +1,5 @@
-using Assets.SwrveSDK;
 using System;
 using System.Collections;
-using Tapjoy;
 using UnityEngine;
 
 /// <summary>
