@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Globalization;
-using ICSharpCode.SharpZipLib.Zip;
-using MIVEFEN.MIVEFENDataUtils;
 
 /// <summary>
 /// Static reader for the ENEMIES table. Rows are cached as raw strings and split on tabs again at
