@@ -5,7 +5,6 @@ using Assets.SimpleAndroidNotifications;
 using Prime31;
 using MoPubInternal.ThirdParty.MiniJSON;
 using System.Collections.Generic;
-using MIVEFEN.Rater.Examples;
 using MIVEFEN.Rater.Standard;
 using MIVEFEN.Other.Info;
 

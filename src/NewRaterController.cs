@@ -1,6 +1,5 @@
 using UnityEngine;
 using MIVEFEN.Rater.Controller;
-using MIVEFEN.Rater.UI;
 using MIVEFEN.Rater.Standard;
 using TMPro;
 
