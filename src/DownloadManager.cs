@@ -13,12 +13,17 @@ public class DownloadManager : MonoBehaviour
 		instance = this;
 	}
 
-	public void GetText (WWW request, System.Action<string> respond)
+	public static void GetText (WWW request, System.Action<string> respond, System.Action<string> fail)
 	{
-		StartCoroutine (GetTextFromUrl (request, respond));
+		// Called before any scene object has started, so the runner is made when missing.
+		if (instance == null) {
+			instance = new GameObject ("DownloadManager").AddComponent<DownloadManager> ();
+			DontDestroyOnLoad (instance.gameObject);
+		}
+		instance.StartCoroutine (instance.GetTextFromUrl (request, respond, fail));
 	}
 
-	IEnumerator GetTextFromUrl (WWW request, System.Action<string> respond)
+	IEnumerator GetTextFromUrl (WWW request, System.Action<string> respond, System.Action<string> fail)
 	{
 		yield return null;
 
@@ -37,20 +42,16 @@ public class DownloadManager : MonoBehaviour
 			}
 
 			if (waitTime < 0f) {
-				Error ("TimeOutError");
+				fail ("TimeOutError");
 				yield break;
 			}
 
 			if (string.IsNullOrEmpty (request.error)) {
 				respond (request.text);
 			} else {
-				Error (request.error);
+				fail (request.error);
 				yield break;
 			}
 		}
-	}
-
-	void Error (string msg)
-	{
 	}
 }

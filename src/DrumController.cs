@@ -27,6 +27,10 @@ public class DrumController : MonoBehaviour {
     /// </summary>
     public bool spinBlocked = false;
     int Count;
+    /// <summary>
+    /// Position (0-based) on this wheel of the prize the last spin picked.
+    /// </summary>
+    public int item;
 
     public AudioSource spinSound;
 
@@ -245,6 +249,7 @@ public class DrumController : MonoBehaviour {
                 // 200. The same slot from the first pass then shows in that spot. Example with
                 // Count 4: match at 10, reward cell 2.
                 Reward = Items[i - 2 * Count];
+                item = i - 2 * Count - 1;
                 tarp = Items[i].gameObject.transform.localPosition;
                 break;
             }
@@ -316,6 +321,11 @@ public class DrumController : MonoBehaviour {
         upperBarcontroller.UpdateStats();
     }
   
+    public bool CanSpin()
+    {
+        return !spinBlocked;
+    }
+
     public void FreeSpin()
     {
         Spin();

@@ -303,7 +303,7 @@ public class GameController : MonoBehaviour
         guicontroller.gameObject.SetActive(true);
         introOutroEnum = IntroOutroEnum.NOPE;
         SkipIntroOutroButton.SetActive(false);
-        this.StartCoroutine(EndGame);
+        this.StartCoroutine(EndGame());
     }
 
     void StartMission()
@@ -434,7 +434,7 @@ public class GameController : MonoBehaviour
                     {
                         //Win
                         StopGame();
-                        this.StartCoroutine(EndGame);
+                        this.StartCoroutine(EndGame());
                     }
                 }
                 break;
@@ -455,7 +455,7 @@ public class GameController : MonoBehaviour
                     {
                         //Win
                         StopGame();
-                        this.StartCoroutine(EndGame);
+                        this.StartCoroutine(EndGame());
                     }
                 }
                 break;
@@ -467,7 +467,7 @@ public class GameController : MonoBehaviour
                     {
                         //Win
                         StopGame();
-                        this.StartCoroutine(EndGame);
+                        this.StartCoroutine(EndGame());
                     }
                 }
                 break;
@@ -494,6 +494,12 @@ public class GameController : MonoBehaviour
         }
         Time.timeScale = 0.0f;
         guicontroller.PauseButton.SetActive(true);
+    }
+
+    // The in-game settings live on the pause panel.
+    public void ActivateInGameSettings()
+    {
+        PauseButton();
     }
 
     public void ResumeButton()
@@ -523,7 +529,7 @@ public class GameController : MonoBehaviour
             playercontroller.HP = 0;
             Time.timeScale = 1;
             StopGame();
-            this.StartCoroutine(EndGame);
+            this.StartCoroutine(EndGame());
         }
         else
         {
@@ -552,7 +558,7 @@ public class GameController : MonoBehaviour
             //End Game
             SwrveEventsController.SendEvent("gameplay.no_premium.dead");
             StopGame();
-            this.StartCoroutine(EndGame);
+            this.StartCoroutine(EndGame());
         }
     }
 
@@ -932,7 +938,7 @@ public class GameController : MonoBehaviour
         Revive.SetActive(false);
         Time.timeScale = 1;
         StopGame();
-        this.StartCoroutine(EndGame);
+        this.StartCoroutine(EndGame());
     }
 
     /// <summary>

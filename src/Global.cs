@@ -312,6 +312,19 @@ public class Global : MonoBehaviour
     }
 
 
+    public static bool GetStarterPack
+    {
+        get
+        {
+            return PlayerPrefs.GetInt("GetStarterPack", 0) == 1;
+        }
+        set
+        {
+            PlayerPrefs.SetInt("GetStarterPack", value ? 1 : 0);
+            PlayerPrefs.Save();
+        }
+    }
+
     public static int Lvl
     {
         get

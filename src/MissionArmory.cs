@@ -164,7 +164,7 @@ public class MissionArmory : MonoBehaviour, IPane
 
         VirtualCurrencyController.DebitVirtualCurrency(CurrencyEnum.NormalCoins.ToString(), (Global.ArmorMAX - Global.Armor) * 20 + (Global.ArmorLv * 50), "ArmrRepr", 1);
         upperBarcontroller.UpdateStats();
-        this.StartCoroutine(FillArmor);
+        this.StartCoroutine(FillArmor());
     }
 
     /// <summary>
@@ -200,7 +200,7 @@ public class MissionArmory : MonoBehaviour, IPane
         Global.ArmorMAX += 10;
         SwrveEventsController.SendEvent("item.upgrade_armor.done");
         upperBarcontroller.UpdateStats();
-        this.StartCoroutine(FillArmor);
+        this.StartCoroutine(FillArmor());
     }
     /// <summary>
     /// Refreshes the armor label and button tints. Below player level 5 both buttons are greyed,

@@ -136,7 +136,7 @@ public class MissionPopup : MonoBehaviour, IPane
         gameObject.SetActive(true);
         // Stopped before restarting so the description always retypes from the beginning.
         StopCoroutine("TypeWriter");
-        this.StartCoroutine(TypeWriter);
+        this.StartCoroutine(TypeWriter());
 		ShowHideAudio.Play();
 
         return 1f;

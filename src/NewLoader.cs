@@ -93,7 +93,7 @@ public class NewLoader : MonoBehaviour, IClickable
         }
 
         ShopData.Init();
-        VirtualCurrencyManager.Init();
+        ShopController.InitUnibill();
 
         instance = this;
 

@@ -106,8 +106,8 @@ public class NewRaterController : MonoBehaviour
     {
         // The hard amount goes to GoldCoins and the soft amount to NormalCoins. The upper bar is
         // then refreshed so it shows the new balances.
-        VirtualCurrencyManager.AddCurrencyBalance(CurrencyEnum.GoldCoins.ToString(), this.hardAmount);
-        VirtualCurrencyManager.AddCurrencyBalance(CurrencyEnum.NormalCoins.ToString(), this.softAmount);
+        VirtualCurrencyController.CreditVirtualCurrency(CurrencyEnum.GoldCoins.ToString(), this.hardAmount);
+        VirtualCurrencyController.CreditVirtualCurrency(CurrencyEnum.NormalCoins.ToString(), this.softAmount);
         UpperBarcontroller.UpdateUpperBarStats();
     }
 

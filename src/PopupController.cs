@@ -183,7 +183,7 @@ public class PopupController : MonoBehaviour
         SwrveEventsController.SendEvent("navigation.popup.buy_item_no_enought_silver_popup");
 	}
 
-	public void ShowInfoPopup(string desc,Action b1)
+	public void ShowInfoPopup(string desc,Action b1 = null)
 	{
         InfoPopupDesc.text = desc;
         Button1Action = b1;

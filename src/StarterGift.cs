@@ -109,8 +109,8 @@ public class StarterGift : MonoBehaviour {
     {
         Firebase.Analytics.FirebaseAnalytics.LogEvent("get_free_starter_gift");
         // GoldCoins is the hard currency and NormalCoins the soft one.
-        VirtualCurrencyManager.AddCurrencyBalance(CurrencyEnum.GoldCoins.ToString(), hardCurrencyWithoutVideoAd);
-        VirtualCurrencyManager.AddCurrencyBalance(CurrencyEnum.NormalCoins.ToString(), softCurrencyWithoutVideoAd);
+        VirtualCurrencyController.CreditVirtualCurrency(CurrencyEnum.GoldCoins.ToString(), hardCurrencyWithoutVideoAd);
+        VirtualCurrencyController.CreditVirtualCurrency(CurrencyEnum.NormalCoins.ToString(), softCurrencyWithoutVideoAd);
         GunData.GunBuy(weaponIDWithoutVideoAd);
         gameObject.SetActive(false);
         // Persisted flag makes Start hide the gift next time.
@@ -128,8 +128,8 @@ public class StarterGift : MonoBehaviour {
         if (watched)
         {
 
-            VirtualCurrencyManager.AddCurrencyBalance(CurrencyEnum.GoldCoins.ToString(), hardCurrencyWithVideoAd);
-            VirtualCurrencyManager.AddCurrencyBalance(CurrencyEnum.NormalCoins.ToString(), softCurrencyWithVideoAd);
+            VirtualCurrencyController.CreditVirtualCurrency(CurrencyEnum.GoldCoins.ToString(), hardCurrencyWithVideoAd);
+            VirtualCurrencyController.CreditVirtualCurrency(CurrencyEnum.NormalCoins.ToString(), softCurrencyWithVideoAd);
             GunData.GunBuy(weaponIDWithVideoAd);
             this.RemoveLiseners();
             gameObject.SetActive(false);

@@ -71,8 +71,8 @@ public class VideoSpinButton : MonoBehaviour
             drumController.FreeSpin();
             Parameter[] parameters =
                     {
-                        new Parameter("soft_amount", VirtualCurrencyManager.GetCurrencyBalance(CurrencyEnum.NormalCoins.ToString())),
-                        new Parameter("hard_amount", VirtualCurrencyManager.GetCurrencyBalance(CurrencyEnum.GoldCoins.ToString())),
+                        new Parameter("soft_amount", VirtualCurrencyController.VirtualCurrencyBalance(CurrencyEnum.NormalCoins.ToString())),
+                        new Parameter("hard_amount", VirtualCurrencyController.VirtualCurrencyBalance(CurrencyEnum.GoldCoins.ToString())),
                         new Parameter("reward_id", drumController.item + 1)
                     };
 
