@@ -301,7 +301,7 @@ public class GameController : MonoBehaviour
         guicontroller.gameObject.SetActive(true);
         introOutroEnum = IntroOutroEnum.NOPE;
         SkipIntroOutroButton.SetActive(false);
-        this.StartCoroutine(EndGame);
+        this.StartCoroutine(EndGame());
     }
 
     void StartMission()
@@ -432,7 +432,7 @@ public class GameController : MonoBehaviour
                     {
                         //Win
                         StopGame();
-                        this.StartCoroutine(EndGame);
+                        this.StartCoroutine(EndGame());
                     }
                 }
                 break;
@@ -453,7 +453,7 @@ public class GameController : MonoBehaviour
                     {
                         //Win
                         StopGame();
-                        this.StartCoroutine(EndGame);
+                        this.StartCoroutine(EndGame());
                     }
                 }
                 break;
@@ -465,7 +465,7 @@ public class GameController : MonoBehaviour
                     {
                         //Win
                         StopGame();
-                        this.StartCoroutine(EndGame);
+                        this.StartCoroutine(EndGame());
                     }
                 }
                 break;
@@ -492,6 +492,12 @@ public class GameController : MonoBehaviour
         }
         Time.timeScale = 0.0f;
         guicontroller.PauseButton.SetActive(true);
+    }
+
+    // The in-game settings live on the pause panel.
+    public void ActivateInGameSettings()
+    {
+        PauseButton();
     }
 
     public void ResumeButton()
@@ -521,7 +527,7 @@ public class GameController : MonoBehaviour
             playercontroller.HP = 0;
             Time.timeScale = 1;
             StopGame();
-            this.StartCoroutine(EndGame);
+            this.StartCoroutine(EndGame());
         }
         else
         {
@@ -550,7 +556,7 @@ public class GameController : MonoBehaviour
             //End Game
             SwrveEventsController.SendEvent("gameplay.no_premium.dead");
             StopGame();
-            this.StartCoroutine(EndGame);
+            this.StartCoroutine(EndGame());
         }
     }
 
@@ -930,7 +936,7 @@ public class GameController : MonoBehaviour
         Revive.SetActive(false);
         Time.timeScale = 1;
         StopGame();
-        this.StartCoroutine(EndGame);
+        this.StartCoroutine(EndGame());
     }
 
     /// <summary>
