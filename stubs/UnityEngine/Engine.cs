@@ -58,7 +58,10 @@ namespace UnityEngine
 				if (go.transform.parent == null && go.activeInHierarchy) ActivationChanged(go, true);
 			SceneManager.RaiseLoaded();
 		}
-		static bool building;
+		internal static bool building;
+
+		/// <summary>Marks a scene object as a prefab: inactive itself, its clones active.</summary>
+		public static GameObject MakePrefab(GameObject go) { go.active = false; go.prefab = true; return go; }
 
 		/// <summary>Runs one frame.</summary>
 		public static void Step()
@@ -212,13 +215,13 @@ namespace UnityEngine
 			foreach (var pair in map.ToList())
 				if (pair.Value is Component && !(pair.Value is Transform)) Remap(pair.Value, map);
 			if (position.HasValue) copy.transform.position = position.Value;
-			if (copy.activeInHierarchy) ActivationChanged(copy, true);
+			if (copy.activeInHierarchy && !building) ActivationChanged(copy, true);
 			return original is GameObject ? (Object)copy : map[original];
 		}
 
 		static GameObject CopyTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
 		{
-			var go = new GameObject(parent == null ? src.name + "(Clone)" : src.name) { tag = src.tag, layer = src.layer, active = src.active };
+			var go = new GameObject(parent == null ? src.name + "(Clone)" : src.name) { tag = src.tag, layer = src.layer, active = src.active || src.prefab };
 			map[src] = go;
 			var t = go.transform;
 			t.localPosition = src.transform.localPosition; t.localScale = src.transform.localScale; t.localRotation = src.transform.localRotation;

@@ -58,7 +58,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool active = true, keep;
+		internal bool active = true, keep, prefab;
 		public string tag = "Untagged";
 		public int layer;
 
@@ -94,7 +94,7 @@ namespace UnityEngine
 			components.Add(c);
 			foreach (RequireComponent r in t.GetCustomAttributes(typeof(RequireComponent), true))
 				if (r.type != null && GetComponent(r.type) == null) AddComponent(r.type);
-			if (activeInHierarchy) Engine.Awaken(c);
+			if (activeInHierarchy && !Engine.building) Engine.Awaken(c);
 			return c;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
