@@ -10,7 +10,14 @@ namespace Host
 
 		public static void RegisterAll()
 		{
+			RegisterBoot();
+			RegisterMenu();
+			RegisterMission();
 		}
+
+		static partial void RegisterBoot();
+		static partial void RegisterMenu();
+		static partial void RegisterMission();
 
 		/// <summary>What every scene has: the main camera and the tap dispatcher.</summary>
 		static GameObject Camera()
