@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using MIVEFEN.Rater.Examples;
 using MIVEFEN.Rater.Standard;
 using MIVEFEN.Other.Info;
 

@@ -89,7 +89,7 @@ public class NewLoader : MonoBehaviour, IClickable
         }
 
         ShopData.Init();
-        VirtualCurrencyManager.Init();
+        ShopController.InitUnibill();
 
         instance = this;
 
