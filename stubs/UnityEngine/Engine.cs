@@ -110,7 +110,7 @@ namespace UnityEngine
 			MethodInfo m;
 			if (methods.TryGetValue(key, out m)) return m;
 			for (var type = t; type != null && m == null; type = type.BaseType)
-				foreach (var c in type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				foreach (var c in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (c.Name != name || c.IsGenericMethodDefinition) continue;
 					var ps = c.GetParameters();
@@ -130,7 +130,7 @@ namespace UnityEngine
 			if (m == null) return false;
 			try
 			{
-				var r = m.Invoke(m.IsStatic ? null : b, m.GetParameters().Length == 0 ? null : new[] { arg });
+				var r = m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg });
 				if (r is IEnumerator) StartCoroutine(b, (IEnumerator)r, name);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
