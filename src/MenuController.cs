@@ -68,10 +68,11 @@ public class MenuController : MonoBehaviour
 		LoadingAdHack.HideOverlay();
 		this.InitAchiv();
 		// If a tutorial was started in an earlier run but never finished, all saved prefs are
-		// wiped and the tutorial restarts from a clean state.
+		// wiped and the tutorial restarts from a clean state. A tutorial this run began
+		// (IsTutorial already set, e.g. by NewLoader with its starter gun) keeps them.
 		if (PlayerPrefs.GetInt("TutorialDone", 0) == 0)
 		{
-			if (PlayerPrefs.GetInt("TutorialStart", 0) == 1)
+			if (PlayerPrefs.GetInt("TutorialStart", 0) == 1 && !MenuController.IsTutorial)
 			{
 				PlayerPrefs.DeleteAll();
 			}
@@ -264,6 +265,7 @@ public class MenuController : MonoBehaviour
 					Global.AddBoostAmount(temp.boostEnum, 3);
 				}
 				Global.LvlShowPopup++;
+				this.upperBarcontroller.UpdateStats();
 			}
 			SwrveEventsController.SendEvent("navigation.mapview");
 			yield break;
