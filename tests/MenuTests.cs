@@ -1,0 +1,202 @@
+// Menu3.0: start, Back, popups, tutorial, rater, sound and quit, through the scene builder and
+// the start's commands.
+using MIVEFEN.Rater.Example;
+using MIVEFEN.Rater.Standard;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class MenuTests : Play
+	{
+		public MenuTests()
+		{
+			MenuController.RunFromLoader = false;
+			MenuController.IsTutorial = false;
+			MenuController.tutorialPage = 0;
+			FacebookUnity.RunFromFaceBook = false;
+			Global.BackAction = null;
+			Clicker.lockTime = 0f;
+			SessionInfo.Session = SessionInfo.GameCounter = SessionInfo.GameBalance = SessionInfo.WonInARow = 0;
+		}
+
+		static void Prefs(params object[] kv)
+		{
+			for (int i = 0; i < kv.Length; i += 2) PlayerPrefs.SetInt((string)kv[i], (int)kv[i + 1]);
+		}
+
+		static bool Active(string name) { return GameObject.Find(name) != null; }
+
+		[Fact]
+		public void MenuStartPaysOneLevelUpAndShowsTheBar()
+		{
+			Prefs("TutorialDone", 1, "PlayerLevel", 3);
+			Load(Host.Scenes.Menu);
+			var show = Show();
+			Assert.Contains("Menu/UpperBar/Gold: 5", show);
+			Assert.Contains("Menu/UpperBar/Silver: 500", show);
+			Assert.Contains("Menu/UpperBar/Level: 3", show);
+			Assert.Contains("LevelUp/SilverReward: x500", show);
+			Assert.Equal(2, Global.LvlShowPopup);
+			Assert.Equal(100, PlayerPrefs.GetInt("Achievement28Progress"));
+			Assert.False(MenuController.IsTutorial);
+		}
+
+		[Fact]
+		public void BackClosesTheLevelUpThenTogglesTheExitPopup()
+		{
+			Prefs("TutorialDone", 1, "PlayerLevel", 2);
+			Load(Host.Scenes.Menu);
+			Run("back");
+			Assert.DoesNotContain("LevelUp", Show());
+			Assert.Null(Global.BackAction);
+			Run("back");
+			Assert.True(PopupController.instance.ExitPopup.activeSelf);
+			Run("back");
+			Assert.False(PopupController.instance.ExitPopup.activeSelf);
+		}
+
+		[Fact]
+		public void BuyPopupButtonsRunTheirActionOnceAndHide()
+		{
+			Prefs("TutorialDone", 1);
+			Load(Host.Scenes.Menu);
+			int yes = 0, no = 0;
+			PopupController.instance.ShowBuyItemGoldPopup(25, () => yes++, () => no++);
+			Assert.Contains("BuyGold/Amount: 25", Show());
+			Run("call Popups Button1");
+			Run("call Popups Button1");
+			Assert.Equal(1, yes);
+			Assert.Equal(0, no);
+			Assert.DoesNotContain("BuyGold", Show());
+			PopupController.instance.ShowBuyItemNoEnoughtNormalPopup(900, () => yes++, () => no++, "You don't have enough silver!");
+			Assert.Equal(6, BankItemsController.BankFocus);
+			Run("back");
+			Assert.DoesNotContain("BuySilver", Show());
+			Assert.Equal(0, no);
+		}
+
+		[Fact]
+		public void RaterShowsAfterTwoWinsAndLaterWaitsASession()
+		{
+			Prefs("TutorialDone", 1);
+			SessionInfo.Session = 1;
+			SessionInfo.GameCounter = 2;
+			SessionInfo.WonInARow = 1;
+			StandartAppRaterNew.Instance.Init();
+			Load(Host.Scenes.Menu);
+			Assert.Contains("AppRater/Main/Gold: 100x", Show());
+			Run("tap Later");
+			Assert.DoesNotContain("AppRater", Show());
+			Assert.Equal(1, PlayerPrefs.GetInt("AppRaterLaterCount"));
+			Assert.False(StandartAppRaterNew.Instance.CanShow("show_apprater_2"));
+		}
+
+		[Fact]
+		public void RaterFiveStarsOpensTheStoreAndPaysTheGift()
+		{
+			Prefs("TutorialDone", 1);
+			Load(Host.Scenes.Menu);
+			PopupController.instance.ShowAppRater();
+			Run("call AppRater MainStars");
+			Assert.Contains(Application.OpenedUrls, u => u.StartsWith("market://"));
+			var show = Show();
+			Assert.Contains("Menu/UpperBar/Gold: 100", show);
+			Assert.Contains("AppRater/Claim/Silver: 100x", show);
+			Run("call AppRater Claim");
+			Assert.DoesNotContain("AppRater/Claim", Show());
+			Assert.Equal(1, PlayerPrefs.GetInt("AppRaterAnswered"));
+			Assert.False(StandartAppRaterNew.Instance.CanShow("show_apprater_2"));
+		}
+
+		[Fact]
+		public void RaterWaitsForGamesAndAWin()
+		{
+			SessionInfo.Session = 1;
+			StandartAppRaterNew.Instance.Init();
+			Load(Host.Scenes.Menu);
+			SessionInfo.GameCounter = 1;
+			SessionInfo.WonInARow = 1;
+			Assert.False(StandartAppRaterNew.Instance.CanShow("show_apprater_2"));
+			SessionInfo.GameCounter = 2;
+			SessionInfo.WonInARow = 0;
+			Assert.False(StandartAppRaterNew.Instance.CanShow("show_apprater_2"));
+			SessionInfo.WonInARow = 1;
+			Assert.False(StandartAppRaterNew.Instance.CanShow("other_placement"));
+			Assert.True(StandartAppRaterNew.Instance.CanShow("show_apprater_3"));
+		}
+
+		[Fact]
+		public void ThanksButtonMarksRatedAndShowsInfo()
+		{
+			Prefs("TutorialDone", 1);
+			Load(Host.Scenes.Menu);
+			PopupController.instance.ShowAppRater();
+			bool closed = false;
+			StandartAppRaterNew.OnCloseApprater = () => closed = true;
+			Run("tap Thanks");
+			Assert.Contains("Info/Desc: Thanks for rate.", Show());
+			Run("call Popups Button1");
+			Assert.True(closed);
+			Assert.True(PopupController.instance.RateGame);
+			Assert.DoesNotContain("Info/Desc", Show());
+		}
+
+		[Fact]
+		public void FirstMenuOfATutorialRunKeepsTheStarterGun()
+		{
+			// What NewLoader leaves on a first run.
+			Prefs("TutorialStart", 1, "Gun1IsBought", 1, "PrimaryWeapon", 1);
+			MenuController.IsTutorial = true;
+			Load(Host.Scenes.Menu);
+			Assert.True(GunData.GunIsBought(1));
+			Assert.True(MenuController.IsTutorial);
+			Assert.True(Active("TutorialPage0"));
+			Run("back");
+			Assert.True(PopupController.instance.ExitPopup.activeSelf);
+		}
+
+		[Fact]
+		public void TutorialBegunInAnEarlierRunStartsClean()
+		{
+			Prefs("TutorialStart", 1, "Gun1IsBought", 1, "PlayerLevel", 4);
+			Load(Host.Scenes.Menu);
+			Assert.False(GunData.GunIsBought(1));
+			Assert.Equal(1, Global.Lvl);
+			Assert.Equal(1, PlayerPrefs.GetInt("TutorialStart"));
+			Assert.True(MenuController.IsTutorial);
+		}
+
+		[Fact]
+		public void SoundAndMusicTogglesReachTheAudioSources()
+		{
+			Prefs("TutorialDone", 1);
+			Load(Host.Scenes.Menu);
+			var music = GameObject.Find("Music").GetComponent<AudioSource>();
+			var sounds = GameObject.Find("Sounds").GetComponent<AudioSource>();
+			Assert.Equal(0.8f, music.volume);
+			Assert.Equal(0.5f, sounds.volume);
+			Global.MusicVolume = false;
+			Global.SoundVolume = false;
+			Assert.Equal(0f, music.volume);
+			Assert.Equal(0f, sounds.volume);
+			Global.MusicVolume = true;
+			Assert.Equal(0.8f, music.volume);
+			Load(Host.Scenes.Menu);
+			Assert.Equal(0f, GameObject.Find("Sounds").GetComponent<AudioSource>().volume);
+			Global.SoundVolume = true;
+		}
+
+		[Fact]
+		public void QuitFromTheExitPopupEndsTheProgram()
+		{
+			Prefs("TutorialDone", 1, "Gun1IsBought", 1);
+			Load(Host.Scenes.Menu);
+			Run("back");
+			Run("tap Quit");
+			Assert.True(Engine.QuitRequested);
+			Engine.Reset();
+			Assert.Equal(1, PlayerPrefs.GetInt("Gun1IsBought"));
+		}
+	}
+}
