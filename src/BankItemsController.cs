@@ -37,14 +37,13 @@ public class BankItemsController : ShopPosition
 	}
 
 	/// <summary>
-	/// Brings the focused pack into view, then forgets the focus so a plain visit starts at the
-	/// first pack.
+	/// Brings the focused pack into view. The focus stays: MenuController.ShowShopBank shows the
+	/// bank twice (the pane's Show, then the tab).
 	/// </summary>
 	public void Show()
 	{
 		items = Mathf.Max(0, BankItems.Length - LastItemsShowCount);
 		SetPosition(-BankFocus);
-		BankFocus = 0;
 	}
 
 	public override void SetPosition(float f)

@@ -18,6 +18,8 @@ namespace Tests
 			Global.BackAction = null;
 			Clicker.lockTime = 0f;
 			SessionInfo.Session = SessionInfo.GameCounter = SessionInfo.GameBalance = SessionInfo.WonInARow = 0;
+			ShopController.ShowFPB = false;
+			PlayerPrefs.SetInt("GetStarterPack", 1);
 		}
 
 		static void Prefs(params object[] kv)
@@ -54,6 +56,56 @@ namespace Tests
 			Assert.True(PopupController.instance.ExitPopup.activeSelf);
 			Run("back");
 			Assert.False(PopupController.instance.ExitPopup.activeSelf);
+		}
+
+		[Fact]
+		public void EachPaneOpensAndBackClosesIt()
+		{
+			Prefs("TutorialDone", 1);
+			Load(Host.Scenes.Menu);
+			foreach (var pane in new[] { "ShowShop", "ShowShopBank", "ShowSlotPane", "ShowDailyRewards", "ShowDailyTask", "ShowGalleryPane", "ShowWeaponPane", "ShowMercenaryPane", "ShowMissionPopup", "ShowMissionArmory" })
+			{
+				Run("call Menu " + pane);
+				Run("wait 1.5");
+				Assert.True(Active("BackButton"), pane);
+				Assert.False(Active("OptionsButton"), pane);
+				Run("back");
+				Run("wait 1.5");
+				Assert.True(Active("OptionsButton"), pane);
+			}
+		}
+
+		[Fact]
+		public void NotEnoughGoldConfirmOpensTheBankAtTheGoldPacks()
+		{
+			Prefs("TutorialDone", 1);
+			Load(Host.Scenes.Menu);
+			var pc = PopupController.instance;
+			pc.ShowBuyItemNoEnoughtGoldPopup(25, () => pc.GoToShop(), null, "You don't have enough gold!");
+			Assert.Contains("BuyGold/Desc: You don't have enough gold!", Show());
+			Run("call Popups Button1");
+			Run("wait 1.5");
+			Assert.True(Active("BackButton"));
+			Assert.Equal(ShopEnum.BANK, ShopController.instance.Shopenum);
+			Assert.Equal(-1f, BankItemsController.instance.actualPosition);
+		}
+
+		[Fact]
+		public void BankScrollBarScrollsToWhereItIsTapped()
+		{
+			Prefs("TutorialDone", 1);
+			Load(Host.Scenes.Menu);
+			Run("call Menu ShowShopBank");
+			Run("wait 1.5");
+			var track = Host.Commands.Find("ScrollBar").transform.position;
+			Input.mousePosition = new Vector3(track.x + 4f, track.y, 0f);
+			Run("tap ScrollBar");
+			Assert.Equal(-2f, BankItemsController.instance.actualPosition);
+			Assert.Equal(0f, Host.Commands.Find("SILVER2").transform.localPosition.x - 500f);
+			Input.mousePosition = new Vector3(track.x - 4f, track.y, 0f);
+			Run("tap ScrollBar");
+			Assert.Equal(0f, BankItemsController.instance.actualPosition);
+			Assert.Equal(-4f, Host.Commands.Find("Handle").transform.position.x - track.x);
 		}
 
 		[Fact]
