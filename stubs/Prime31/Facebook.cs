@@ -1,6 +1,8 @@
-// Stands in for Prime31's Facebook plugin (FacebookCombo, FacebookAndroid): app events are
-// printed as "analytics: ..." lines; the share dialog is only reported (no Facebook here, and
-// nothing in the game listens for its result).
+// Stands in for Prime31's Facebook plugin (FacebookCombo, FacebookManager, FacebookAndroid): app
+// events are printed as "analytics: ..." lines; the share dialog is reported and completes at once
+// with a post (no Facebook here), raising FacebookManager.dialogCompletedWithUrlEvent as the
+// plugin does.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -18,7 +20,15 @@ namespace Prime31
 			object link;
 			parameters.TryGetValue("link", out link);
 			Debug.Log("facebook: share dialog " + link);
+			FacebookManager.DialogCompleted("fbconnect://success?post_id=1");
 		}
+	}
+
+	public static class FacebookManager
+	{
+		public static event Action<string> dialogCompletedWithUrlEvent;
+
+		internal static void DialogCompleted(string url) { dialogCompletedWithUrlEvent?.Invoke(url); }
 	}
 
 	public static class FacebookAndroid
