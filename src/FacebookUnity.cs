@@ -1,12 +1,15 @@
 using UnityEngine;
 using System;
+using System.Collections.Generic;
 
 public class FacebookUnity : MonoBehaviour {
 	
 	public static Action Posted;
 
     public static Action Post = null;
-    public static Action PostStory;
+    // Shares the story kept in Name, Caption and Description, which outlive a relaunch from Facebook.
+    public static Action PostStory = () => Prime31.FacebookCombo.showFacebookShareDialog(new Dictionary<string, object> {
+        { "link", "http://share.example/game" }, { "name", Name }, { "caption", Caption }, { "description", Description } });
     public static string urlUserImage;
     public static bool RunFromFaceBook;
     

@@ -32,6 +32,7 @@ public class SharePopup : MonoBehaviour {
 		
 		Prime31.TwitterManager.tweetSheetCompletedEvent += ManualTWComplete;
 		Prime31.TwitterManager.requestDidFinishEvent += ManualTWComplete2;
+		Prime31.FacebookManager.dialogCompletedWithUrlEvent += ManualFBComplete;
 		OnShareComplete = delegate {
             VirtualCurrencyController.CreditVirtualCurrency(CurrencyEnum.GoldCoins.ToString(), Gold);
             VirtualCurrencyController.CreditVirtualCurrency(CurrencyEnum.NormalCoins.ToString(), Normal);
@@ -63,7 +64,7 @@ public class SharePopup : MonoBehaviour {
 	
 	private void ManualFBComplete(string a)
 	{
-		if(a.Contains("post"))
+		if(a.Contains("post") && OnShareComplete != null)
 		{
 			OnShareComplete();
 		}
