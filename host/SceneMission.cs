@@ -57,9 +57,7 @@ namespace Host
 			gc.buyItemHUDController = Kit.Add<BuyItemHUDController>("BuyItemHUD", gui.gameObject, false);
 			gc.hintsController = Kit.Add<HintsController>("Hints", gui.gameObject);
 			gc.autoAimViewFinder = Kit.Add<AutoAimViewFinder>("AutoAim", gui.gameObject);
-			var counting = Kit.Add<CountingObj>("Counting", gui.gameObject, false);
-			counting.text = Kit.Text("Text", counting.gameObject);
-			gc.countingObj = counting;
+			gc.countingObj = Kit.Add<CountingObj>("Counting", gui.gameObject, false);
 
 			// The result screen, shown by EndGame; its win banner is the share offer.
 			var status = Kit.Obj("Results", root, false).AddComponent<GameplayMissionStatus>();
