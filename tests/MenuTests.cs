@@ -129,6 +129,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void SuggestionPopupRunsItsActionOrClosesOnBack()
+		{
+			Prefs("TutorialDone", 1);
+			Load(Host.Scenes.Menu);
+			int checks = 0;
+			PopupController.instance.ShowSuggestionPopup(new Sprite { name = "Rifle" }, () => checks++);
+			Run("call Popups CheckItSuggestionPopup");
+			Assert.Equal(1, checks);
+			Assert.False(PopupController.instance.SuggestionPopup.activeSelf);
+			PopupController.instance.ShowSuggestionPopup(null, () => checks++);
+			Run("back");
+			Assert.False(PopupController.instance.SuggestionPopup.activeSelf);
+			Assert.Equal(1, checks);
+		}
+
+		[Fact]
 		public void RaterShowsAfterTwoWinsAndLaterWaitsASession()
 		{
 			Prefs("TutorialDone", 1);
