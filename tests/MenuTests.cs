@@ -211,13 +211,15 @@ namespace Tests
 		}
 
 		[Fact]
-		public void FirstMenuOfATutorialRunKeepsTheStarterGun()
+		public void BootIntoTheMenuTutorialKeepsTheStarterGun()
 		{
-			// What NewLoader leaves on a first run.
-			Prefs("TutorialStart", 1, "Gun1IsBought", 1, "PrimaryWeapon", 1);
-			MenuController.IsTutorial = true;
-			Load(Host.Scenes.Menu);
+			PlayerPrefs.SetString("tutorial", "False");  // saved kill switch: the tutorial starts in the menu
+			Load(Host.Scenes.Boot, 4f);
+			Run("call NewLoader CloseLoader");
+			Run("wait 2");
+			Assert.StartsWith("scene Menu3.0", Show());
 			Assert.True(GunData.GunIsBought(1));
+			Assert.Equal(1, GunData.GetPrimaryWeapon());
 			Assert.True(MenuController.IsTutorial);
 			Assert.True(Active("TutorialPage0"));
 			Run("back");
@@ -258,7 +260,7 @@ namespace Tests
 		[Fact]
 		public void QuitFromTheExitPopupEndsTheProgram()
 		{
-			Prefs("TutorialDone", 1, "Gun1IsBought", 1);
+			Prefs("TutorialDone", 1, "Gun1IsBought", 1, "GetStarterPack", 1);  // a showing starter gift takes the first Back
 			Load(Host.Scenes.Menu);
 			Run("back");
 			Run("tap Quit");
