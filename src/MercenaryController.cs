@@ -232,8 +232,9 @@ public class MercenaryController : MonoBehaviour, IPane
 		MercenaryUnlockCost = MercenaryData.GetMercenaryCost(mercenarys[(int)MercenaryFocus].ID, 0);
 		MercenaryGoldUnlockCost = MercenaryData.GetMercenaryGoldUnlock(mercenarys[(int)MercenaryFocus].ID);
 		// Level 0 gives the unlock price, and level Lv+1 gives the next upgrade price. For
-		// example, at upgrade level 2 the button shows the level-3 cost.
-		MercenaryUpgradeCost = MercenaryData.GetMercenaryCost(mercenarys[(int)MercenaryFocus].ID, MercenaryData.GetMercenaryUpgradeLv(mercenarys[(int)MercenaryFocus].ID) + 1);
+		// example, at upgrade level 2 the button shows the level-3 cost. The last level (5) reads
+		// its own row, as the row after it belongs to the next turret.
+		MercenaryUpgradeCost = MercenaryData.GetMercenaryCost(mercenarys[(int)MercenaryFocus].ID, Mathf.Min(MercenaryData.GetMercenaryUpgradeLv(mercenarys[(int)MercenaryFocus].ID) + 1, 5));
 		UnlockPrice.text = MercenaryUnlockCost.ToString();
 		UnlockLv.text = "at Lv. " + MercenaryData.GetMercenaryLevelLock(mercenarys[(int)MercenaryFocus].ID);
 		GoldUnlockPrice.text = MercenaryGoldUnlockCost.ToString();

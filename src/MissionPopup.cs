@@ -34,17 +34,6 @@ public class MissionPopup : MonoBehaviour, IPane
     public GameObject EasySkull, MediumSkull, HardSkull;
 
     /// <summary>
-    /// Static, so the last SetInfo call is shared by every instance and outlives this object.
-    /// </summary>
-    private static int id;
-    
-
-    private static int idtxt;
-    
-
-    private static GameDifficultyEnum gameDifficultyEnum;
-
-    /// <summary>
     /// String that contain the mission description.
     /// </summary>
     private string descyption = string.Empty;
@@ -80,9 +69,9 @@ public class MissionPopup : MonoBehaviour, IPane
         Name.text = "Mission: " + name;
         descyption = desc;
         ConditionToWin.text = condition;
-        id = ID;
-        idtxt = IDTxt;
-        gameDifficultyEnum = diff;
+        MissionData.MissionToRun = ID;
+        MissionData.MissionToRuntxt = IDTxt;
+        MissionData.GameDifficultyToRun = diff;
 
         NormalCoins.text = "x" + NormalCoinss.ToString();
         GoldCoins.text = "x" + goldcoins.ToString();
