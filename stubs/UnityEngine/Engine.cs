@@ -114,7 +114,7 @@ namespace UnityEngine
 				{
 					if (c.Name != name || c.IsGenericMethodDefinition) continue;
 					var ps = c.GetParameters();
-					if (ps.Length == 0 || (ps.Length == 1 && (arg == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(arg))))
+					if (ps.Length == 0 || (ps.Length == 1 && (arg == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(arg) || ps[0].ParameterType.IsEnum && arg is int)))
 					{
 						if (m == null || ps.Length == 1 && arg != null) m = c;
 					}
