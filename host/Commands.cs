@@ -25,14 +25,17 @@ namespace Host
 			}
 		}
 
-		/// <summary>Finds an active object by name, or by path "Parent/Child".</summary>
+		/// <summary>Finds an active object by name, or by path "Parent/Child"; "Name#N" is the N-th
+		/// active object of that name (rows cloned from one prefab).</summary>
 		public static GameObject Find(string name)
 		{
+			int nth, hash = name.LastIndexOf('#');
+			if (hash > 0 && int.TryParse(name.Substring(hash + 1), out nth)) name = name.Substring(0, hash); else nth = 1;
 			var parts = name.Split('/');
 			foreach (var go in Engine.AllObjects.ToList())
 			{
 				if (!go.activeInHierarchy || go.name != parts[0]) continue;
-				if (parts.Length == 1) return go;
+				if (parts.Length == 1) { if (--nth == 0) return go; continue; }
 				var t = go.transform.Find(string.Join("/", parts.Skip(1)));
 				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
 			}
