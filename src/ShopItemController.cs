@@ -60,8 +60,8 @@ public class ShopItemController : MonoBehaviour
 
 	public void UpdateAmount ()
 	{
-		MedkitAmount.text = "x" + Global.Grenade;
-		GranadeAmount.text = "x" + Global.Medkit;
+		MedkitAmount.text = "x" + Global.Medkit;
+		GranadeAmount.text = "x" + Global.Grenade;
 		upperBarcontroller.UpdateStats ();
 	}
 

@@ -60,17 +60,17 @@ public class StarterGift : MonoBehaviour {
             softCurrencyWithVideoAdTextMesh.text = softCurrencyWithVideoAd.ToString();
             if (WeaponSpriteController.instance != null)
             {
-                // Weapon IDs are 1-based: ID 3 shows sprite 2. Only IDs from 1 to count-1 pass.
+                // weaponSprites finds the gun by its ID. Only IDs from 1 to count-1 pass.
                 if (weaponIDWithoutVideoAd > 0 && weaponIDWithoutVideoAd < WeaponSpriteController.instance.count)
                 {
-                    weaponIDWithoutVideoAdSpriteRenderer.sprite = WeaponSpriteController.instance.weaponSprites(weaponIDWithoutVideoAd - 1);
+                    weaponIDWithoutVideoAdSpriteRenderer.sprite = WeaponSpriteController.instance.weaponSprites(weaponIDWithoutVideoAd);
                 }
             }
             if (WeaponSpriteController.instance != null)
             {
                 if (weaponIDWithVideoAd > 0 && weaponIDWithVideoAd < WeaponSpriteController.instance.count)
                 {
-                    weaponIDWithVideoAdSpriteRenderer.sprite = WeaponSpriteController.instance.weaponSprites(weaponIDWithVideoAd - 1);
+                    weaponIDWithVideoAdSpriteRenderer.sprite = WeaponSpriteController.instance.weaponSprites(weaponIDWithVideoAd);
                 }
             }
 
