@@ -93,6 +93,14 @@ public static class Unibiller
 		return true;
 	}
 
+	// A fresh game (Engine.Reset): no store yet, no handlers, purchases unpaid.
+	internal static void Reset()
+	{
+		onBillerReady = null; onPurchaseComplete = null; onPurchaseFailed = null; onPurchaseDeferred = null;
+		AllPurchasableItems = new PurchasableItem[0];
+		TestPurchasesSucceed = false;
+	}
+
 	static string LedgerKey(string currencyId) { return "Unibill.currency." + currencyId; }
 
 	static void SetBalance(string currencyId, decimal balance)

@@ -37,6 +37,7 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Reset();
 			PlayerPrefs.Reload();
+			Unibiller.Reset();
 		}
 
 		/// <summary>Loads a scene now: destroys what is not kept, then runs the scene's builder.</summary>
