@@ -1,6 +1,8 @@
 // Stands in for the Swrve SDK's component (SwrveComponent.Instance.SDK). It is created on first
-// use and kept across scenes; when it starts, the remote resources count as loaded (there are
-// none here) and SwrveABTestController.ResourcesUpdated is raised once.
+// use and kept across scenes; when it starts it fetches the user resources (the remote config)
+// from the Swrve server, served by the content server stand-in (stubs/server/swrve.example), and
+// raises SwrveABTestController.ResourcesUpdated once; unreachable, there are no resources.
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -14,6 +16,7 @@ public class SwrveComponent : MonoBehaviour
 		{
 			if (instance == null)
 			{
+				SwrveABTestController.Load(null);
 				var go = new GameObject("SwrveComponent");
 				DontDestroyOnLoad(go);
 				instance = go.AddComponent<SwrveComponent>();
@@ -24,8 +27,11 @@ public class SwrveComponent : MonoBehaviour
 
 	public readonly SwrveSDK SDK = new SwrveSDK();
 
-	void Start()
+	IEnumerator Start()
 	{
+		var www = new WWW("https://swrve.example/api/1/user_resources");
+		yield return www;
+		SwrveABTestController.Load(string.IsNullOrEmpty(www.error) ? www.text : null);
 		SwrveABTestController.RaiseResourcesUpdated();
 	}
 }

@@ -1,8 +1,11 @@
 // Stands in for the Swrve wrappers the game calls: SwrveEventsController (events printed as
-// "analytics: ..." lines), SwrveABTestController (remote resources: none exist here, so every
-// attribute answers its fallback) and SwrvePushNotificationsController (no push opened the game).
+// "analytics: ..." lines), SwrveABTestController (the user resources SwrveComponent fetched; an
+// attribute not among them answers its fallback) and SwrvePushNotificationsController (no push
+// opened the game).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Text.Json;
 using UnityEngine;
 
 public static class SwrveEventsController
@@ -55,10 +58,23 @@ public static class SwrveABTestController
 		remove { resourcesUpdated -= value; }
 	}
 
+	// resource -> attribute -> value, as the server sends them: {"SPECIALOFFER":{"active_time":"24"}}
+	static Dictionary<string, Dictionary<string, string>> resources = new Dictionary<string, Dictionary<string, string>>();
+
 	public static T GetResourceAttribute<T>(string resource, string attribute, T fallback)
 	{
 		_ = SwrveComponent.Instance;
-		return fallback;
+		Dictionary<string, string> attributes;
+		string value;
+		if (!resources.TryGetValue(resource, out attributes) || !attributes.TryGetValue(attribute, out value))
+			return fallback;
+		return (T)Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
+	}
+
+	internal static void Load(string json)
+	{
+		resources = string.IsNullOrEmpty(json) ? new Dictionary<string, Dictionary<string, string>>()
+			: JsonSerializer.Deserialize<Dictionary<string, Dictionary<string, string>>>(json);
 	}
 
 	internal static void RaiseResourcesUpdated()
