@@ -101,6 +101,12 @@ namespace Host
 			offer.Offer = Kit.Obj("Offer", offer.gameObject, false);
 			offer.TimeLeft = Kit.Text("TimeLeft", offer.Offer);
 
+			// The gun pictures by gun ID (kept across scenes; the first one made stays).
+			var guns = Kit.Obj("WeaponSprites").AddComponent<WeaponSpriteController>();
+			guns.gunsInfo = new Gun[4];
+			for (int i = 0; i < guns.gunsInfo.Length; i++)
+				guns.gunsInfo[i] = new Gun { ID = i + 1, GunTexture = new Sprite { name = "Gun" + (i + 1) } };
+
 			// Starter gift: the plain option and the video option (the kill switch may swap them).
 			var gift = Kit.Obj("StarterGift", menu).AddComponent<StarterGift>();
 			var plain = Kit.Obj("Plain", gift.gameObject);
