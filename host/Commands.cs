@@ -25,19 +25,19 @@ namespace Host
 			}
 		}
 
-		/// <summary>Finds an active object by name, or by path "Parent/Child"; "Name#N" is the N-th
-		/// active object of that name (rows cloned from one prefab).</summary>
+		/// <summary>Finds an active object by name, or by path "Parent/Child"; "Name#N/Child" takes the
+		/// N-th active object of that name (rows cloned from one prefab).</summary>
 		public static GameObject Find(string name)
 		{
-			int nth, hash = name.LastIndexOf('#');
-			if (hash > 0 && int.TryParse(name.Substring(hash + 1), out nth)) name = name.Substring(0, hash); else nth = 1;
 			var parts = name.Split('/');
+			int nth, hash = parts[0].LastIndexOf('#');
+			if (hash > 0 && int.TryParse(parts[0].Substring(hash + 1), out nth)) parts[0] = parts[0].Substring(0, hash); else nth = 1;
 			foreach (var go in Engine.AllObjects.ToList())
 			{
 				if (!go.activeInHierarchy || go.name != parts[0]) continue;
 				if (parts.Length == 1) { if (--nth == 0) return go; continue; }
 				var t = go.transform.Find(string.Join("/", parts.Skip(1)));
-				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+				if (t != null && t.gameObject.activeInHierarchy && --nth == 0) return t.gameObject;
 			}
 			throw new ArgumentException("no active object named " + name);
 		}
