@@ -21,8 +21,7 @@ namespace Host
 			shop.RightBook.transform.localPosition = new Vector3(800f, 0f, 0f);
 			shop.Fade.SetActive(false);
 			shop.FirstPurchaseBonus.transform.localPosition = new Vector3(0f, -790f, 0f);
-			shop.FirstPurchaseBonus.AddComponent<ShopFirstPurchaseBonus>().shopController = shop;
-			Kit.Wire(shop.FirstPurchaseBonus.GetComponent<ShopFirstPurchaseBonus>());
+			Kit.Wire(shop.FirstPurchaseBonus.AddComponent<ShopFirstPurchaseBonus>()).shopController = shop;
 
 			// Bank: the pack row the menu made, one pack a column, and its scroll bar.
 			var bank = menu.transform.Find("Bank").GetComponent<BankItemsController>();
