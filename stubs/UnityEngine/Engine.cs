@@ -28,7 +28,7 @@ namespace UnityEngine
 		/// <summary>Forgets every object, the time and the scene; PlayerPrefs are read again from GAME_DATA_DIR.</summary>
 		public static void Reset()
 		{
-			foreach (var go in Objects.ToList()) go.destroyed = true;
+			foreach (var go in Objects.ToList()) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
 			Objects.Clear();
 			pendingDestroy.Clear();
 			pendingScene = null; pendingOp = null; QuitRequested = false; Frame = 0;
@@ -37,6 +37,7 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Reset();
 			PlayerPrefs.Reload();
+			Unibiller.Reset();
 		}
 
 		/// <summary>Loads a scene now: destroys what is not kept, then runs the scene's builder.</summary>
@@ -114,7 +115,7 @@ namespace UnityEngine
 				{
 					if (c.Name != name || c.IsGenericMethodDefinition) continue;
 					var ps = c.GetParameters();
-					if (ps.Length == 0 || (ps.Length == 1 && (arg == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(arg))))
+					if (ps.Length == 0 || (ps.Length == 1 && (arg == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(arg) || ps[0].ParameterType.IsEnum && arg is int)))
 					{
 						if (m == null || ps.Length == 1 && arg != null) m = c;
 					}
