@@ -13,9 +13,6 @@ namespace Host
 			var guns = new Gun[4];
 			for (int i = 0; i < guns.Length; i++) guns[i] = new Gun { ID = i + 1, GunTexture = new Sprite { name = "Gun" + (i + 1) } };
 
-			// The gun pictures by gun ID (kept across scenes; the first one made stays).
-			Kit.Obj("WeaponSprites").AddComponent<WeaponSpriteController>().gunsInfo = guns;
-
 			BuildWeapons(menu, mc, guns);
 			BuildTurrets(menu, mc);
 			BuildArmory(menu, mc, guns);

@@ -20,10 +20,11 @@ namespace Tests
 			MissionData.MissionToRun = 0;
 		}
 
-		/// <summary>A player of the given level (reward paid), with some silver and gold, in the menu.</summary>
+		/// <summary>A player of the given level (reward and starter gift had), with some silver and gold, in the menu.</summary>
 		static void Menu(int level, int silver, int gold)
 		{
 			PlayerPrefs.SetInt("TutorialDone", 1);
+			PlayerPrefs.SetInt("GetStarterPack", 1);
 			PlayerPrefs.SetInt("PlayerLevel", level);
 			PlayerPrefs.SetInt("LvlShowPopup", level);
 			VirtualCurrencyController.CreditVirtualCurrency("NormalCoins", silver);
