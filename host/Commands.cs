@@ -53,7 +53,7 @@ namespace Host
 			Input.PointerUp();
 			Engine.Step();
 			Input.Point(null);
-			Engine.Run(0.5f);
+			Engine.Run(0.6f);
 			return "tapped " + name;
 		}
 
@@ -67,7 +67,7 @@ namespace Host
 				int i;
 				if (int.TryParse(arg, out i)) go.SendMessage(method, i); else go.SendMessage(method, arg);
 			}
-			Engine.Run(0.5f);
+			Engine.Run(0.6f);
 			return "called " + name + "." + method + (arg == null ? "" : "(" + arg + ")");
 		}
 
@@ -75,7 +75,7 @@ namespace Host
 		{
 			Input.PressKey(KeyCode.Escape);
 			Engine.Step();
-			Engine.Run(0.5f);
+			Engine.Run(0.6f);
 			return "back";
 		}
 
