@@ -124,10 +124,13 @@ namespace UnityEngine
 		byte[] data;
 		string err;
 		public readonly string url;
+		// Requests still on their way; while any is, frames take real time (Engine.Step).
+		internal static int inFlight;
 
 		public WWW(string url)
 		{
 			this.url = url;
+			System.Threading.Interlocked.Increment(ref inFlight);
 			task = Fetch(Route(url));
 		}
 
@@ -151,6 +154,7 @@ namespace UnityEngine
 				}
 			}
 			catch (Exception e) { err = e.GetBaseException().Message; }
+			finally { System.Threading.Interlocked.Decrement(ref inFlight); }
 		}
 
 		public bool isDone { get { return task.IsCompleted; } }

@@ -66,6 +66,8 @@ namespace UnityEngine
 		/// <summary>Runs one frame.</summary>
 		public static void Step()
 		{
+			// A download takes real time, as on a device: a frame lasts its step while one is on its way.
+			if (WWW.inFlight > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(FrameStep));
 			if (pendingScene != null && (pendingOp == null || pendingOp.allowSceneActivation))
 			{
 				var name = pendingScene; var op = pendingOp;
