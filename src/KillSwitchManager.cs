@@ -106,13 +106,14 @@ public class KillSwitchManager : MonoBehaviour {
 
     /// <summary>
     /// Acts as a timeout: each call adds the frame time, and once the total passes t (3 s), this
-    /// reports ready even without a response. The timeout only advances when this is polled every
-    /// frame.
+    /// reports ready with the saved switches even without a response. The timeout only advances
+    /// when this is polled every frame.
     /// </summary>
     public static bool IsReady()
     {
         if(count > t)
         {
+            if (!isReady) LoadLastConfig();
             isReady = true;
         }
         else
