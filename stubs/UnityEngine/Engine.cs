@@ -28,7 +28,7 @@ namespace UnityEngine
 		/// <summary>Forgets every object, the time and the scene; PlayerPrefs are read again from GAME_DATA_DIR.</summary>
 		public static void Reset()
 		{
-			foreach (var go in Objects.ToList()) go.destroyed = true;
+			foreach (var go in Objects.ToList()) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
 			Objects.Clear();
 			pendingDestroy.Clear();
 			pendingScene = null; pendingOp = null; QuitRequested = false; Frame = 0;
