@@ -1,7 +1,7 @@
 // The boot scenes: "NewLoader" (the first scene: NewLoader with its privacy prompt, and the
 // InstantVideo promo that lives on across scenes), "Loader" (the legacy boot: Loader with the
-// privacy policy popup, the content managers, the popup for the update gate, AdHelper and
-// Tapjoy), "QuickLoader" (launch routing) and "Intro_level1".
+// privacy policy popup, the content managers, the popup for the update gate and Tapjoy;
+// Loader starts the MoPub ads itself), "QuickLoader" (launch routing) and "Intro_level1".
 using MIVEFEN.Ads.Example;
 using MIVEFEN.Other.Info;
 using UnityEngine;
@@ -74,7 +74,6 @@ namespace Host
 			pc.BuyItemGoldPopup = Kit.Obj("BuyGold", pc.gameObject, false);
 			pc.BuyItemNormalPopup = Kit.Obj("BuySilver", pc.gameObject, false);
 
-			Kit.Obj("AdHelper").AddComponent<AdHelper>();
 			Kit.Obj("TapJoy").AddComponent<TapJoyAndroid>();
 		}
 	}

@@ -1,0 +1,270 @@
+// Boot and content jobs (1-7), ads (26) and notifications (32): the boot scenes as the start
+// loads them, the content server stand-in where a job downloads.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Threading;
+using ABTest.Encryptor;
+using MIVEFEN.Ads.Example;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Tests
+{
+	public class BootTests : Play
+	{
+		const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Static;
+
+		/// <summary>What a new process starts with: switches not fetched, no tutorial flag, readers unread.</summary>
+		static void Launch()
+		{
+			typeof(KillSwitchManager).GetField("isReady", Hidden).SetValue(null, false);
+			KillSwitchManager.count = 0;
+			MenuController.IsTutorial = false;
+			FacebookUnity.RunFromFaceBook = false;
+			typeof(GunData).GetField("Init", Hidden).SetValue(null, false);
+		}
+
+		static string Capture(Action a)
+		{
+			var old = Console.Out;
+			var w = new StringWriter();
+			Console.SetOut(w);
+			try { a(); } finally { Console.SetOut(old); }
+			return w.ToString();
+		}
+
+		/// <summary>The scene the game asked for: the active one, or the one the engine could not load yet.</summary>
+		static string Requested(string log)
+		{
+			var m = Regex.Match(log, "Scene '([^']+)' couldn't be loaded");
+			return m.Success ? m.Groups[1].Value : SceneManager.GetActiveScene().name;
+		}
+
+		static int Gold { get { return VirtualCurrencyController.VirtualCurrencyBalance("GoldCoins"); } }
+
+		/// <summary>The content server stand-in on a free loopback port, GAME_SERVER pointing at it.</summary>
+		sealed class Server : IDisposable
+		{
+			readonly Process p;
+			public Server()
+			{
+				var root = new DirectoryInfo(AppContext.BaseDirectory);
+				while (!Directory.Exists(Path.Combine(root.FullName, "stubs", "server"))) root = root.Parent;
+				var l = new TcpListener(IPAddress.Loopback, 0);
+				l.Start();
+				int port = ((IPEndPoint)l.LocalEndpoint).Port;
+				l.Stop();
+				p = Process.Start(new ProcessStartInfo("python3", "-m http.server " + port + " --bind 127.0.0.1 --directory " + Path.Combine(root.FullName, "stubs", "server"))
+					{ RedirectStandardOutput = true, RedirectStandardError = true });
+				for (int i = 0; i < 100; i++)
+					try { using (new TcpClient("127.0.0.1", port)) break; } catch (SocketException) { Thread.Sleep(30); }
+				Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
+			}
+			public void Dispose() { Environment.SetEnvironmentVariable("GAME_SERVER", null); p.Kill(); p.WaitForExit(); }
+		}
+
+		[Fact]
+		public void Job1_boot_first_run_buys_gun_1_asks_privacy_then_tutorial_next_run_menu()
+		{
+			Launch();
+			Load(Host.Scenes.Boot);
+			Assert.Contains("NewLoader/Loading: Loading", Show());
+			Engine.Run(4f);
+			Assert.Contains("NewLoader/PrivacyPolicy/Window/Text", Show());
+			Assert.Equal(1, PlayerPrefs.GetInt("SesionCounter"));
+			Assert.Equal(1, PlayerPrefs.GetInt("TutorialStart"));
+			Assert.True(GunData.GunIsBought(1));
+			Assert.Equal(1, GunData.GetPrimaryWeapon());
+
+			var log = Capture(() => { Run("call NewLoader CloseLoader"); Engine.Run(1f); });
+			Assert.Contains("analytics: ok_privacy_policy", log);
+			Assert.Contains("ad: entry interstitial shown", log);
+			Assert.Equal("LoadGame", Requested(log));
+			Assert.Equal(1, PlayerPrefs.GetInt("GameSession"));
+
+			Engine.Reset();
+			Launch();
+			log = Capture(() => Load(Host.Scenes.Boot, 5f));
+			Assert.DoesNotContain("PrivacyPolicy", Show());
+			Assert.Equal(2, PlayerPrefs.GetInt("SesionCounter"));
+			Assert.Equal(1, PlayerPrefs.GetInt("TutorialDone"));
+			Assert.Equal("Menu3.0", Requested(log));
+		}
+
+		[Fact]
+		public void Job2_legacy_boot_privacy_popup_entry_ad_menu_and_tapjoy_currency()
+		{
+			Launch();
+			PlayerPrefs.SetInt("Leftover", 1);
+			TapjoyUnity.Tapjoy.EarnedCurrency = 7;
+			Load("Loader", 5f);
+			Assert.False(PlayerPrefs.HasKey("Leftover"));
+			Assert.Equal("Menu3.0", SceneManager.GetActiveScene().name);
+			Assert.Contains("PrivacyPolicy/Text", Show());
+			int gold = Gold;
+
+			var log = Capture(() => { Run("call PrivacyPolicy Close"); Engine.Run(1f); });
+			Assert.Contains("analytics: appStart.ad_show", log);
+			Assert.Contains("analytics: appStart.ad_closed", log);
+			Assert.Throws<ArgumentException>(() => Host.Commands.Find("Loader"));
+			Assert.Equal(gold + 7, Gold);
+			Assert.Contains("You've just erned 7 Gold.", Show());
+		}
+
+		[Fact]
+		public void Job3_launch_routing_intro_else_fake_after_facebook()
+		{
+			Launch();
+			Load("QuickLoader", 0.2f);
+			Assert.Equal("Intro_level1", SceneManager.GetActiveScene().name);
+
+			FacebookUnity.RunFromFaceBook = true;
+			var log = Capture(() => Load("QuickLoader", 0.2f));
+			FacebookUnity.RunFromFaceBook = false;
+			Assert.Equal("Fake", Requested(log));
+		}
+
+		static void SaveSwitches()
+		{
+			PlayerPrefs.SetString("tutorial", "False");
+			PlayerPrefs.SetInt("starterGift", 2);
+			PlayerPrefs.SetInt("privacyPolicy", 0);
+			PlayerPrefs.Save();
+			KillSwitchManager.tutorial = true;
+			KillSwitchManager.starterGift = 0;
+			KillSwitchManager.privacyPolicy = 1;
+		}
+
+		[Fact]
+		public void Job4_kill_switches_saved_ones_offline_served_ones_applied_and_saved()
+		{
+			Launch();
+			SaveSwitches();
+			Load(Host.Scenes.Boot);
+			Assert.False(KillSwitchManager.tutorial);
+			Assert.Equal(2, KillSwitchManager.starterGift);
+			Assert.Equal(0, KillSwitchManager.privacyPolicy);
+
+			Engine.Reset();
+			Launch();
+			using (new Server()) Load(Host.Scenes.Boot);
+			Assert.True(KillSwitchManager.tutorial);
+			Assert.Equal(1, KillSwitchManager.privacyPolicy);
+			Assert.Equal("True", PlayerPrefs.GetString("tutorial"));
+			Assert.Equal(0, PlayerPrefs.GetInt("starterGift"));
+			Assert.Equal(1, PlayerPrefs.GetInt("privacyPolicy"));
+		}
+
+		[Fact]
+		public void KillSwitches_a_silent_server_times_out_to_the_saved_switches()
+		{
+			Launch();
+			SaveSwitches();
+			var silent = new TcpListener(IPAddress.Loopback, 0);
+			silent.Start();
+			Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port);
+			try { Load(Host.Scenes.Boot, 3.5f); }
+			finally { silent.Stop(); Environment.SetEnvironmentVariable("GAME_SERVER", null); }
+			Assert.False(KillSwitchManager.tutorial);
+			Assert.Equal(2, KillSwitchManager.starterGift);
+			Assert.Equal(0, KillSwitchManager.privacyPolicy);
+		}
+
+		[Fact]
+		public void Job5_newer_milestone_downloads_stores_and_reloads_the_tables()
+		{
+			Launch();
+			using (new Server()) Load("Loader", 4f);
+			Assert.Equal(2, Global.ContentMileStoneVersion);
+			Assert.Equal("GUNS", PlayerPrefs.GetString("GUNSname"));
+			Assert.StartsWith("ID\tLEVEL", File.ReadAllText(Path.Combine(Application.persistentDataPath, "GUNS.txt")));
+			Assert.Equal("Pistol v2", GunData.GetGunName(1));
+		}
+
+		[Fact]
+		public void Content_a_table_stored_encrypted_is_read_with_its_key()
+		{
+			Launch();
+			var table = File.ReadAllText(Path.Combine(Resources.Root, "Data", "GUNS.txt")).Replace("Pistol", "Pistol enc");
+			File.WriteAllText(Path.Combine(Application.persistentDataPath, "GUNS.txt"), DESEncryption.Encrypt(table, "k3y"));
+			PlayerPrefs.SetString("GUNSname", "GUNS");
+			PlayerPrefs.SetString("GUNSpublicKey", "k3y");
+			PlayerPrefs.SetInt("TutorialDone", 1);
+			Load("Loader", 3f);
+			Assert.Equal("Pistol enc", GunData.GetGunName(1));
+		}
+
+		[Fact]
+		public void Content_a_forced_version_blocks_the_launch_with_the_update_popup()
+		{
+			Launch();
+			PlayerPrefs.SetInt("TutorialDone", 1);
+			PlayerPrefs.SetFloat("ForcedAplicationVersion", 2f);
+			Load("Loader", 3f);
+			Assert.Contains("Popups/Info/Desc: New version of the game is available.", Show());
+			Run("call Popups Button1");
+			Assert.Contains("market://details?id=com.syrivex.and.zombie_shooter", Application.OpenedUrls);
+			Engine.Run(2f);
+			Assert.Equal("Loader", SceneManager.GetActiveScene().name);
+		}
+
+		[Fact]
+		public void Job6_boot_reads_the_shop_names_table()
+		{
+			Launch();
+			typeof(ShopData).GetField("Initialized", Hidden).SetValue(null, false);
+			Load(Host.Scenes.Boot, 2f);
+			Assert.Equal("Grenade\nPack S", ShopData.GetItemsNames(0));
+			var rows = File.ReadAllLines(Path.Combine(Resources.Root, "Data", "SHOP.txt"));
+			Assert.Equal(rows[17].Split('\t')[2], ShopData.GetGoldNames(0));
+		}
+
+		[Fact]
+		public void Job26_instant_video_promo_slides_in_and_plays_the_rewarded_video()
+		{
+			Launch();
+			Load(Host.Scenes.Boot, 0.5f);
+			Run("call InstantVideo ConnectionAvailableState true");
+			InstantVideo.CanShowPromo(true);
+			Engine.Run(1.5f);
+			var promo = Host.Commands.Find("InstantVideoPromo/InstantVideo");
+			Assert.Equal(100f, promo.transform.localPosition.x, 1);
+			Assert.True(promo.GetComponentInChildren<ShineAdColony>().started);
+
+			var log = Capture(() => Run("call InstantVideo PlayVideo"));
+			Assert.Contains("ad: rewarded video shown", log);
+			Assert.Equal(-100f, promo.transform.localPosition.x, 1);
+			Assert.False(InstantVideo.instance.canShow);
+		}
+
+		[Fact]
+		public void Job32_legacy_boot_schedules_four_weekly_notifications()
+		{
+			Launch();
+			AndroidJavaClass.Calls.Clear();
+			Load("Loader", 1f);
+			const string plugin = "com.tb.notification.NotificationUnityPlugin.";
+			Assert.Equal(plugin + "_init()", AndroidJavaClass.Calls[0]);
+			var plan = AndroidJavaClass.Calls.Where(c => c.StartsWith(plugin + "_scheduleRepeatingNotification")).ToList();
+			Assert.Equal(4, plan.Count);
+			var days = new[] { DayOfWeek.Friday, DayOfWeek.Saturday, DayOfWeek.Sunday, DayOfWeek.Wednesday };
+			for (int i = 0; i < 4; i++)
+			{
+				var a = plan[i].Substring(plan[i].IndexOf('(') + 1).TrimEnd(')').Split(new[] { ", " }, StringSplitOptions.None);
+				var fire = DateTimeOffset.FromUnixTimeMilliseconds(long.Parse(a[1])).LocalDateTime;
+				Assert.Equal(i.ToString(), a[0]);
+				Assert.Equal(days[i], fire.DayOfWeek);
+				Assert.Equal(17, fire.Hour);
+				Assert.True(fire > DateTime.Now.AddHours(4));
+				Assert.Equal("604800000", a[2]);
+			}
+		}
+	}
+}
