@@ -1,13 +1,13 @@
 // Boot and content jobs (1-7), ads (26) and notifications (32): the boot scenes as the start
 // loads them, the content server stand-in where a job downloads.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Text.RegularExpressions;
 using System.Threading;
 using ABTest.Encryptor;
 using MIVEFEN.Ads.Example;
@@ -27,6 +27,7 @@ namespace Tests
 			typeof(KillSwitchManager).GetField("isReady", Hidden).SetValue(null, false);
 			KillSwitchManager.count = 0;
 			MenuController.IsTutorial = false;
+			MenuController.RunFromLoader = false;
 			FacebookUnity.RunFromFaceBook = false;
 			typeof(GunData).GetField("Init", Hidden).SetValue(null, false);
 		}
@@ -40,11 +41,23 @@ namespace Tests
 			return w.ToString();
 		}
 
-		/// <summary>The scene the game asked for: the active one, or the one the engine could not load yet.</summary>
-		static string Requested(string log)
+		/// <summary>The scenes loaded while the action runs.</summary>
+		static List<string> Loads(Action a)
 		{
-			var m = Regex.Match(log, "Scene '([^']+)' couldn't be loaded");
-			return m.Success ? m.Groups[1].Value : SceneManager.GetActiveScene().name;
+			var names = new List<string>();
+			Action<Scene, LoadSceneMode> rec = (s, m) => names.Add(s.name);
+			SceneManager.sceneLoaded += rec;
+			try { a(); } finally { SceneManager.sceneLoaded -= rec; }
+			return names;
+		}
+
+		/// <summary>A returning player's boot (today's daily reward taken), through to the menu.</summary>
+		static void ToMenu()
+		{
+			foreach (var k in new[] { "TutorialStart", "TutorialDone", "GameSession", "smigielko" }) PlayerPrefs.SetInt(k, 1);
+			PlayerPrefs.SetString("LastTakenDailyReward", DateTime.Now.Date.ToString());
+			Load(Host.Scenes.Boot, 5f);
+			Assert.Equal(Host.Scenes.Menu, SceneManager.GetActiveScene().name);
 		}
 
 		static int Gold { get { return VirtualCurrencyController.VirtualCurrencyBalance("GoldCoins"); } }
@@ -74,7 +87,7 @@ namespace Tests
 		public void Job1_boot_first_run_buys_gun_1_asks_privacy_then_tutorial_next_run_menu()
 		{
 			Launch();
-			Load(Host.Scenes.Boot);
+			Load(Host.Scenes.Boot, 0.2f);
 			Assert.Contains("NewLoader/Loading: Loading", Show());
 			Engine.Run(4f);
 			Assert.Contains("NewLoader/PrivacyPolicy/Window/Text", Show());
@@ -83,19 +96,19 @@ namespace Tests
 			Assert.True(GunData.GunIsBought(1));
 			Assert.Equal(1, GunData.GetPrimaryWeapon());
 
-			var log = Capture(() => { Run("call NewLoader CloseLoader"); Engine.Run(1f); });
+			List<string> loads = null;
+			var log = Capture(() => loads = Loads(() => Run("call NewLoader CloseLoader")));
 			Assert.Contains("analytics: ok_privacy_policy", log);
 			Assert.Contains("ad: entry interstitial shown", log);
-			Assert.Equal("LoadGame", Requested(log));
+			Assert.Equal("LoadGame", loads[0]);
 			Assert.Equal(1, PlayerPrefs.GetInt("GameSession"));
 
 			Engine.Reset();
 			Launch();
-			log = Capture(() => Load(Host.Scenes.Boot, 5f));
-			Assert.DoesNotContain("PrivacyPolicy", Show());
+			loads = Loads(() => Load(Host.Scenes.Boot, 5f));
+			Assert.Equal(new[] { "NewLoader", "Menu3.0" }, loads);
 			Assert.Equal(2, PlayerPrefs.GetInt("SesionCounter"));
 			Assert.Equal(1, PlayerPrefs.GetInt("TutorialDone"));
-			Assert.Equal("Menu3.0", Requested(log));
 		}
 
 		[Fact]
@@ -126,9 +139,9 @@ namespace Tests
 			Assert.Equal("Intro_level1", SceneManager.GetActiveScene().name);
 
 			FacebookUnity.RunFromFaceBook = true;
-			var log = Capture(() => Load("QuickLoader", 0.2f));
+			Load("QuickLoader", 0.2f);
 			FacebookUnity.RunFromFaceBook = false;
-			Assert.Equal("Fake", Requested(log));
+			Assert.Equal("Fake", SceneManager.GetActiveScene().name);
 		}
 
 		static void SaveSwitches()
@@ -227,10 +240,34 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Job26_instant_video_promo_slides_in_and_plays_the_rewarded_video()
+		public void Job7_deep_links_open_a_pane_gift_currency_and_start_purchases()
 		{
 			Launch();
-			Load(Host.Scenes.Boot, 0.5f);
+			ToMenu();
+			// Menu-side: the scene has no DeepLinkController yet, so the test adds it to the menu.
+			Host.Kit.Obj("DeepLinks", Host.Commands.Find("Menu")).AddComponent<DeepLinkController>();
+			Engine.Step();
+			int gold = Gold;
+			var log = Capture(() => { DeepLinkController.RunAction("swrve://?goto=slot_pane&gift_currency_hard=7&gift_currency_soft=300"); Engine.Run(0.5f); });
+			Assert.Contains("analytics: navigation.slots", log);
+			Assert.Equal(gold + 7, Gold);
+			Assert.Equal(4800, VirtualCurrencyController.VirtualCurrencyBalance("NormalCoins"));
+			Assert.Contains("Menu/UpperBar/Gold: " + (gold + 7), Show());
+
+			log = Capture(() => DeepLinkController.RunAction("swrve://?purchase_iap=gold_pack_1&currency_hard=3"));
+			Assert.Contains("billing: purchase gold_pack_1 not paid", log);
+			Assert.Equal(0, DeepLinkController.Hard);
+
+			log = Capture(() => DeepLinkController.RunAction("swrve://?purchase_item=Grnd&item_amount=3&item_X=0&currency_hard=999&no_currency_event=deeplink.no_gold"));
+			Assert.Contains("analytics: deeplink.no_gold", log);
+			Assert.Equal(gold + 7, Gold);
+		}
+
+		[Fact]
+		public void Job26_instant_video_promo_and_watch_video_for_gold()
+		{
+			Launch();
+			ToMenu();
 			Run("call InstantVideo ConnectionAvailableState true");
 			InstantVideo.CanShowPromo(true);
 			Engine.Run(1.5f);
@@ -242,6 +279,16 @@ namespace Tests
 			Assert.Contains("ad: rewarded video shown", log);
 			Assert.Equal(-100f, promo.transform.localPosition.x, 1);
 			Assert.False(InstantVideo.instance.canShow);
+
+			// Menu-side: the scene has no WatchVideo button yet, so the test adds it to the menu.
+			var menu = Host.Commands.Find("Menu");
+			Host.Kit.Obj("WatchVideo", menu).AddComponent<WatchVideo>().menuController = menu.GetComponent<MenuController>();
+			Engine.Step();
+			int gold = Gold;
+			log = Capture(() => Run("tap WatchVideo"));
+			Assert.Contains("analytics: navigation.watch_video", log);
+			Assert.Equal(gold + 5, Gold);
+			Assert.Contains("Menu/UpperBar/Gold: " + (gold + 5), Show());
 		}
 
 		[Fact]
