@@ -25,16 +25,19 @@ namespace Host
 			}
 		}
 
-		/// <summary>Finds an active object by name, or by path "Parent/Child".</summary>
+		/// <summary>Finds an active object by name, or by path "Parent/Child"; "Name#N/Child" takes the
+		/// N-th active object of that name (rows cloned from one prefab).</summary>
 		public static GameObject Find(string name)
 		{
 			var parts = name.Split('/');
+			int nth, hash = parts[0].LastIndexOf('#');
+			if (hash > 0 && int.TryParse(parts[0].Substring(hash + 1), out nth)) parts[0] = parts[0].Substring(0, hash); else nth = 1;
 			foreach (var go in Engine.AllObjects.ToList())
 			{
 				if (!go.activeInHierarchy || go.name != parts[0]) continue;
-				if (parts.Length == 1) return go;
+				if (parts.Length == 1) { if (--nth == 0) return go; continue; }
 				var t = go.transform.Find(string.Join("/", parts.Skip(1)));
-				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+				if (t != null && t.gameObject.activeInHierarchy && --nth == 0) return t.gameObject;
 			}
 			throw new ArgumentException("no active object named " + name);
 		}
@@ -50,7 +53,7 @@ namespace Host
 			Input.PointerUp();
 			Engine.Step();
 			Input.Point(null);
-			Engine.Run(0.5f);
+			Engine.Run(0.6f);
 			return "tapped " + name;
 		}
 
@@ -64,7 +67,7 @@ namespace Host
 				int i;
 				if (int.TryParse(arg, out i)) go.SendMessage(method, i); else go.SendMessage(method, arg);
 			}
-			Engine.Run(0.5f);
+			Engine.Run(0.6f);
 			return "called " + name + "." + method + (arg == null ? "" : "(" + arg + ")");
 		}
 
@@ -72,7 +75,7 @@ namespace Host
 		{
 			Input.PressKey(KeyCode.Escape);
 			Engine.Step();
-			Engine.Run(0.5f);
+			Engine.Run(0.6f);
 			return "back";
 		}
 
