@@ -62,19 +62,19 @@ namespace Tests
 
 		static int Gold { get { return VirtualCurrencyController.VirtualCurrencyBalance("GoldCoins"); } }
 
-		/// <summary>The content server stand-in on a free loopback port, GAME_SERVER pointing at it.</summary>
+		static string Served { get { var d = new DirectoryInfo(AppContext.BaseDirectory); while (!Directory.Exists(Path.Combine(d.FullName, "stubs", "server"))) d = d.Parent; return Path.Combine(d.FullName, "stubs", "server"); } }
+
+		/// <summary>The content server stand-in on a free loopback port serving a folder, GAME_SERVER pointing at it.</summary>
 		sealed class Server : IDisposable
 		{
 			readonly Process p;
-			public Server()
+			public Server(string dir)
 			{
-				var root = new DirectoryInfo(AppContext.BaseDirectory);
-				while (!Directory.Exists(Path.Combine(root.FullName, "stubs", "server"))) root = root.Parent;
 				var l = new TcpListener(IPAddress.Loopback, 0);
 				l.Start();
 				int port = ((IPEndPoint)l.LocalEndpoint).Port;
 				l.Stop();
-				p = Process.Start(new ProcessStartInfo("python3", "-m http.server " + port + " --bind 127.0.0.1 --directory " + Path.Combine(root.FullName, "stubs", "server"))
+				p = Process.Start(new ProcessStartInfo("python3", "-m http.server " + port + " --bind 127.0.0.1 --directory " + dir)
 					{ RedirectStandardOutput = true, RedirectStandardError = true });
 				for (int i = 0; i < 100; i++)
 					try { using (new TcpClient("127.0.0.1", port)) break; } catch (SocketException) { Thread.Sleep(30); }
@@ -167,7 +167,7 @@ namespace Tests
 
 			Engine.Reset();
 			Launch();
-			using (new Server()) Load(Host.Scenes.Boot);
+			using (new Server(Served)) Load(Host.Scenes.Boot);
 			Assert.True(KillSwitchManager.tutorial);
 			Assert.Equal(1, KillSwitchManager.privacyPolicy);
 			Assert.Equal("True", PlayerPrefs.GetString("tutorial"));
@@ -191,27 +191,28 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Job5_newer_milestone_downloads_stores_and_reloads_the_tables()
+		public void Job5_newer_milestone_downloads_the_tables_a_keyed_one_stored_encrypted_readers_reload()
 		{
 			Launch();
-			using (new Server()) Load("Loader", 4f);
+			// The served remote config gives GUNS a content URL of this milestone, a name and a key.
+			var dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+			foreach (var f in Directory.GetFiles(Served, "*", SearchOption.AllDirectories))
+			{
+				var to = Path.Combine(dir, Path.GetRelativePath(Served, f));
+				Directory.CreateDirectory(Path.GetDirectoryName(to));
+				File.Copy(f, to);
+			}
+			File.WriteAllText(Path.Combine(dir, "swrve.example", "api", "1", "user_resources"), "{\"GUNS\": {\"ContentVersion\": \"2\", \"Name\": \"GUNS_enc\", \"PublicKey\": \"k3y\", " +
+				"\"ContentUrl\": \"http://cdn.example/shooter-3x0v3/balance/and/config/GUNS.txt\"}}");
+			using (new Server(dir)) Load("Loader", 4f);
 			Assert.Equal(2, Global.ContentMileStoneVersion);
-			Assert.Equal("GUNS", PlayerPrefs.GetString("GUNSname"));
-			Assert.StartsWith("ID\tLEVEL", File.ReadAllText(Path.Combine(Application.persistentDataPath, "GUNS.txt")));
+			Assert.Equal("MISSIONS", PlayerPrefs.GetString("MISSIONSname"));
+			Assert.StartsWith("MISSION\t", File.ReadAllText(Path.Combine(Application.persistentDataPath, "MISSIONS.txt")));
+			Assert.Equal("GUNS_enc", PlayerPrefs.GetString("GUNSname"));
+			string plain;
+			Assert.True(DESEncryption.TryDecrypt(File.ReadAllText(Path.Combine(Application.persistentDataPath, "GUNS_enc.txt")), "k3y", out plain));
+			Assert.Contains("Pistol v2", plain);
 			Assert.Equal("Pistol v2", GunData.GetGunName(1));
-		}
-
-		[Fact]
-		public void Content_a_table_stored_encrypted_is_read_with_its_key()
-		{
-			Launch();
-			var table = File.ReadAllText(Path.Combine(Resources.Root, "Data", "GUNS.txt")).Replace("Pistol", "Pistol enc");
-			File.WriteAllText(Path.Combine(Application.persistentDataPath, "GUNS.txt"), DESEncryption.Encrypt(table, "k3y"));
-			PlayerPrefs.SetString("GUNSname", "GUNS");
-			PlayerPrefs.SetString("GUNSpublicKey", "k3y");
-			PlayerPrefs.SetInt("TutorialDone", 1);
-			Load("Loader", 3f);
-			Assert.Equal("Pistol enc", GunData.GetGunName(1));
 		}
 
 		[Fact]
