@@ -28,7 +28,7 @@ public class GallerySwipe : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-	
+		Init ();
 	}
 
     /// <summary>

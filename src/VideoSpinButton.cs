@@ -19,8 +19,6 @@ public class VideoSpinButton : MonoBehaviour
         {
             if (AdManager.Instance.IsRewardedVideoReady())
             {
-                // Blocks the drum from spinning while the video plays.
-                drumController.spinBlocked = true;
                 AdManager.Instance.ShowRewardedVideo();
                 // The handler subscribes to a static event, so this instance stays referenced
                 // until VideoWatched or VideoFail removes it.
