@@ -109,6 +109,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void NextMissionTakesTheStreakDaysBonusOnce()
+		{
+			PlayerPrefs.SetString("LastLoginDailyReward", Yesterday);
+			PlayerPrefs.SetString("LastTakenDailyReward", Yesterday);
+			Menu(fromLoader: true);
+			GameController.inGame = GameController.isPause = false;
+			MissionData.MissionToRun = 1;
+			MissionData.GameModeToRun = GameModeEnum.KillMode;
+			Load(MissionData.GetMissionScene());
+			Assert.Equal("XP x2", Get<TextMesh>("HUD/Bonus/BonusText").text);
+			Assert.Equal(DailyRewardEnum.Day2, GameController.instance.dailyReward);
+
+			Menu(fromLoader: true);
+			Assert.NotEqual(Vector3.zero, Get<DailyRewardController>("DailyReward").Book.transform.position);
+			Load(MissionData.GetMissionScene());
+			Assert.False(Active("HUD/Bonus"));
+		}
+
+		[Fact]
 		public void KillTaskShowsProgressAndPaysOnceADay()
 		{
 			Global.ZombieKilledToday = 150;
