@@ -107,13 +107,13 @@ namespace UnityEngine
 
 		// ---- messages ----
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
-		internal static MethodInfo FindMethod(Type t, string name, object arg)
+		internal static MethodInfo FindMethod(Type t, string name, object arg, bool statics = false)
 		{
-			string key = t.FullName + "." + name + (arg == null ? "" : ":" + arg.GetType().Name);
+			string key = t.FullName + "." + name + (arg == null ? "" : ":" + arg.GetType().Name) + (statics ? "+static" : "");
 			MethodInfo m;
 			if (methods.TryGetValue(key, out m)) return m;
 			for (var type = t; type != null && m == null; type = type.BaseType)
-				foreach (var c in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				foreach (var c in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly | (statics ? BindingFlags.Static : 0)))
 				{
 					if (c.Name != name || c.IsGenericMethodDefinition) continue;
 					var ps = c.GetParameters();
@@ -126,14 +126,15 @@ namespace UnityEngine
 			return m;
 		}
 
-		/// <summary>Calls a message by name; a method returning IEnumerator starts as a coroutine.</summary>
-		internal static bool Call(MonoBehaviour b, string name, object arg, bool report)
+		/// <summary>Calls a message by name; a method returning IEnumerator starts as a coroutine.
+		/// SendMessage (sent = true) also reaches static methods; the engine's own messages do not.</summary>
+		internal static bool Call(MonoBehaviour b, string name, object arg, bool sent)
 		{
-			var m = FindMethod(b.GetType(), name, arg);
+			var m = FindMethod(b.GetType(), name, arg, sent);
 			if (m == null) return false;
 			try
 			{
-				var r = m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg });
+				var r = m.Invoke(m.IsStatic ? null : b, m.GetParameters().Length == 0 ? null : new[] { arg });
 				if (r is IEnumerator) StartCoroutine(b, (IEnumerator)r, name);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
