@@ -37,6 +37,7 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Reset();
 			PlayerPrefs.Reload();
+			Unibiller.Reset();
 		}
 
 		/// <summary>Loads a scene now: destroys what is not kept, then runs the scene's builder.</summary>
@@ -66,6 +67,8 @@ namespace UnityEngine
 		/// <summary>Runs one frame.</summary>
 		public static void Step()
 		{
+			// A download takes real time, as on a device: a frame lasts its step while one is on its way.
+			if (WWW.inFlight > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(FrameStep));
 			if (pendingScene != null && (pendingOp == null || pendingOp.allowSceneActivation))
 			{
 				var name = pendingScene; var op = pendingOp;
@@ -104,17 +107,17 @@ namespace UnityEngine
 
 		// ---- messages ----
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
-		internal static MethodInfo FindMethod(Type t, string name, object arg)
+		internal static MethodInfo FindMethod(Type t, string name, object arg, bool statics = false)
 		{
-			string key = t.FullName + "." + name + (arg == null ? "" : ":" + arg.GetType().Name);
+			string key = t.FullName + "." + name + (arg == null ? "" : ":" + arg.GetType().Name) + (statics ? "+static" : "");
 			MethodInfo m;
 			if (methods.TryGetValue(key, out m)) return m;
 			for (var type = t; type != null && m == null; type = type.BaseType)
-				foreach (var c in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				foreach (var c in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly | (statics ? BindingFlags.Static : 0)))
 				{
 					if (c.Name != name || c.IsGenericMethodDefinition) continue;
 					var ps = c.GetParameters();
-					if (ps.Length == 0 || (ps.Length == 1 && (arg == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(arg))))
+					if (ps.Length == 0 || (ps.Length == 1 && (arg == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(arg) || ps[0].ParameterType.IsEnum && arg is int)))
 					{
 						if (m == null || ps.Length == 1 && arg != null) m = c;
 					}
@@ -123,14 +126,15 @@ namespace UnityEngine
 			return m;
 		}
 
-		/// <summary>Calls a message by name; a method returning IEnumerator starts as a coroutine.</summary>
-		internal static bool Call(MonoBehaviour b, string name, object arg, bool report)
+		/// <summary>Calls a message by name; a method returning IEnumerator starts as a coroutine.
+		/// SendMessage (sent = true) also reaches static methods; the engine's own messages do not.</summary>
+		internal static bool Call(MonoBehaviour b, string name, object arg, bool sent)
 		{
-			var m = FindMethod(b.GetType(), name, arg);
+			var m = FindMethod(b.GetType(), name, arg, sent);
 			if (m == null) return false;
 			try
 			{
-				var r = m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg });
+				var r = m.Invoke(m.IsStatic ? null : b, m.GetParameters().Length == 0 ? null : new[] { arg });
 				if (r is IEnumerator) StartCoroutine(b, (IEnumerator)r, name);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
