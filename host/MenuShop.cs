@@ -40,10 +40,12 @@ namespace Host
 				bank.BankItems[i] = p.gameObject;
 			}
 			Kit.Obj("BuyButton", shop.BankMenu).AddComponent<BuyButtonInShop>();
-			var bar = Kit.Obj("ScrollBar", shop.BankMenu).AddComponent<ShopScrollBar>();
+			// On the fade, which stays on screen while the shop shows: ScrollBar measures its track
+			// once, on Awake (the first Show), and the right book is off screen before that.
+			var bar = Kit.Obj("ScrollBar", shop.Fade).AddComponent<ShopScrollBar>();
 			bar.gameObject.AddComponent<SpriteRenderer>();
 			bar.transform.localScale = new Vector3(10f, 1f, 1f);
-			var handle = Kit.Obj("Handle", shop.BankMenu);
+			var handle = Kit.Obj("Handle", shop.Fade);
 			handle.AddComponent<SpriteRenderer>();
 			handle.transform.localScale = new Vector3(2f, 1f, 1f);
 			bar.bar = handle.transform;
