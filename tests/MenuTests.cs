@@ -213,7 +213,9 @@ namespace Tests
 		[Fact]
 		public void BootIntoTheMenuTutorialKeepsTheStarterGun()
 		{
-			PlayerPrefs.SetString("tutorial", "False");  // saved kill switch: the tutorial starts in the menu
+			// Kill switch off: the tutorial starts in the menu.
+			PlayerPrefs.SetString("tutorial", "False");
+			KillSwitchManager.tutorial = false;
 			Load(Host.Scenes.Boot, 4f);
 			Run("call NewLoader CloseLoader");
 			Run("wait 2");
@@ -224,6 +226,7 @@ namespace Tests
 			Assert.True(Active("TutorialPage0"));
 			Run("back");
 			Assert.True(PopupController.instance.ExitPopup.activeSelf);
+			KillSwitchManager.tutorial = true;
 		}
 
 		[Fact]
