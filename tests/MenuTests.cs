@@ -1,5 +1,7 @@
 // Menu3.0: start, Back, popups, tutorial, rater, sound and quit, through the scene builder and
 // the start's commands.
+using System;
+using System.IO;
 using MIVEFEN.Rater.Example;
 using MIVEFEN.Rater.Standard;
 using UnityEngine;
@@ -227,6 +229,38 @@ namespace Tests
 			Run("back");
 			Assert.True(PopupController.instance.ExitPopup.activeSelf);
 			KillSwitchManager.tutorial = true;
+		}
+
+		[Fact]
+		public void MenuTutorialPagesFollowTheTapsAndSendTheirEvents()
+		{
+			Prefs("TutorialStart", 1);
+			MenuController.IsTutorial = true;
+			WeaponController.IDFocus = 1;
+			Load(Host.Scenes.Menu);
+			Assert.True(Active("TutorialPage0"));
+			var log = new StringWriter();
+			var old = Console.Out;
+			Console.SetOut(log);
+			try
+			{
+				Run("tap WeaponsButton");
+				Run("wait 1");
+				Assert.True(Active("TutorialPage2") && !Active("TutorialPage0"));
+				Run("tap Weapons/RightBook/UnlockButton");
+				Assert.True(Active("TutorialPage4"));
+				Run("call Popups Button2");
+				Run("call Menu ShowMissionPopup");
+				Run("wait 1.5");
+				Assert.True(Active("TutorialPage12"));
+				Run("call Menu ShowMissionArmory");
+				Run("wait 1.5");
+				Assert.True(Active("TutorialPage13") && !Active("TutorialPage12"));
+			}
+			finally { Console.SetOut(old); }
+			var events = log.ToString();
+			foreach (var e in new[] { "open_gun_menu_tap", "buy_gun_tap", "select_mission_tap", "select_mission_confirm_tap" })
+				Assert.Contains("analytics: tutorial.menu." + e, events);
 		}
 
 		[Fact]
