@@ -3,7 +3,6 @@
 using System;
 using System.IO;
 using MIVEFEN.Rater.Example;
-using MIVEFEN.Rater.Standard;
 using UnityEngine;
 using Xunit;
 
@@ -44,6 +43,21 @@ namespace Tests
 			Assert.Equal(2, Global.LvlShowPopup);
 			Assert.Equal(100, PlayerPrefs.GetInt("Achievement28Progress"));
 			Assert.False(MenuController.IsTutorial);
+			Run("call LevelUp CheckIt");
+			Run("wait 1");
+			Assert.Equal(2, WeaponController.IDFocus);
+			Assert.True(Active("BackButton"));
+		}
+
+		[Fact]
+		public void MenuAfterBootOpensTheDailyRewardWhenOneIsDue()
+		{
+			Prefs("TutorialDone", 1);
+			MenuController.RunFromLoader = true;
+			Load(Host.Scenes.Menu);
+			Assert.True(Active("BackButton"));
+			Assert.True(DailyRewardController.CanGetDailyReward());
+			Assert.False(MenuController.RunFromLoader);
 		}
 
 		[Fact]
