@@ -53,6 +53,8 @@ namespace Host
 			Sound("Music", menu, true, 0.8f);
 			Sound("Sounds", menu, false, 1f);
 
+			Kit.Obj("WatchVideo", menu).AddComponent<WatchVideo>().menuController = mc;
+			Kit.Obj("DeepLinks", menu).AddComponent<DeepLinkController>();
 			BuildShopPanes(menu);
 			BuildArmsPanes(menu);
 			BuildFunPanes(menu);

@@ -29,7 +29,6 @@ namespace Tests
 			MenuController.IsTutorial = false;
 			MenuController.RunFromLoader = false;
 			FacebookUnity.RunFromFaceBook = false;
-			typeof(GunData).GetField("Init", Hidden).SetValue(null, false);
 		}
 
 		static string Capture(Action a)
@@ -245,11 +244,8 @@ namespace Tests
 		{
 			Launch();
 			ToMenu();
-			// Menu-side: the scene has no DeepLinkController yet, so the test adds it to the menu.
-			Host.Kit.Obj("DeepLinks", Host.Commands.Find("Menu")).AddComponent<DeepLinkController>();
-			Engine.Step();
 			int gold = Gold;
-			var log = Capture(() => { DeepLinkController.RunAction("swrve://?goto=slot_pane&gift_currency_hard=7&gift_currency_soft=300"); Engine.Run(0.5f); });
+			var log = Capture(() => Run("call DeepLinks RunAction swrve://?goto=slot_pane&gift_currency_hard=7&gift_currency_soft=300"));
 			Assert.Contains("analytics: navigation.slots", log);
 			Assert.Equal(gold + 7, Gold);
 			Assert.Equal(4800, VirtualCurrencyController.VirtualCurrencyBalance("NormalCoins"));
@@ -281,10 +277,6 @@ namespace Tests
 			Assert.Equal(-100f, promo.transform.localPosition.x, 1);
 			Assert.False(InstantVideo.instance.canShow);
 
-			// Menu-side: the scene has no WatchVideo button yet, so the test adds it to the menu.
-			var menu = Host.Commands.Find("Menu");
-			Host.Kit.Obj("WatchVideo", menu).AddComponent<WatchVideo>().menuController = menu.GetComponent<MenuController>();
-			Engine.Step();
 			int gold = Gold;
 			log = Capture(() => Run("tap WatchVideo"));
 			Assert.Contains("analytics: navigation.watch_video", log);

@@ -2,6 +2,7 @@
 // the start's own commands to drive it.
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -18,6 +19,10 @@ namespace Tests
 			Environment.SetEnvironmentVariable("GAME_SERVER", null);
 			Engine.Reset();
 			Host.Scenes.RegisterAll();
+			// The tables as a new process reads them (an earlier test may have downloaded others).
+			foreach (var t in typeof(GunData).Assembly.GetTypes())
+				t.GetMethod("ForcedInitialize", BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null)?.Invoke(null, null);
+			typeof(GunData).GetField("Init", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		}
 
 		protected static void Load(string scene, float seconds = 1f) { Engine.LoadSceneNow(scene); Engine.Run(seconds); }
