@@ -14,21 +14,16 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		public Texture2D texture = new Texture2D();
-		public Rect rect;
 	}
 	public class Shader : Object
 	{
 		public static void WarmupAllShaders() { }
-		public static Shader Find(string name) { return new Shader { name = name }; }
 	}
 	public class ShaderVariantCollection : Object { public void WarmUp() { } }
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		public Texture mainTexture;
-		public Shader shader;
 		public void SetColor(string property, Color value) { if (property == "_Color") color = value; }
-		public Color GetColor(string property) { return color; }
 	}
 	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 	public class Font : Object { public void RequestCharactersInTexture(string characters, int size, FontStyle style) { } }
@@ -46,9 +41,7 @@ namespace UnityEngine
 		public bool enabled = true;
 		Material mat;
 		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
-		public int sortingOrder;
 		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 	public class MeshRenderer : Renderer { }
@@ -58,16 +51,10 @@ namespace UnityEngine
 		public Color color = Color.white;
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public class TextMesh : Component
 	{
 		public string text = "";
 		public Color color = Color.white;
-		public int fontSize;
-		public Font font;
-		public FontStyle fontStyle;
-		public TextAnchor anchor;
-		public float characterSize = 1;
 	}
 
 	public class Camera : Behaviour
@@ -85,34 +72,26 @@ namespace UnityEngine
 				return null;
 			}
 		}
-		public float orthographicSize = 5;
 		public Ray ScreenPointToRay(Vector3 position) { return new Ray(position, Vector3.forward); }
 		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
 		public Vector3 ScreenToViewportPoint(Vector3 p) { return new Vector3(p.x / Screen.width, p.y / Screen.height, p.z); }
-		public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
 	}
 
 	public class AudioListener : Behaviour { public static float volume = 1; }
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1, pitch = 1;
-		public bool loop, mute, playOnAwake = true;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = clip != null && enabled; }
-		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { }
-		public void PlayOneShot(AudioClip c, float volumeScale) { }
+		public float volume = 1;
+		public bool loop, mute;
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	public class Animation : Behaviour
 	{
-		public bool isPlaying { get; private set; }
-		public bool Play() { isPlaying = true; return true; }
-		public bool Play(string name) { isPlaying = true; return true; }
-		public void Stop() { isPlaying = false; }
-		public bool IsPlaying(string name) { return isPlaying; }
+		public bool Play() { return true; }
+		public bool Play(string name) { return true; }
+		public void Stop() { }
 	}
 
 	/// <summary>A real HTTP GET. With GAME_SERVER set (e.g. http://127.0.0.1:8765) the request goes

@@ -336,14 +336,14 @@ namespace UnityEngine
 			}
 		}
 
-		internal class Invocation { public string method; public float at, repeat; }
+		internal class Invocation { public string method; public float at; }
 
 		static void RunInvokes(MonoBehaviour b)
 		{
 			foreach (var i in b.invokes.ToList())
 			{
 				if (i.at > Time.time || !b.invokes.Contains(i)) continue;
-				if (i.repeat > 0) i.at += i.repeat; else b.invokes.Remove(i);
+				b.invokes.Remove(i);
 				if (!Call(b, i.method, null, false)) Debug.LogError("Trying to Invoke method: " + b.GetType().Name + "." + i.method + " couldn't be called.");
 			}
 		}
