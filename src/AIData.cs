@@ -12,17 +12,7 @@ public class AIData : MonoBehaviour
 	{
 		if (!AIData.Init)
 		{
-			string text = ContentManager.LoadContent("ENEMIES_AI");
-			if (text != string.Empty)
-			{
-				AIData.lines = text.Split('\n');
-			}
-			else
-			{
-				AIData.tsv = (Resources.Load("Data/ENEMIES_AI") as TextAsset);
-				AIData.lines = AIData.tsv.text.Split('\n');
-			}
-			AIData.Init = true;
+			AIData.ForcedInitialize();
 		}
 	}
 	/// <summary>

@@ -15,17 +15,7 @@ public class BossMissionsData : MonoBehaviour
 	{
 		if (!BossMissionsData.Init)
 		{
-			string text = ContentManager.LoadContent("MISSIONS_BOSS");
-			if (text != string.Empty)
-			{
-				BossMissionsData.lines = text.Split('\n');
-			}
-			else
-			{
-				BossMissionsData.tsv = (Resources.Load("Data/MISSIONS_BOSS") as TextAsset);
-				BossMissionsData.lines = BossMissionsData.tsv.text.Split('\n');
-			}
-			BossMissionsData.Init = true;
+			BossMissionsData.ForcedInitialize();
 		}
 	}
 	/// <summary>

@@ -12,17 +12,7 @@ public class BossMovesData : MonoBehaviour
 	{
 		if (!BossMovesData.Init)
 		{
-			string text = ContentManager.LoadContent("BOSS_MOVES");
-			if (text != string.Empty)
-			{
-				BossMovesData.lines = text.Split('\n');
-			}
-			else
-			{
-				BossMovesData.tsv = (Resources.Load("Data/BOSS_MOVES") as TextAsset);
-				BossMovesData.lines = BossMovesData.tsv.text.Split('\n');
-			}
-			BossMovesData.Init = true;
+			BossMovesData.ForcedInitialize();
 		}
 	}
 	/// <summary>

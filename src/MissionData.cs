@@ -27,17 +27,7 @@ public class MissionData : MonoBehaviour
 	{
 		if (!MissionData.Init)
 		{
-			string text = ContentManager.LoadContent("MISSIONS");
-			if (text != string.Empty)
-			{
-				MissionData.lines = text.Split('\n');
-			}
-			else
-			{
-				MissionData.tsv = (Resources.Load("Data/MISSIONS") as TextAsset);
-				MissionData.lines = MissionData.tsv.text.Split('\n');
-			}
-			MissionData.Init = true;
+			MissionData.ForcedInitialize();
 		}
 	}
 	/// <summary>
