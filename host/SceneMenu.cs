@@ -1,6 +1,6 @@
 // Scene Menu3.0: the map menu. Root "Menu" (MenuController) with the upper bar, the popups,
-// the rater window, the tutorial pages, music and sounds; the panes come from MenuShop.cs,
-// MenuArms.cs and MenuFun.cs (partial builders below).
+// the rater window, the tutorial pages, the options and profile panes, music and sounds; the
+// other panes come from MenuShop.cs, MenuArms.cs and MenuFun.cs (partial builders below).
 using UnityEngine;
 
 namespace Host
@@ -47,8 +47,8 @@ namespace Host
 			for (int i = 0; i < mc.TutorialPages.Length; i++)
 				mc.TutorialPages[i] = Kit.Obj("TutorialPage" + i, menu, false);
 
-			mc.OptionsController = Kit.Obj("Options", menu, false);
-			mc.ProfilController = Kit.Obj("Profil", menu, false);
+			mc.OptionsController = Kit.Add<OptionsController>("Options", menu, false).gameObject;
+			mc.ProfilController = Kit.Add<ProfilController>("Profil", menu, false).gameObject;
 
 			Sound("Music", menu, true, 0.8f);
 			Sound("Sounds", menu, false, 1f);

@@ -250,6 +250,8 @@ namespace Tests
 			Assert.Equal(gold + 7, Gold);
 			Assert.Equal(4800, VirtualCurrencyController.VirtualCurrencyBalance("NormalCoins"));
 			Assert.Contains("Menu/UpperBar/Gold: " + (gold + 7), Show());
+			Run("call DeepLinks RunAction swrve://?goto=options_pane");
+			Assert.True(MenuController.instance.OptionsController.activeSelf);
 
 			log = Capture(() => DeepLinkController.RunAction("swrve://?purchase_iap=gold_pack_1&currency_hard=3"));
 			Assert.Contains("billing: purchase gold_pack_1 not paid", log);

@@ -297,15 +297,19 @@ namespace Tests
 			var sounds = GameObject.Find("Sounds").GetComponent<AudioSource>();
 			Assert.Equal(0.8f, music.volume);
 			Assert.Equal(0.5f, sounds.volume);
-			Global.MusicVolume = false;
-			Global.SoundVolume = false;
+			Run("call Menu ShowOptionsPane");
+			Run("call Options ToggleMusic");
+			Run("call Options ToggleSound");
 			Assert.Equal(0f, music.volume);
 			Assert.Equal(0f, sounds.volume);
-			Global.MusicVolume = true;
-			Assert.Equal(0.8f, music.volume);
+			Assert.Contains("MusicVolume = 0", Run("prefs"));
+			Run("call Options ToggleSound");
+			Assert.Equal(0.5f, sounds.volume);
+			Run("back");
+			Assert.False(MenuController.instance.OptionsController.activeSelf);
+			Engine.Reset();
 			Load(Host.Scenes.Menu);
-			Assert.Equal(0f, GameObject.Find("Sounds").GetComponent<AudioSource>().volume);
-			Global.SoundVolume = true;
+			Assert.Equal(0f, GameObject.Find("Music").GetComponent<AudioSource>().volume);
 		}
 
 		[Fact]
