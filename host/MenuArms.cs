@@ -1,6 +1,7 @@
 // Menu3.0 arms part: the weapons pane (gun carousel, description, stat bars, equip panel and
 // buttons), the turrets pane, the mission popup and the armory (boost slots, armor, gun choice),
-// with the menu buttons that open the two panes, as the scene's inspector sets them.
+// with the menu buttons that open the two panes and the map's mission markers, as the scene's
+// inspector sets them.
 using UnityEngine;
 
 namespace Host
@@ -185,6 +186,13 @@ namespace Host
 				new Boost { name = "", BoostEnum = BoostEnum.NOPE, BoostTexture = ar.Nope = new Sprite { name = "Nope" } },
 				new Boost { name = "", BoostEnum = BoostEnum.LOCK, BoostTexture = new Sprite { name = "Lock" } },
 			};
+			// A tap on a boost's icon picks that boost.
+			for (int i = 0; i < 8; i++)
+			{
+				var icon = ar.Boosts[i].Image.AddComponent<ArmoryBoostIcon>();
+				icon.missionArmory = ar;
+				icon.boost = ar.Boosts[i].BoostEnum;
+			}
 			// Five slots, as many as the mission reads back.
 			ar.BoostSlots = new BoostSlot[5];
 			for (int i = 0; i < ar.BoostSlots.Length; i++)
@@ -217,6 +225,25 @@ namespace Host
 			ar.BoostDesc = Kit.Text("Boost", right);
 			ar.PlayButton = Kit.Obj("PlayButton", right);
 			Kit.Wire(ar);
+
+			// The map's mission markers (inspector values): kill and survive missions of the MISSIONS
+			// table at their difficulties, and a boss mission of MISSIONS_BOSS.
+			var map = Kit.Obj("Map", menu);
+			Marker(map, mc, 1, "Outskirts", "Clear the road/to the town", GameModeEnum.KillMode, GameDifficultyEnum.Easy);
+			Marker(map, mc, 2, "Bridge", "Hold the bridge/until dawn", GameModeEnum.SurviveMode, GameDifficultyEnum.Medium);
+			Marker(map, mc, 3, "Church", "Clean the graveyard", GameModeEnum.KillMode, GameDifficultyEnum.Hard);
+			Marker(map, mc, 8, "Lair", "Kill their general", GameModeEnum.KillBoss, GameDifficultyEnum.Medium);
+		}
+
+		static void Marker(GameObject map, MenuController mc, int mission, string name, string desc, GameModeEnum mode, GameDifficultyEnum difficulty)
+		{
+			var m = Obj<MissionMarker>("Mission" + mission, map);
+			m.menuController = mc;
+			m.Mission = m.MissionTxt = mission;
+			m.Name = name;
+			m.Desc = desc;
+			m.GameMode = mode;
+			m.Difficulty = difficulty;
 		}
 
 		static T Obj<T>(string name, GameObject parent, bool active = true) where T : Component

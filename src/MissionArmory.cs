@@ -408,6 +408,7 @@ public void BoostBought()
         }
 
         VirtualCurrencyController.DebitVirtualCurrency(CurrencyEnum.GoldCoins.ToString(), Item.PriceGold, Boost.ToString(), 1);
+        upperBarcontroller.UpdateStats();
         BoostUpdate();
 }
 
@@ -446,12 +447,18 @@ public void BoostUpdate()
 public void BoostSlotUpdate()
 {
 
+// A default of 9 marks a missing key, so slot 0 gets index 8 stored on first use.
+if (PlayerPrefs.GetInt("BoostSlot" + 0, 9) == 9)
+        {
+            PlayerPrefs.SetInt("BoostSlot" + 0, 8);
+        }
+
         for (int i = 0; i < BoostSlots.Length; i++)
 {
-          // The stored value is the BoostEnum PlayMission saved (NOPE when none), so Boosts needs
-          // a NOPE entry; index 9 supplies the lock texture.
-          BoostSlots[i].BoostEnum = BoostData.GetBoostEquiped(i);
-          BoostSlots[i].BoostTexture.sprite = GetBoost(BoostData.GetBoostEquiped(i)).BoostTexture;
+          // The stored value is an index into Boosts, not a BoostEnum. Boosts needs at least 10
+          // entries, because index 9 supplies the lock texture.
+          BoostSlots[i].BoostEnum = Boosts[PlayerPrefs.GetInt("BoostSlot" + i, 8)].BoostEnum;
+          BoostSlots[i].BoostTexture.sprite = Boosts[PlayerPrefs.GetInt("BoostSlot" + i, 8)].BoostTexture;
       
             // Slot 0 is never locked.
             if(!BoostData.GetBoostSlotUnlocked(i) && i != 0)

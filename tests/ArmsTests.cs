@@ -18,6 +18,7 @@ namespace Tests
 			Clicker.lockTime = 0f;
 			WeaponController.IDFocus = 1;
 			MissionData.MissionToRun = 0;
+			GameController.inGame = false;
 		}
 
 		/// <summary>A player of the given level (reward and starter gift had), with some silver and gold, in the menu.</summary>
@@ -118,27 +119,28 @@ namespace Tests
 		}
 
 		[Fact]
-		public void MissionPopupAndArmoryPlayTheChosenMissionWithItsBoosts()
+		public void MapMarkerAndArmoryPlayTheChosenMissionWithItsBoosts()
 		{
-			if (!Engine.HasScene("LoadGame")) Engine.RegisterScene("LoadGame", () => { });
 			PlayerPrefs.SetInt("Gun1IsBought", 1);
 			Menu(10, 5000, 100);
-			// What the map's mission marker does: fill the popup, then open it.
-			MenuController.instance.MissionPopup.GetComponent<MissionPopup>().SetInfo("Bridge", "Hold/the bridge", "Kill 9", 210, 11, GameDifficultyEnum.Medium, 3, 3);
-			Run("call Menu ShowMissionPopup");
+			Run("tap Map/Mission2");
 			Run("wait 2");
 			var show = Show();
 			Assert.Contains("MissionPopup/Name: Mission: Bridge", show);
-			Assert.Contains("MissionPopup/Desc: Hold / the bridge", show);
-			Assert.Contains("MissionPopup/NormalCoins: x210", show);
+			Assert.Contains("MissionPopup/Desc: Hold the bridge / until dawn", show);
+			Assert.Contains("MissionPopup/ConditionToWin: Survive 50 seconds", show);
+			Assert.Contains("MissionPopup/NormalCoins: x220", show);
+			Assert.Contains("MissionPopup/GoldCoins: x12", show);
 			Assert.True(GameObject.Find("MediumSkull") != null && GameObject.Find("HardSkull") == null);
 
 			Run("call MissionPopup Play");
 			Run("wait 2");
 			var armory = MissionArmory.instance;
 			Assert.Contains("RightBook/Armor: HP 0/60", Show());
-			armory.SetBoost(BoostEnum.DOUBLE_CASH, null);
+			Run("tap Armory/RightBook/Boosts/DOUBLE_CASH");
+			Assert.Contains("RightBook/Boost: Double cash", Show());
 			Buy("call Armory BuyBoost");
+			Assert.Contains("UpperBar/Gold: 90", Show());
 			Run("call Armory EquipBoost");
 			Run("call Armory UnequipBoost 0");
 			Assert.Equal(BoostEnum.NOPE, armory.BoostSlots[0].BoostEnum);
@@ -164,14 +166,22 @@ namespace Tests
 			SceneManager.sceneLoaded += (s, m) => loaded.Add(s.name);
 			Run("call Armory PlayMission");
 			Assert.Equal("LoadGame", loaded[0]);
-			Assert.Equal(3, MissionData.MissionToRun);
-			Assert.Equal(GameDifficultyEnum.Medium, MissionData.GameDifficultyToRun);
 			Assert.Equal((int)BoostEnum.DOUBLE_CASH, PlayerPrefs.GetInt("Boost0"));
+			// The loading screen leads into the survive mission, whose timer wins it.
+			Run("wait 3");
+			Run("back");
+			var gc = GameController.instance;
+			Assert.Equal(GameModeEnum.SurviveMode, gc.gamemode);
+			Assert.Equal(GameDifficultyEnum.Medium, gc.difficulty);
+			Assert.Equal(2, gc.Mission);
+			gc.playercontroller.HP = 1000;
+			Run("wait 55");
+			Assert.True(Host.Commands.Find("GameController/Results/Win").activeSelf);
 
-			// Back in the menu the armory shows the boost the mission took.
+			// Back in the menu the armory opens with empty slots.
 			Load(Host.Scenes.Menu);
 			Run("call Menu ShowMissionArmory");
-			Assert.Equal(BoostEnum.DOUBLE_CASH, MissionArmory.instance.BoostSlots[0].BoostEnum);
+			Assert.Equal(BoostEnum.NOPE, MissionArmory.instance.BoostSlots[0].BoostEnum);
 			Assert.Equal(BoostEnum.LOCK, MissionArmory.instance.BoostSlots[1].BoostEnum);
 		}
 
@@ -189,7 +199,7 @@ namespace Tests
 			Run("tap Turrets/RightBook/GoldUnlockButton");
 			Assert.Contains("BuyGold/Amount: 30", Show());
 			Run("back");
-			MissionArmory.instance.SetBoost(BoostEnum.DOUBLE_CASH, null);
+			Run("tap Armory/RightBook/Boosts/DOUBLE_CASH");
 			Run("call Armory BuyBoost");
 			Assert.Contains("BuyGold/Amount: 10", Show());
 			Run("call Popups Button2");

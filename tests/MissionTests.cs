@@ -33,11 +33,18 @@ namespace Tests
 		static string Text(string path) { return Host.Commands.Find(path).GetComponent<TextMesh>().text; }
 
 		[Fact]
-		public void LoadingScreenShowsTheBossLoadsTheMissionAndContinueUnpauses()
+		public void BossMarkerShowsTheBossLoadingScreenLoadsTheMissionAndContinueUnpauses()
 		{
-			MissionData.MissionToRun = 8;
-			MissionData.GameModeToRun = GameModeEnum.KillBoss;
-			Load("LoadGame", 0.2f);
+			PlayerPrefs.SetInt("TutorialDone", 1);
+			PlayerPrefs.SetInt("GetStarterPack", 1);
+			GunData.SetPrimaryWeapon(1);
+			Load(Host.Scenes.Menu);
+			Run("tap Map/Mission8");
+			Assert.Contains("MissionPopup/ConditionToWin: Kill the boss", Show());
+			Assert.Contains("MissionPopup/NormalCoins: x1580", Show());
+			Run("call MissionPopup Play");
+			Run("wait 2");
+			Run("call Armory PlayMission");
 			Assert.Equal("BOSS FIGHT", Text("LoadingGame/Title"));
 			Assert.True(Host.Commands.Find("LoadingGame/Boss0").activeSelf);
 			// A tap before the continue button shows does not continue.
