@@ -8,8 +8,14 @@ public class FacebookUnity : MonoBehaviour {
 
     public static Action Post = null;
     // Shares the story kept in Name, Caption and Description, which outlive a relaunch from Facebook.
-    public static Action PostStory = () => Prime31.FacebookCombo.showFacebookShareDialog(new Dictionary<string, object> {
-        { "link", "http://share.example/game" }, { "name", Name }, { "caption", Caption }, { "description", Description } });
+    public static Action PostStory = () => {
+        var options = new Dictionary<string, object>();
+        options.Add("link", "http://share.example/game");
+        options.Add("name", Name);
+        options.Add("caption", Caption);
+        options.Add("description", Description);
+        Prime31.FacebookCombo.showFacebookShareDialog(options);
+    };
     public static string urlUserImage;
     public static bool RunFromFaceBook;
     
