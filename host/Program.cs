@@ -1,8 +1,9 @@
 // The start: plays Unity's part for the game's scripts. It registers a builder per scene, loads
-// the first scene (argument, default the NewLoader boot scene), runs frames and reads one command
-// a line from standard input: tap OBJECT | call OBJECT METHOD [ARG] | back | wait SECONDS | show |
-// prefs | quit.
+// the first scene (argument, default the NewLoader boot scene; --facebook beside it launches as
+// from a Facebook post), runs frames and reads one command a line from standard input:
+// tap OBJECT | call OBJECT METHOD [ARG] | back | wait SECONDS | show | prefs | quit.
 using System;
+using System.Linq;
 using UnityEngine;
 
 namespace Host
@@ -12,7 +13,9 @@ namespace Host
 		public static int Main(string[] args)
 		{
 			Scenes.RegisterAll();
-			var first = args.Length > 0 ? args[0] : Scenes.Boot;
+			var first = args.FirstOrDefault(a => a != "--facebook") ?? Scenes.Boot;
+			// What a phone's launch from a Facebook post sets before the first scene loads.
+			FacebookUnity.RunFromFaceBook = args.Contains("--facebook");
 			Console.WriteLine("start: scene " + first);
 			Engine.LoadSceneNow(first);
 			Engine.Run(1f);

@@ -41,7 +41,7 @@ namespace Host
 			// Inspector rewards per level (levels[n] is paid on reaching level n+2).
 			mc.levels = new Levels[20];
 			for (int i = 0; i < mc.levels.Length; i++)
-				mc.levels[i] = new Levels { Silver = 500 * (i + 1), Gold = 5 * (i + 1), boostEnum = i % 2 == 0 ? BoostEnum.NONE : BoostEnum.INFINITE_BULLETS };
+				mc.levels[i] = new Levels { Silver = 500 * (i + 1), Gold = 5 * (i + 1), boostEnum = i % 2 == 0 ? BoostEnum.NONE : BoostEnum.INFINITE_BULLETS, BoostSprite = i % 2 == 0 ? null : new Sprite { name = "INFINITE_BULLETS" } };
 
 			mc.TutorialPages = new GameObject[14];
 			for (int i = 0; i < mc.TutorialPages.Length; i++)

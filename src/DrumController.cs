@@ -306,15 +306,15 @@ public class DrumController : MonoBehaviour {
                 break;
             case ItemEnum.ARMOR_PIERCING_BULLET: { Global.SetBoostAmountICloude(BoostEnum.ARMOR_PIERCING_BULLET, -1); }
                 break;
-            case ItemEnum.POWER_UP: { Global.SetBoostAmount(BoostEnum.POWER_UP, Amount); }
+            case ItemEnum.POWER_UP: { Global.AddBoostAmount(BoostEnum.POWER_UP, Amount); }
                 break;
-            case ItemEnum.FIRE_RATE_UP: { Global.SetBoostAmount(BoostEnum.FIRE_RATE_UP, Amount); }
+            case ItemEnum.FIRE_RATE_UP: { Global.AddBoostAmount(BoostEnum.FIRE_RATE_UP, Amount); }
                 break;
-            case ItemEnum.DOUBLE_CASH: { Global.SetBoostAmount(BoostEnum.DOUBLE_CASH, Amount); }
+            case ItemEnum.DOUBLE_CASH: { Global.AddBoostAmount(BoostEnum.DOUBLE_CASH, Amount); }
                 break;
-            case ItemEnum.DOUBLE_EXPERIENCE: { Global.SetBoostAmount(BoostEnum.DOUBLE_EXPERIENCE, Amount); }
+            case ItemEnum.DOUBLE_EXPERIENCE: { Global.AddBoostAmount(BoostEnum.DOUBLE_EXPERIENCE, Amount); }
                 break;
-            case ItemEnum.DOUBLE_FATAL: { Global.SetBoostAmount(BoostEnum.DOUBLE_FATAL, Amount); }
+            case ItemEnum.DOUBLE_FATAL: { Global.AddBoostAmount(BoostEnum.DOUBLE_FATAL, Amount); }
                 break;
         }
         // Refreshes the bar after currency or counters change.

@@ -9,6 +9,8 @@ public class SharePopup : MonoBehaviour {
     public static int Gold = 0, Normal = 0;
 
     public static System.Action OnShareComplete = null;
+    // The dialog's completion reaches whoever set OnShareComplete: this popup, FakeScript or the menu.
+    static SharePopup() { Prime31.FacebookManager.dialogCompletedWithUrlEvent += ManualFBComplete; }
 
     
     public static bool canShare = false;
@@ -32,7 +34,6 @@ public class SharePopup : MonoBehaviour {
 		
 		Prime31.TwitterManager.tweetSheetCompletedEvent += ManualTWComplete;
 		Prime31.TwitterManager.requestDidFinishEvent += ManualTWComplete2;
-		Prime31.FacebookManager.dialogCompletedWithUrlEvent += ManualFBComplete;
 		OnShareComplete = delegate {
             VirtualCurrencyController.CreditVirtualCurrency(CurrencyEnum.GoldCoins.ToString(), Gold);
             VirtualCurrencyController.CreditVirtualCurrency(CurrencyEnum.NormalCoins.ToString(), Normal);
@@ -62,7 +63,7 @@ public class SharePopup : MonoBehaviour {
 		}
 	}
 	
-	private void ManualFBComplete(string a)
+	private static void ManualFBComplete(string a)
 	{
 		if(a.Contains("post") && OnShareComplete != null)
 		{

@@ -136,6 +136,7 @@ public class StarterGift : MonoBehaviour {
             Global.GetStarterPack = true;
             UpperBarcontroller.UpdateUpperBarStats();
             RemoveLiseners();
+            Global.BackAction = null;
         }
         else
         {

@@ -137,9 +137,8 @@ namespace Tests
 			Load("QuickLoader", 0.2f);
 			Assert.Equal("Intro_level1", SceneManager.GetActiveScene().name);
 
-			FacebookUnity.RunFromFaceBook = true;
-			Load("QuickLoader", 0.2f);
-			FacebookUnity.RunFromFaceBook = false;
+			Console.SetIn(new StringReader(""));
+			Host.Program.Main(new[] { "QuickLoader", "--facebook" });
 			Assert.Equal("Fake", SceneManager.GetActiveScene().name);
 		}
 

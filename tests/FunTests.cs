@@ -46,6 +46,11 @@ namespace Tests
 			Assert.True(drum.CanSpin());
 			Assert.Equal(20 - 5 + Prize(drum), Won());
 			Assert.Contains("Menu/UpperBar/Gold: " + Gold(), Show());
+			// A boost prize (row 12: 4 double cash) adds to the boosts held.
+			Global.SetBoostAmount(BoostEnum.DOUBLE_CASH, 5);
+			Run("call Wheel3/Drum GoToItem 12");
+			Run("wait 5");
+			Assert.Equal(9, Global.GetBoostAmount(BoostEnum.DOUBLE_CASH));
 		}
 
 		[Fact]

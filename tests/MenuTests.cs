@@ -47,6 +47,10 @@ namespace Tests
 			Run("wait 1");
 			Assert.Equal(2, WeaponController.IDFocus);
 			Assert.True(Active("BackButton"));
+			// The next level's reward is a boost: paid and shown.
+			Load(Host.Scenes.Menu);
+			Assert.True(Active("BoostRewardObj"));
+			Assert.Equal(3, Global.GetBoostAmount(BoostEnum.INFINITE_BULLETS));
 		}
 
 		[Fact]

@@ -103,6 +103,7 @@ namespace Tests
 
 			FacebookUnity.RunFromFaceBook = true;
 			Load("Fake");
+			Assert.Equal(silver + 62 + 62, Silver);
 			Assert.Equal("300", Text("Fake/RewardSilverCoins"));
 			Assert.True(Host.Commands.Find("Fake/BlueFade").activeSelf);
 			Assert.False(FacebookUnity.RunFromFaceBook);

@@ -139,8 +139,10 @@ namespace Tests
 		[Fact]
 		public void StarterGiftVideoReplacesThePlainGift()
 		{
+			PlayerPrefs.SetInt("TutorialDone", 1);
 			Load("Menu3.0");
 			Run("call StarterGift WatchVideoAd");
+			Run("back");
 			Assert.False(Active("StarterGift"));
 			Assert.Equal("15", Text("Menu/UpperBar/Gold"));
 			Assert.Equal("1500", Text("Menu/UpperBar/Silver"));

@@ -1,8 +1,9 @@
 // Stands in for Prime31's Facebook plugin (FacebookCombo, FacebookManager, FacebookAndroid): app
-// events are printed as "analytics: ..." lines; the share dialog is reported and completes at once
-// with a post (no Facebook here), raising FacebookManager.dialogCompletedWithUrlEvent as the
-// plugin does.
+// events are printed as "analytics: ..." lines; the share dialog is reported and completes on the
+// next frame with a post (no Facebook here), raising FacebookManager.dialogCompletedWithUrlEvent
+// from the plugin's kept manager object as the plugin does.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -24,11 +25,27 @@ namespace Prime31
 		}
 	}
 
-	public static class FacebookManager
+	public class FacebookManager : MonoBehaviour
 	{
 		public static event Action<string> dialogCompletedWithUrlEvent;
+		static FacebookManager instance;
 
-		internal static void DialogCompleted(string url) { dialogCompletedWithUrlEvent?.Invoke(url); }
+		internal static void DialogCompleted(string url)
+		{
+			if (instance == null)
+			{
+				var go = new GameObject("FacebookManager");
+				DontDestroyOnLoad(go);
+				instance = go.AddComponent<FacebookManager>();
+			}
+			instance.StartCoroutine(Complete(url));
+		}
+
+		static IEnumerator Complete(string url)
+		{
+			yield return null;
+			dialogCompletedWithUrlEvent?.Invoke(url);
+		}
 	}
 
 	public static class FacebookAndroid
