@@ -28,6 +28,8 @@ namespace Host
 		static void BuildNewLoader()
 		{
 			Bare();
+			// Before NewLoader: its Start sets the instance that NewLoader's Start downloads with.
+			Kit.Obj("DownloadManager").AddComponent<DownloadManager>();
 
 			var go = Kit.Obj("NewLoader");
 			go.AddComponent<AudioListener>();

@@ -15,11 +15,6 @@ public class DownloadManager : MonoBehaviour
 
 	public static void GetText (WWW request, System.Action<string> respond, System.Action<string> fail)
 	{
-		// Called before any scene object has started, so the runner is made when missing.
-		if (instance == null) {
-			instance = new GameObject ("DownloadManager").AddComponent<DownloadManager> ();
-			DontDestroyOnLoad (instance.gameObject);
-		}
 		instance.StartCoroutine (instance.GetTextFromUrl (request, respond, fail));
 	}
 

@@ -859,15 +859,17 @@ public class Global : MonoBehaviour
 
     public static void TakeTaskForDailyTask()
     {
-        PlayerPrefs.SetInt("DoneTaskForDailyTask" + DateTime.Now.Date.ToString(), 1);
+        PlayerPrefs.GetInt("DoneTaskForDailyTask" + DateTime.Now.Date.ToString(), 1);
         PlayerPrefs.Save();
+
+        //to jest dziwne ale jest po to by baza ustawiala prefsy nowego dnia pomimo ze user ich jeszcze nie wzial (pieniadze za dzienne misje i dzienne misje)
     }
 
     public static void DoneTaskForDailyTask(bool done)
     {
         if (done)
         {
-            PlayerPrefs.SetInt("DoneTaskForDailyTask" + DateTime.Now.Date.ToString(), 1);
+            PlayerPrefs.SetInt("DoneTaskForDailyTask", 1);
             PlayerPrefs.Save();
         }
     }

@@ -120,7 +120,6 @@ namespace Tests
 		[Fact]
 		public void MissionPopupAndArmoryPlayTheChosenMissionWithItsBoosts()
 		{
-			if (!Engine.HasScene("LoadGame")) Engine.RegisterScene("LoadGame", () => { });
 			PlayerPrefs.SetInt("Gun1IsBought", 1);
 			Menu(10, 5000, 100);
 			// What the map's mission marker does: fill the popup, then open it.

@@ -2,13 +2,11 @@
 // loads them, the content server stand-in where a job downloads.
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Threading;
 using ABTest.Encryptor;
 using MIVEFEN.Ads.Example;
 using UnityEngine;
@@ -61,29 +59,8 @@ namespace Tests
 
 		static int Gold { get { return VirtualCurrencyController.VirtualCurrencyBalance("GoldCoins"); } }
 
-		static string Served { get { var d = new DirectoryInfo(AppContext.BaseDirectory); while (!Directory.Exists(Path.Combine(d.FullName, "stubs", "server"))) d = d.Parent; return Path.Combine(d.FullName, "stubs", "server"); } }
-
-		/// <summary>The content server stand-in on a free loopback port serving a folder, GAME_SERVER pointing at it.</summary>
-		sealed class Server : IDisposable
-		{
-			readonly Process p;
-			public Server(string dir)
-			{
-				var l = new TcpListener(IPAddress.Loopback, 0);
-				l.Start();
-				int port = ((IPEndPoint)l.LocalEndpoint).Port;
-				l.Stop();
-				p = Process.Start(new ProcessStartInfo("python3", "-m http.server " + port + " --bind 127.0.0.1 --directory " + dir)
-					{ RedirectStandardOutput = true, RedirectStandardError = true });
-				for (int i = 0; i < 100; i++)
-					try { using (new TcpClient("127.0.0.1", port)) break; } catch (SocketException) { Thread.Sleep(30); }
-				Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
-			}
-			public void Dispose() { Environment.SetEnvironmentVariable("GAME_SERVER", null); p.Kill(); p.WaitForExit(); }
-		}
-
 		[Fact]
-		public void Job1_boot_first_run_buys_gun_1_asks_privacy_then_tutorial_next_run_menu()
+		public void BootFirstRunBuysGun1AsksPrivacyThenTutorialNextRunMenu()
 		{
 			Launch();
 			Load(Host.Scenes.Boot, 0.2f);
@@ -111,7 +88,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Job2_legacy_boot_privacy_popup_entry_ad_menu_and_tapjoy_currency()
+		public void LegacyBootPrivacyPopupEntryAdMenuAndTapjoyCurrency()
 		{
 			Launch();
 			PlayerPrefs.SetInt("Leftover", 1);
@@ -131,7 +108,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Job3_launch_routing_intro_else_fake_after_facebook()
+		public void LaunchRoutingIntroElseFakeAfterFacebook()
 		{
 			Launch();
 			Load("QuickLoader", 0.2f);
@@ -155,7 +132,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Job4_kill_switches_saved_ones_offline_served_ones_applied_and_saved()
+		public void KillSwitchesSavedOnesOfflineServedOnesAppliedAndSaved()
 		{
 			Launch();
 			SaveSwitches();
@@ -175,7 +152,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void KillSwitches_a_silent_server_times_out_to_the_saved_switches()
+		public void SilentServerTimesOutToTheSavedKillSwitches()
 		{
 			Launch();
 			SaveSwitches();
@@ -190,7 +167,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Job5_newer_milestone_downloads_the_tables_a_keyed_one_stored_encrypted_readers_reload()
+		public void NewerMilestoneDownloadsTheTablesAKeyedOneStoredEncryptedReadersReload()
 		{
 			Launch();
 			// The served remote config gives GUNS a content URL of this milestone, a name and a key.
@@ -215,7 +192,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Content_a_forced_version_blocks_the_launch_with_the_update_popup()
+		public void ForcedVersionBlocksTheLaunchWithTheUpdatePopup()
 		{
 			Launch();
 			PlayerPrefs.SetInt("TutorialDone", 1);
@@ -229,7 +206,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Job6_boot_reads_the_shop_names_table()
+		public void BootReadsTheShopNamesTable()
 		{
 			Launch();
 			typeof(ShopData).GetField("Initialized", Hidden).SetValue(null, false);
@@ -240,7 +217,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Job7_deep_links_open_a_pane_gift_currency_and_start_purchases()
+		public void DeepLinksOpenAPaneGiftCurrencyAndStartPurchases()
 		{
 			Launch();
 			ToMenu();
@@ -261,7 +238,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Job26_instant_video_promo_and_watch_video_for_gold()
+		public void InstantVideoPromoAndWatchVideoForGold()
 		{
 			Launch();
 			ToMenu();
@@ -285,7 +262,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Job32_legacy_boot_schedules_four_weekly_notifications()
+		public void LegacyBootSchedulesFourWeeklyNotifications()
 		{
 			Launch();
 			AndroidJavaClass.Calls.Clear();

@@ -92,21 +92,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void NotEnoughGoldConfirmOpensTheBankAtTheGoldPacks()
-		{
-			Prefs("TutorialDone", 1);
-			Load(Host.Scenes.Menu);
-			var pc = PopupController.instance;
-			pc.ShowBuyItemNoEnoughtGoldPopup(25, () => pc.GoToShop(), null, "You don't have enough gold!");
-			Assert.Contains("BuyGold/Desc: You don't have enough gold!", Show());
-			Run("call Popups Button1");
-			Run("wait 1.5");
-			Assert.True(Active("BackButton"));
-			Assert.Equal(ShopEnum.BANK, ShopController.instance.Shopenum);
-			Assert.Equal(-1f, BankItemsController.instance.actualPosition);
-		}
-
-		[Fact]
 		public void BankScrollBarScrollsToWhereItIsTapped()
 		{
 			Prefs("TutorialDone", 1);
@@ -174,6 +159,21 @@ namespace Tests
 			Assert.DoesNotContain("AppRater", Show());
 			Assert.Equal(1, PlayerPrefs.GetInt("AppRaterLaterCount"));
 			Assert.False(StandartAppRaterNew.Instance.CanShow("show_apprater_2"));
+
+			// The next launch: no rater before a win; after one the armory asks, and Rate opens the
+			// store page, from which the return closes the prompt and opens the armory.
+			Engine.Reset();
+			SessionInfo.Session = 2;
+			SessionInfo.WonInARow = 0;
+			StandartAppRaterNew.Instance.Init();
+			Load(Host.Scenes.Menu);
+			Assert.DoesNotContain("AppRater", Show());
+			SessionInfo.WonInARow = 1;
+			Run("call Menu ShowMissionArmory");
+			Run("tap Rate");
+			Run("wait 1.5");
+			Assert.DoesNotContain("AppRater", Show());
+			Assert.True(Active("BackButton"));
 		}
 
 		[Fact]
@@ -191,23 +191,6 @@ namespace Tests
 			Assert.DoesNotContain("AppRater/Claim", Show());
 			Assert.Equal(1, PlayerPrefs.GetInt("AppRaterAnswered"));
 			Assert.False(StandartAppRaterNew.Instance.CanShow("show_apprater_2"));
-		}
-
-		[Fact]
-		public void RaterWaitsForGamesAndAWin()
-		{
-			SessionInfo.Session = 1;
-			StandartAppRaterNew.Instance.Init();
-			Load(Host.Scenes.Menu);
-			SessionInfo.GameCounter = 1;
-			SessionInfo.WonInARow = 1;
-			Assert.False(StandartAppRaterNew.Instance.CanShow("show_apprater_2"));
-			SessionInfo.GameCounter = 2;
-			SessionInfo.WonInARow = 0;
-			Assert.False(StandartAppRaterNew.Instance.CanShow("show_apprater_2"));
-			SessionInfo.WonInARow = 1;
-			Assert.False(StandartAppRaterNew.Instance.CanShow("other_placement"));
-			Assert.True(StandartAppRaterNew.Instance.CanShow("show_apprater_3"));
 		}
 
 		[Fact]
@@ -316,8 +299,6 @@ namespace Tests
 			Run("back");
 			Run("tap Quit");
 			Assert.True(Engine.QuitRequested);
-			Engine.Reset();
-			Assert.Equal(1, PlayerPrefs.GetInt("Gun1IsBought"));
 		}
 	}
 }

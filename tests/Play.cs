@@ -1,8 +1,12 @@
 // Test helper: a fresh game per test — new data folder, engine reset, scenes registered — and
-// the start's own commands to drive it.
+// the start's own commands to drive it; the content server stand-in for the jobs that download.
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -28,5 +32,26 @@ namespace Tests
 		protected static void Load(string scene, float seconds = 1f) { Engine.LoadSceneNow(scene); Engine.Run(seconds); }
 		protected static string Run(string command) { return Host.Commands.Run(command); }
 		protected static string Show() { return Host.Commands.Show(); }
+
+		protected static string Served { get { var d = new DirectoryInfo(AppContext.BaseDirectory); while (!Directory.Exists(Path.Combine(d.FullName, "stubs", "server"))) d = d.Parent; return Path.Combine(d.FullName, "stubs", "server"); } }
+
+		/// <summary>The content server stand-in on a free loopback port serving a folder, GAME_SERVER pointing at it.</summary>
+		protected sealed class Server : IDisposable
+		{
+			readonly Process p;
+			public Server(string dir)
+			{
+				var l = new TcpListener(IPAddress.Loopback, 0);
+				l.Start();
+				int port = ((IPEndPoint)l.LocalEndpoint).Port;
+				l.Stop();
+				p = Process.Start(new ProcessStartInfo("python3", "-m http.server " + port + " --bind 127.0.0.1 --directory " + dir)
+					{ RedirectStandardOutput = true, RedirectStandardError = true });
+				for (int i = 0; i < 100; i++)
+					try { using (new TcpClient("127.0.0.1", port)) break; } catch (SocketException) { Thread.Sleep(30); }
+				Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
+			}
+			public void Dispose() { Environment.SetEnvironmentVariable("GAME_SERVER", null); p.Kill(); p.WaitForExit(); }
+		}
 	}
 }

@@ -1,10 +1,6 @@
 // Menu3.0 shop part: boost store (13), items store (14), bank (15), special offer (16), starter
 // gift (17), and the rules they rest on.
 using System;
-using System.Diagnostics;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -74,6 +70,7 @@ namespace Tests
 			Confirm();
 			Assert.True(Active("Shop/RightBook/BankMenu"));
 			Assert.False(Active("Shop/RightBook/ItemsMenu"));
+			Assert.Equal(-1f, BankItemsController.instance.actualPosition);  // at the gold packs
 			Assert.Equal("10", Text("Menu/UpperBar/Gold"));
 			Assert.Equal(0, Global.Grenade);
 		}
@@ -103,8 +100,7 @@ namespace Tests
 		[Fact]
 		public void SpecialOfferRunsForTheRemoteConfigsActiveTime()
 		{
-			var server = Serve();
-			try
+			using (new Server(Served))
 			{
 				Load("Menu3.0");
 				for (int i = 0; i < 100 && !Active("SpecialOfferButton/Offer"); i++) { Thread.Sleep(20); Engine.Step(); }
@@ -118,7 +114,6 @@ namespace Tests
 				SpecialOfferController.Init();  // the same trigger event starts once per device
 				Assert.Equal(TimeSpan.Zero, SpecialOfferController.TimeToEndOffer());
 			}
-			finally { server.Kill(); server.WaitForExit(); }
 		}
 
 		[Fact]
@@ -156,25 +151,6 @@ namespace Tests
 			finally { Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork; }
 			Assert.False(Active("StarterGift"));
 			Assert.Equal("5", Text("Menu/UpperBar/Gold"));
-		}
-
-		/// <summary>The content server stand-in on a free loopback port, GAME_SERVER pointing at it.</summary>
-		static Process Serve()
-		{
-			var root = AppContext.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(root, "stubs", "server"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
-			var l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint)l.LocalEndpoint).Port;
-			l.Stop();
-			var p = Process.Start(new ProcessStartInfo("python3", "-m http.server " + port + " --bind 127.0.0.1 --directory " + Path.Combine(root, "stubs", "server")) { RedirectStandardError = true, RedirectStandardOutput = true });
-			for (int i = 0; i < 100; i++)
-			{
-				try { new TcpClient("127.0.0.1", port).Dispose(); break; }
-				catch (SocketException) { Thread.Sleep(50); }
-			}
-			Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
-			return p;
 		}
 	}
 }

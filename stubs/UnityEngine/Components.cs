@@ -82,7 +82,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1;
-		public bool loop, mute;
 		public void Play() { }
 		public void Stop() { }
 	}

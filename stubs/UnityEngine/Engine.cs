@@ -23,7 +23,6 @@ namespace UnityEngine
 
 		/// <summary>Registers the builder that creates a scene's objects.</summary>
 		public static void RegisterScene(string name, Action builder) { scenes[name] = builder; }
-		public static bool HasScene(string name) { return scenes.ContainsKey(name); }
 
 		/// <summary>Forgets every object, the time and the scene; PlayerPrefs are read again from GAME_DATA_DIR.</summary>
 		public static void Reset()
@@ -31,7 +30,7 @@ namespace UnityEngine
 			foreach (var go in Objects.ToList()) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
 			Objects.Clear();
 			pendingDestroy.Clear();
-			pendingScene = null; pendingOp = null; QuitRequested = false; Frame = 0;
+			pendingScene = null; pendingOp = null; QuitRequested = false; Frame = 0; resumes = false;
 			SceneManager.active = new Scene();
 			SceneManager.ClearHandlers();
 			Time.Reset();
@@ -77,6 +76,7 @@ namespace UnityEngine
 				if (op != null) op.isDone = true;
 			}
 			Time.Advance();
+			if (resumes) Pause(false);
 			var live = Behaviours().ToList();
 			foreach (var b in live) if (Runs(b) && !b.started) { b.started = true; Call(b, "Start", null, false); }
 			Input.DispatchMouse();
@@ -95,6 +95,10 @@ namespace UnityEngine
 			int frames = Math.Max(1, (int)Math.Round(seconds / FrameStep));
 			for (int i = 0; i < frames && !QuitRequested; i++) Step();
 		}
+
+		/// <summary>Sends OnApplicationPause to the active scripts; a pause resumes on the next frame.</summary>
+		internal static void Pause(bool paused) { resumes = paused; foreach (var b in Behaviours().ToList()) if (Runs(b)) Call(b, "OnApplicationPause", paused, false); }
+		static bool resumes;
 
 		static bool Runs(MonoBehaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
 		static IEnumerable<MonoBehaviour> Behaviours()

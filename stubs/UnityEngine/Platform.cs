@@ -51,7 +51,8 @@ namespace UnityEngine
 		}
 		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/'); } }
 		public static readonly List<string> OpenedUrls = new List<string>();
-		public static void OpenURL(string url) { OpenedUrls.Add(url); Console.WriteLine("open url: " + url); }
+		/// <summary>As on a phone, the page leaves the app: paused now, resumed on a later frame.</summary>
+		public static void OpenURL(string url) { OpenedUrls.Add(url); Console.WriteLine("open url: " + url); Engine.Pause(true); }
 		public static void Quit() { Engine.QuitRequested = true; PlayerPrefs.Save(); Console.WriteLine("application quit"); }
 		public static void LoadLevel(string name) { SceneManager.LoadScene(name); }
 		public static AsyncOperation LoadLevelAsync(string name) { return SceneManager.LoadSceneAsync(name); }
@@ -113,7 +114,6 @@ namespace UnityEngine
 		public static IEnumerable<KeyValuePair<string, object>> All { get { return Prefs.OrderBy(p => p.Key, StringComparer.Ordinal); } }
 
 		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { Prefs.Remove(key); }
 		public static void DeleteAll() { Prefs.Clear(); }
 		public static void SetInt(string key, int value) { Prefs[key] = value; }
 		public static void SetFloat(string key, float value) { Prefs[key] = value; }
@@ -182,8 +182,6 @@ namespace UnityEngine
 		public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException("index"); }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
-		public static bool GetMouseButton(int button) { return button == 0 && held; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
 
 		/// <summary>The start presses a key for the next frame.</summary>
 		public static void PressKey(KeyCode key) { keysDown.Add(key); }
