@@ -302,7 +302,7 @@ namespace Tests
 		[Fact]
 		public void QuitFromTheExitPopupEndsTheProgram()
 		{
-			Prefs("TutorialDone", 1, "Gun1IsBought", 1, "GetStarterPack", 1);  // a showing starter gift takes the first Back
+			Prefs("TutorialDone", 1, "GetStarterPack", 1);  // a showing starter gift takes the first Back
 			Load(Host.Scenes.Menu);
 			Run("back");
 			Run("tap Quit");
