@@ -139,7 +139,7 @@ public class EnemysData : MonoBehaviour
         }
         string s = string.Empty;
         string[] tempLine = lines[((((int)NormalType) * 6) + 1) + (int)ColorType].Split('\t');
-        s = tempLine[14];
+        s = tempLine[20];
         return int.Parse(s);
     }
     public static float GetEnemyATACKDEALAY(EnemysNormalType NormalType, EnemyColorEnum ColorType)

@@ -339,11 +339,11 @@ public class GameController : MonoBehaviour
     {
         if (TutorialController.bool_time_to_pass_InGame == true)
         {
-            TutorialController.time_to_pass_InGame += Time.realtimeSinceStartup;
+            TutorialController.time_to_pass_InGame += Time.deltaTime;
         }
         if (TutorialController.bool_time_to_pass_minus_directions_InGame == true)
         {
-            TutorialController.time_to_pass_minus_directions_InGame += Time.realtimeSinceStartup;
+            TutorialController.time_to_pass_minus_directions_InGame += Time.deltaTime;
         }
         // Back is handled in priority order, and only one step runs per press: share popup,
         // registered BackAction, open shop with silver HUD, then pause or resume.
@@ -548,6 +548,7 @@ public class GameController : MonoBehaviour
         {
             //Revive
             Time.timeScale = 0;
+            isPause = true;
             PopUpRevive++;
             Revive.SetActive(true);
         }
@@ -679,7 +680,7 @@ public class GameController : MonoBehaviour
         SwrveUserAttributesManager.LastMissionsAvgLife();
 
         // A loss pays nothing: both rewards become zero before the daily multiplier.
-        if (playercontroller.HP <= 0)
+        if ((int)playercontroller.HP <= 0)
         {
             SwrveEventsController.SendEvent("gameplay." + MissionData.MissionToRun.ToString() + ".fail");
             SwrveEventsController.SendEvent("gameplay.lose");
@@ -926,8 +927,9 @@ public class GameController : MonoBehaviour
         playercontroller.FreeGrenade();
 
         playercontroller.Revive();
-        // Restores the time that Dead froze.
+        // Restores the time and the checks that Dead froze.
         Time.timeScale = 1;
+        isPause = false;
         Revive.SetActive(false);
     }
 

@@ -869,7 +869,7 @@ public class Global : MonoBehaviour
     {
         if (done)
         {
-            PlayerPrefs.SetInt("DoneTaskForDailyTask", 1);
+            PlayerPrefs.SetInt("DoneTaskForDailyTask" + DateTime.Now.Date.ToString(), 1);
             PlayerPrefs.Save();
         }
     }

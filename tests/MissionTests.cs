@@ -126,11 +126,12 @@ namespace Tests
 			Engine.Run(0.2f);
 			Assert.True(gc.Revive.activeSelf);
 			Assert.Equal(0f, Time.timeScale);
+			Assert.Equal(1, GameController.PopUpRevive);
 			Run("call GameController ReviveOk");
 			Assert.Equal(100f, gc.playercontroller.HP);
 			Assert.Equal(0, Gold);
 			Assert.False(gc.Revive.activeSelf);
-			gc.playercontroller.HP = 0;
+			gc.playercontroller.HP = 0.5f;
 			Engine.Run(1f);
 			Assert.False(gc.Revive.activeSelf);
 			Assert.True(Host.Commands.Find("GameController/Results/Lose").activeSelf);
