@@ -9,6 +9,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using ABTest.Encryptor;
 using MIVEFEN.Ads.Example;
+using MIVEFEN.GoogleDriveAccess;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -213,6 +214,18 @@ namespace Tests
 			Assert.Equal("Grenade\nPack S", ShopData.GetItemsNames(0));
 			var rows = File.ReadAllLines(Path.Combine(Resources.Root, "Data", "SHOP.txt"));
 			Assert.Equal(rows[17].Split('\t')[2], ShopData.GetGoldNames(0));
+
+			// Next launch: a downloaded table in the cache, ending with a newline, is read, and its time is the table's.
+			var cached = TSVManager.ExternalTSVPath + "SHOP.txt";
+			Directory.CreateDirectory(Path.GetDirectoryName(cached));
+			File.WriteAllText(cached, string.Join("\n", rows).Replace("Grenade", "Flashbang") + "\n");
+			File.SetLastWriteTime(cached, new DateTime(2020, 1, 2));
+			Engine.Reset();
+			Launch();
+			typeof(ShopData).GetField("Initialized", Hidden).SetValue(null, false);
+			Load(Host.Scenes.Boot, 2f);
+			Assert.Equal("Flashbang\nPack S", ShopData.GetItemsNames(0));
+			Assert.Equal(new DateTime(2020, 1, 2), TSVManager.Instance.Files["SHOP"].modifiedDate);
 		}
 
 		[Fact]

@@ -235,8 +235,7 @@ namespace MIVEFEN.GoogleDriveAccess
 					break;
 				}
 
-				// Cells beyond the key count are dropped. A line needs at least as many cells as
-				// there are keys.
+				// Cells beyond the key count are dropped. A shorter line's missing cells are empty.
 				string[] currentRow = new string[keys.Length];
 				for (int j = 0; j < keys.Length; j++)
 				{
@@ -260,7 +259,8 @@ namespace MIVEFEN.GoogleDriveAccess
 
         private static string[] newlineChars = new string[] { "\r\n", "\n" };
 		/// <summary>
-		/// Splits on "\r\n" and "\n" only. Empty text still yields one line holding one empty cell.
+		/// Splits on "\r\n" and "\n" only. Empty text still yields one line holding one empty cell, and
+		/// a line with fewer cells than the first is filled with empty cells.
 		/// </summary>
 		public static string[][] GetMatrixFromTSVText(string text)
 		{
@@ -283,7 +283,7 @@ namespace MIVEFEN.GoogleDriveAccess
 					var valuesRow = rows[i].Split('\t');
 					for (int j = 0; j < colCount; j++)
 					{
-						matrix[i][j] = valuesRow[j];
+						matrix[i][j] = j < valuesRow.Length ? valuesRow[j] : string.Empty;
 					}
 				}
 			}

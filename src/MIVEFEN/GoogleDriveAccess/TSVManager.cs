@@ -272,8 +272,8 @@ namespace MIVEFEN.GoogleDriveAccess
 		{
 			foreach (var pair in files)
 			{
-				// Checks the non-external path, not the download cache.
-				var path = GetTSVPath(pair.Key, false);
+				// Checks where SaveTSV writes: the download cache on device, the project copy in the editor.
+				var path = GetTSVPath(pair.Key, !Internal.FileHelper.IsEditor());
                 if (Internal.FileHelper.DoesFileExist(path))
 				{
 					pair.Value.modifiedDate = Internal.FileHelper.ReadModifiedTime(path);
