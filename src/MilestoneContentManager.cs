@@ -6,6 +6,7 @@ public class MilestoneContentManager : MonoBehaviour
 {
 	const string configurationUrl = "http://cdn.example/shooter-3x0v3/balance/and/config/milestone.txt";
 	public static MilestoneContentManager instance;
+	bool contentFailed;
 
 	// Use this for initialization
 	void Start ()
@@ -79,8 +80,11 @@ public class MilestoneContentManager : MonoBehaviour
 		}
 
 		if (Global.ContentMileStoneVersion < MilestoneContentVersion) {
+			contentFailed = false;
 			yield return StartCoroutine (UpdateContent (MilestoneContentUrl));
-			Global.ContentMileStoneVersion = MilestoneContentVersion;
+			// A file that failed keeps the old version, so the next launch downloads again.
+			if (!contentFailed)
+				Global.ContentMileStoneVersion = MilestoneContentVersion;
 
 			yield return null;
 		}
@@ -117,6 +121,7 @@ public class MilestoneContentManager : MonoBehaviour
 			}
 
 			if (waitTime < 0f) {				
+				contentFailed = true;
 				yield break;
 			}
 
@@ -124,6 +129,7 @@ public class MilestoneContentManager : MonoBehaviour
 				DownloadedContent (request.text, resourceId);
 			} else {
 				//Fail load
+				contentFailed = true;
 				yield break;
 			}
 		}

@@ -180,6 +180,14 @@ namespace Tests
 			}
 			File.WriteAllText(Path.Combine(dir, "swrve.example", "api", "1", "user_resources"), "{\"GUNS\": {\"ContentVersion\": \"2\", \"Name\": \"GUNS_enc\", \"PublicKey\": \"k3y\", " +
 				"\"ContentUrl\": \"http://cdn.example/shooter-3x0v3/balance/and/config/GUNS.txt\"}}");
+			// A table the server lacks keeps the old milestone, so the next launch downloads again.
+			var iaps = Path.Combine(dir, "cdn.example", "shooter-3x0v3", "balance", "and", "config", "IAPS.txt");
+			File.Move(iaps, iaps + ".off");
+			using (new Server(dir)) Load("Loader", 4f);
+			Assert.Equal(1, Global.ContentMileStoneVersion);
+			File.Move(iaps + ".off", iaps);
+			Engine.Reset();
+			Launch();
 			using (new Server(dir)) Load("Loader", 4f);
 			Assert.Equal(2, Global.ContentMileStoneVersion);
 			Assert.Equal("MISSIONS", PlayerPrefs.GetString("MISSIONSname"));
