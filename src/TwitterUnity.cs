@@ -16,6 +16,8 @@ public class TwitterUnity : MonoBehaviour, IClickable {
     }
 
     public static void PostMessage(string msg) {
+        // Stored before Post is invoked, so a handler reads this message back from Message.
+        Message = msg;
         if (Post != null)
             Post();
     }
