@@ -265,6 +265,7 @@ namespace Tests
 			Launch();
 			ToMenu();
 			Run("call InstantVideo ConnectionAvailableState true");
+			Host.Commands.Find("InstantVideoPromo").transform.position = new Vector3(50f, 0f, 0f);
 			InstantVideo.CanShowPromo(true);
 			Engine.Run(1.5f);
 			var promo = Host.Commands.Find("InstantVideoPromo/InstantVideo");
@@ -275,6 +276,11 @@ namespace Tests
 			Assert.Contains("ad: rewarded video shown", log);
 			Assert.Equal(-100f, promo.transform.localPosition.x, 1);
 			Assert.False(InstantVideo.instance.canShow);
+			InstantVideo.instance.Show();
+			Engine.Run(1.5f);
+			InstantVideo.instance.Hide(false);
+			Engine.Run(1.5f);
+			Assert.Equal(-100f, promo.transform.localPosition.x, 1);
 
 			int gold = Gold;
 			log = Capture(() => Run("tap WatchVideo"));

@@ -101,6 +101,7 @@ public class InstantVideo : MonoBehaviour
 
         iTween.MoveTo (this.gameObject, iTween.Hash("position", 
             targetAnchor.transform.localPosition, 
+            "islocal", true, 
             "time", 
             1f, 
             "easetype", 
@@ -144,6 +145,7 @@ public class InstantVideo : MonoBehaviour
 
 			iTween.MoveTo (this.gameObject, iTween.Hash ("position", 
 				initPos, 
+				"islocal", true, 
 				"time", 
 				1f, 
 				"easetype", 
