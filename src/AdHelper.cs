@@ -23,7 +23,7 @@ public class AdHelper : MonoBehaviour {
 		CancelInvoke ("Req");
 		MoPubUniversal.RequestInterstitial (AdManager._interstitialEntryAdUnitId);
 		MoPubUniversal.RequestInterstitial (AdManager._interstitialInGameAdUnitId);
-		MoPubUniversal.RequestInterstitial (AdManager._interstitialVideoAdUnitId);
+		MoPubUniversal.RequestVideoInterstitial (AdManager._interstitialVideoAdUnitId);
 	}
 
 
