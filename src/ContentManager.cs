@@ -69,7 +69,7 @@ public class ContentManager : MonoBehaviour {
 		{		
 			while (!request.isDone && waitTime>0)
 			{
-				waitTime -= Time.deltaTime;
+				waitTime -= 0.1f;
 				if (bytesDownloaded < request.bytesDownloaded)
 				{
 					waitTime = 5.0f;

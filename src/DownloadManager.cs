@@ -28,7 +28,7 @@ public class DownloadManager : MonoBehaviour
 
 		using (request) {
 			while (!request.isDone && waitTime > 0f) {
-				waitTime -= Time.deltaTime;
+				waitTime -= 0.1f;
 				if (bytesDownloaded < request.bytesDownloaded) {
 					waitTime = 5f;
 					bytesDownloaded = request.bytesDownloaded;

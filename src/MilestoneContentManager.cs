@@ -40,7 +40,7 @@ public class MilestoneContentManager : MonoBehaviour
 
 		using (request) {
 			while (!request.isDone && waitTime > 0f) {
-				waitTime -= Time.deltaTime;
+				waitTime -= 0.1f;
 				if (bytesDownloaded < request.bytesDownloaded) {
 					waitTime = 5f;
 					bytesDownloaded = request.bytesDownloaded;
@@ -112,7 +112,7 @@ public class MilestoneContentManager : MonoBehaviour
 
 		using (request) {
 			while (!request.isDone && waitTime > 0f) {
-				waitTime -= Time.deltaTime;
+				waitTime -= 0.1f;
 				if (bytesDownloaded < request.bytesDownloaded) {
 					waitTime = 5f;
 					bytesDownloaded = request.bytesDownloaded;

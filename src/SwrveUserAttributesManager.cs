@@ -404,7 +404,7 @@ public static void VideoStatus()
 		attributes.Add ("gameplay.xp", Global.Exp.ToString ());
 		attributes.Add ("missions_completed", Global.MissionDone.ToString ());
 		attributes.Add ("profile_kills", Global.ZombieKilledTotal.ToString ());
-		attributes.Add ("profile_headshots", Global.ZombieKilledTotal.ToString ());
+		attributes.Add ("profile_headshots", Global.Headshots.ToString ());
 		attributes.Add ("profile_critical_hits", Global.CriticalHits.ToString ());
 		// Reads the balance stored under the previous session number, not the current one.
 		attributes.Add ("last_session_balance", GetLastSesionBalance(Global.SesionCounter - 1).ToString ());

@@ -37,6 +37,11 @@ public class TapJoyAndroid: MonoBehaviour {
 		TapjoyUnity.Tapjoy.OnViewDidClose -= HandleViewDidClose;
 		TapjoyUnity.Tapjoy.OnEarnedCurrency -= OnEarnedCurrency; 
 	}
+
+	void OnDestroy ()
+	{
+		TapjoyUnity.Tapjoy.OnAwardCurrencyResponse -= OnAwardCurrencyResponse;
+	}
 	
 	public void HandleConnectSuccess () {
 		TapjoyUnity.Tapjoy.GetCurrencyBalance();

@@ -32,9 +32,10 @@ public class VirtualCurrencyController : MonoBehaviour
 		if (currency == "NormalCoins") {
 			currency =  "SilverCoins";
 		}
-		// Held back for SendToSwrveCurrency, which reports the total as SilverCoins whatever
-		// currency was credited.
-		NormalCurrencyForSwrve += amount;
+		// Held back for SendToSwrveCurrency, which reports the total as SilverCoins; other
+		// currencies are only credited.
+		if (currency == "SilverCoins")
+			NormalCurrencyForSwrve += amount;
 	}
 
 	public static void SendToSwrveCurrency(){
