@@ -9,6 +9,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using ABTest.Encryptor;
 using MIVEFEN.Ads.Example;
+using MIVEFEN.GoogleDriveAccess;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -179,6 +180,14 @@ namespace Tests
 			}
 			File.WriteAllText(Path.Combine(dir, "swrve.example", "api", "1", "user_resources"), "{\"GUNS\": {\"ContentVersion\": \"2\", \"Name\": \"GUNS_enc\", \"PublicKey\": \"k3y\", " +
 				"\"ContentUrl\": \"http://cdn.example/shooter-3x0v3/balance/and/config/GUNS.txt\"}}");
+			// A table the server lacks keeps the old milestone, so the next launch downloads again.
+			var iaps = Path.Combine(dir, "cdn.example", "shooter-3x0v3", "balance", "and", "config", "IAPS.txt");
+			File.Move(iaps, iaps + ".off");
+			using (new Server(dir)) Load("Loader", 4f);
+			Assert.Equal(1, Global.ContentMileStoneVersion);
+			File.Move(iaps + ".off", iaps);
+			Engine.Reset();
+			Launch();
 			using (new Server(dir)) Load("Loader", 4f);
 			Assert.Equal(2, Global.ContentMileStoneVersion);
 			Assert.Equal("MISSIONS", PlayerPrefs.GetString("MISSIONSname"));
@@ -213,6 +222,18 @@ namespace Tests
 			Assert.Equal("Grenade\nPack S", ShopData.GetItemsNames(0));
 			var rows = File.ReadAllLines(Path.Combine(Resources.Root, "Data", "SHOP.txt"));
 			Assert.Equal(rows[17].Split('\t')[2], ShopData.GetGoldNames(0));
+
+			// Next launch: a downloaded table in the cache, ending with a newline, is read, and its time is the table's.
+			var cached = TSVManager.ExternalTSVPath + "SHOP.txt";
+			Directory.CreateDirectory(Path.GetDirectoryName(cached));
+			File.WriteAllText(cached, string.Join("\n", rows).Replace("Grenade", "Flashbang") + "\n");
+			File.SetLastWriteTime(cached, new DateTime(2020, 1, 2));
+			Engine.Reset();
+			Launch();
+			typeof(ShopData).GetField("Initialized", Hidden).SetValue(null, false);
+			Load(Host.Scenes.Boot, 2f);
+			Assert.Equal("Flashbang\nPack S", ShopData.GetItemsNames(0));
+			Assert.Equal(new DateTime(2020, 1, 2), TSVManager.Instance.Files["SHOP"].modifiedDate);
 		}
 
 		[Fact]
@@ -244,6 +265,7 @@ namespace Tests
 			Launch();
 			ToMenu();
 			Run("call InstantVideo ConnectionAvailableState true");
+			Host.Commands.Find("InstantVideoPromo").transform.position = new Vector3(50f, 0f, 0f);
 			InstantVideo.CanShowPromo(true);
 			Engine.Run(1.5f);
 			var promo = Host.Commands.Find("InstantVideoPromo/InstantVideo");
@@ -254,6 +276,16 @@ namespace Tests
 			Assert.Contains("ad: rewarded video shown", log);
 			Assert.Equal(-100f, promo.transform.localPosition.x, 1);
 			Assert.False(InstantVideo.instance.canShow);
+			InstantVideo.instance.Show();
+			Engine.Run(1.5f);
+			InstantVideo.instance.Hide(false);
+			Engine.Run(1.5f);
+			Assert.Equal(-100f, promo.transform.localPosition.x, 1);
+
+			// A video that fails to load is requested again as a video 30 s later.
+			new GameObject("AdHelper").AddComponent<AdHelper>();
+			((Action)typeof(MoPubUniversal).GetField("VideoInterstitialReceiveFailedEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))();
+			Assert.Contains("analytics: user {video_status=True}", Capture(() => Engine.Run(31f)));
 
 			int gold = Gold;
 			log = Capture(() => Run("tap WatchVideo"));
