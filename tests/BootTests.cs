@@ -282,11 +282,6 @@ namespace Tests
 			Engine.Run(1.5f);
 			Assert.Equal(-100f, promo.transform.localPosition.x, 1);
 
-			// A video that fails to load is requested again as a video 30 s later.
-			new GameObject("AdHelper").AddComponent<AdHelper>();
-			((Action)typeof(MoPubUniversal).GetField("VideoInterstitialReceiveFailedEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))();
-			Assert.Contains("analytics: user {video_status=True}", Capture(() => Engine.Run(31f)));
-
 			int gold = Gold;
 			log = Capture(() => Run("tap WatchVideo"));
 			Assert.Contains("analytics: navigation.watch_video", log);

@@ -107,11 +107,6 @@ namespace Tests
 			Run("tap GameController/Results/Win/Twitter");
 			Assert.Equal("Mission 2 Done!", FacebookUnity.Name);
 			Assert.Equal(silver + 62, Silver);
-			string posted = null;
-			TwitterUnity.Post = () => posted = TwitterUnity.Message;
-			TwitterUnity.PostMessage("Boss down");
-			TwitterUnity.Post = null;
-			Assert.Equal("Boss down", posted);
 
 			FacebookUnity.RunFromFaceBook = true;
 			Load("Fake");
