@@ -89,7 +89,10 @@ public class BoostItemController : MonoBehaviour
             // A slowed fling snaps to a whole row only after the finger is lifted. While the
             // finger is down, the drag handler owns the position.
             if (kick != 0 && !onTouch)
+            {
+                kick = 0;
                 StartCoroutine(SetAtNearest());
+            }
         }
     }
 
@@ -156,7 +159,8 @@ public class BoostItemController : MonoBehaviour
 
     public void OnTouchDown1()
     {
-        StopCoroutine("SetAtNearest");
+        StopAllCoroutines();
+        kick = 0;
         time = Time.time;
         onTouch = true;
         // Touch height in rows. The full screen height counts as 5 rows, and the value is negated

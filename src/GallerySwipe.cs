@@ -86,13 +86,15 @@ public class GallerySwipe : MonoBehaviour
 		}
         else if(kick != 0 && !onTouch)
         {
+            kick = 0;
             StartCoroutine(SetAtNearest());
         }
 	}
 
     public void OnTouchDown1()
     {
-        StopCoroutine("SetAtNearest");
+        StopAllCoroutines();
+        kick = 0;
         time = Time.time;
         onTouch = true;
         // Stored negated, so adding the current y×5 gives the drag delta. One full-screen drag

@@ -95,6 +95,7 @@ public class ShopItemController : MonoBehaviour
 		} else {
 			// Does not snap while a finger is down, so the drag keeps control.
 			if (kick != 0f && !onTouch) {
+				kick = 0;
 				StartCoroutine (SetAtNearest ());
 			}
 		}
@@ -138,7 +139,8 @@ public class ShopItemController : MonoBehaviour
 
 	public void OnTouchDown1 ()
 	{
-		StopCoroutine ("SetAtNearest");
+		StopAllCoroutines ();
+		kick = 0;
 		time = Time.time;
 		onTouch = true;
 		// Stores the negated viewport height times 5. The full screen height therefore equals five

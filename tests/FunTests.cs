@@ -189,6 +189,24 @@ namespace Tests
 			Assert.Same(swipe.Texture[3], picture.sprite);
 			Assert.Equal(0.45f, items[3].transform.localScale.x, 3);
 			Assert.Equal(0.4f, items[0].transform.localScale.x, 3);
+
+			// A flick glides, then settles on a picture; a finger laid on the list holds it still,
+			// while it glides and while it settles.
+			Press(swipe.gameObject, 0.5f);
+			Release(0.52f);
+			Engine.Run(2f);
+			Assert.Equal(-3f, swipe.actualPosition);
+			Press(swipe.gameObject, 0.5f);
+			Release(0.48f);
+			Engine.Run(0.1f);
+			Press(swipe.gameObject, 0.48f);
+			Assert.Equal(0f, MaxStep(() => swipe.actualPosition, 10));
+			Release(0.48f);
+			Press(swipe.gameObject, 0.48f);
+			Assert.Equal(0f, MaxStep(() => swipe.actualPosition, 10));
+			Release(0.48f);
+			Engine.Run(2f);
+			Assert.Equal(-3f, swipe.actualPosition);
 		}
 	}
 }

@@ -33,6 +33,13 @@ namespace Tests
 		protected static string Run(string command) { return Host.Commands.Run(command); }
 		protected static string Show() { return Host.Commands.Show(); }
 
+		/// <summary>The finger put down on an object at a height (a fraction of the screen), one frame.</summary>
+		protected static void Press(GameObject go, float y) { Input.Point(go); Input.mousePosition = new Vector3(640f, y * Screen.height, 0f); Input.PointerDown(); Engine.Step(); }
+		/// <summary>The finger lifted at a height, one frame.</summary>
+		protected static void Release(float y) { Input.mousePosition = new Vector3(640f, y * Screen.height, 0f); Input.PointerUp(); Engine.Step(); Input.Point(null); }
+		/// <summary>The largest change of a value over the next frames.</summary>
+		protected static float MaxStep(Func<float> value, int frames) { float max = 0; for (int i = 0; i < frames; i++) { float v = value(); Engine.Step(); max = Math.Max(max, Math.Abs(value() - v)); } return max; }
+
 		protected static string Served { get { var d = new DirectoryInfo(AppContext.BaseDirectory); while (!Directory.Exists(Path.Combine(d.FullName, "stubs", "server"))) d = d.Parent; return Path.Combine(d.FullName, "stubs", "server"); } }
 
 		/// <summary>The content server stand-in on a free loopback port serving a folder, GAME_SERVER pointing at it.</summary>

@@ -43,6 +43,27 @@ namespace Tests
 			Assert.Equal("5", Text("Menu/UpperBar/Gold"));
 			Assert.Equal("Armor piercing bullets", Text("BoostItem(Clone)#2/Name"));  // the bought row is gone
 			Assert.False(Active("BoostItem(Clone)#8"));
+
+			// A flick glides, then settles on a row by 0.08 of a row (9.6 units) a frame; a finger laid on
+			// the list holds it still, while it glides and while it settles.
+			var row = Host.Commands.Find("BoostItem(Clone)#1").transform;
+			Press(row.gameObject, 0.5f);
+			Release(0.52f);
+			Assert.True(MaxStep(() => row.localPosition.y, 60) <= 20f);  // the snap's first frame shows two steps
+			Assert.Equal(400f, row.localPosition.y, 3);
+			Press(row.gameObject, 0.5f);
+			Release(0.48f);
+			Engine.Run(0.1f);
+			Press(row.gameObject, 0.48f);
+			Assert.Equal(0f, MaxStep(() => row.localPosition.y, 10));
+			Release(0.48f);
+			Press(row.gameObject, 0.48f);
+			Engine.Step();  // the rows show the step the snap took on release
+			Assert.Equal(0f, MaxStep(() => row.localPosition.y, 9));
+			Release(0.48f);
+			Engine.Run(2f);
+			Assert.Equal(400f, row.localPosition.y, 3);
+			Assert.Equal("5", Text("Menu/UpperBar/Gold"));
 		}
 
 		[Fact]
@@ -58,6 +79,25 @@ namespace Tests
 			Assert.Equal("x1", Text("Items/MedkitAmount"));
 			Assert.Equal("6", Text("Menu/UpperBar/Gold"));
 			Assert.Equal(3, Global.Grenade);
+
+			// A flick glides, then settles on a row by 0.08 of a row (9.6 units) a frame; a finger laid on
+			// the list holds it still while it settles.
+			var row = Host.Commands.Find("ShopItem(Clone)#1").transform;
+			Press(row.gameObject, 0.5f);
+			Release(0.52f);
+			Assert.True(MaxStep(() => row.localPosition.y, 60) <= 20f);  // the snap's first frame shows two steps
+			Assert.Equal(400f, row.localPosition.y, 3);
+			Press(row.gameObject, 0.5f);
+			Input.mousePosition = new Vector3(640f, 0.58f * Screen.height, 0f);
+			Engine.Run(0.3f);
+			Release(0.58f);
+			Press(row.gameObject, 0.58f);
+			Engine.Step();  // the rows show the step the snap took on release
+			Assert.Equal(0f, MaxStep(() => row.localPosition.y, 9));
+			Release(0.58f);
+			Engine.Run(2f);
+			Assert.Equal(400f, row.localPosition.y, 3);
+			Assert.Equal("6", Text("Menu/UpperBar/Gold"));
 		}
 
 		[Fact]
