@@ -65,8 +65,8 @@ public class UiFill : MonoBehaviour
     {
         this.Init();
 
-        // Does nothing while the object sits at the local origin or has zero scale.
-        if (this.basePos == Vector3.zero || this.baseScale == Vector3.zero)
+        // Does nothing while the object has zero scale.
+        if (this.baseScale == Vector3.zero)
         {
             return;
         }
