@@ -226,6 +226,10 @@ public class DailyTaskContoller : MonoBehaviour, IClickable, IPane
 			{
 				ClaimTjAward();
 			}
+			else if (PlayerPrefs.GetInt("DoneTaskForDailyTask" + DateTime.Now.Date.ToString(), 0) == 0)
+			{
+				ShowSharePopup();
+			}
 			break;
 		}
 		// The display is refreshed for every ID, including unknown ones. The "new" icon stays on

@@ -144,6 +144,8 @@ namespace Tests
 			Run("call DailyTasks ButtonDailyTaskClicked 1");
 			Assert.Equal(1000, Silver());
 			Assert.True(Active("DailyTasks/Book/Task1/Check"));
+			Run("call DailyTasks ButtonDailyTaskClicked 3");  // the share task's Go
+			Assert.True(Active("DailyTasks/SharePopup"));
 
 			Menu();
 			Assert.False(Active("DailyTasks/Book/Task1/Button"));
