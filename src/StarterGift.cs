@@ -117,6 +117,7 @@ public class StarterGift : MonoBehaviour {
         Global.GetStarterPack = true;
         UpperBarcontroller.UpdateUpperBarStats();
         Global.BackAction = null;
+        RemoveLiseners();
 
     }
 
@@ -155,11 +156,17 @@ public class StarterGift : MonoBehaviour {
 
     private void AddLiseners()
     {
+        AdManager.RewardedVideoReceivedRewardEvent -= this.VideoWatched;
         AdManager.RewardedVideoReceivedRewardEvent += this.VideoWatched;
     }
 
     private void RemoveLiseners()
     {
         AdManager.RewardedVideoReceivedRewardEvent -= this.VideoWatched;
+    }
+
+    void OnDestroy()
+    {
+        RemoveLiseners();
     }
 }

@@ -122,11 +122,16 @@ namespace Tests
 			Load("Menu3.0");
 			Assert.Equal("Gun2", Host.Commands.Find("StarterGift/Plain/Gun").GetComponent<SpriteRenderer>().sprite.name);
 			Assert.Equal("Gun3", Host.Commands.Find("StarterGift/Video/Gun").GetComponent<SpriteRenderer>().sprite.name);
+			Host.Commands.Find("StarterGift").SendMessage("WatchVideoAd");
+			Engine.DestroyNow(AdManager.Instance.gameObject);  // the video is closed before its reward
 			Run("call StarterGift GetNow");
 			Assert.False(Active("StarterGift"));
 			Assert.Equal("5", Text("Menu/UpperBar/Gold"));
 			Assert.Equal("500", Text("Menu/UpperBar/Silver"));
 			Assert.True(GunData.GunIsBought(2));
+			AdManager.Instance.ShowRewardedVideo();  // a later video, another ad's
+			Run("wait 0.1");
+			Assert.False(GunData.GunIsBought(3));
 			Load("Menu3.0");
 			Assert.False(Active("StarterGift"));
 		}
@@ -136,6 +141,10 @@ namespace Tests
 		{
 			PlayerPrefs.SetInt("TutorialDone", 1);
 			Load("Menu3.0");
+			Action closed = () => { Host.Commands.Find("StarterGift").SendMessage("WatchVideoAd"); Engine.DestroyNow(AdManager.Instance.gameObject); };
+			closed();  // a video closed before its reward, on this load and the next
+			Load("Menu3.0");
+			closed();
 			Run("call StarterGift WatchVideoAd");
 			Run("back");
 			Assert.False(Active("StarterGift"));
