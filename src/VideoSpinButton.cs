@@ -21,7 +21,7 @@ public class VideoSpinButton : MonoBehaviour
             {
                 AdManager.Instance.ShowRewardedVideo();
                 // The handler subscribes to a static event, so this instance stays referenced
-                // until VideoWatched or VideoFail removes it.
+                // until VideoWatched, VideoFail or OnDestroy removes it.
                 AddLiseners();
             }
             else
@@ -88,11 +88,17 @@ public class VideoSpinButton : MonoBehaviour
 
     private void AddLiseners()
     {
+        AdManager.RewardedVideoReceivedRewardEvent -= VideoWatched;
         AdManager.RewardedVideoReceivedRewardEvent += VideoWatched;
     }
 
     private void RemoveLiseners()
     {
         AdManager.RewardedVideoReceivedRewardEvent -= VideoWatched;
+    }
+
+    void OnDestroy()
+    {
+        RemoveLiseners();
     }
 }

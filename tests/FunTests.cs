@@ -91,6 +91,12 @@ namespace Tests
 			Run("wait 5");
 			Assert.True(drum.CanSpin());
 			Assert.Equal(Prize(drum), Won());
+			// Videos closed before their reward, clicked again, on this load and the next: one reward, one spin.
+			Action closed = () => { Host.Commands.Find("Wheel1/VideoSpinButton").SendMessage("Clicked"); Engine.DestroyNow(AdManager.Instance.gameObject); };
+			closed(); closed(); OpenSlots(); closed();
+			var log = new System.IO.StringWriter(); var old = Console.Out; Console.SetOut(log);
+			try { Run("call Wheel1/VideoSpinButton Clicked"); Run("wait 5"); } finally { Console.SetOut(old); }
+			Assert.Single(log.ToString().Split('\n'), l => l.StartsWith("analytics: video_spin"));
 		}
 
 		[Fact]
