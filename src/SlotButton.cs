@@ -59,7 +59,10 @@ public class SlotButton : MonoBehaviour, IClickable {
 
 	public float Clicked()
     {
-        NewIco.SetActive(ShowNewIco);
+        if (NewIco != null)
+        {
+            NewIco.SetActive(ShowNewIco);
+        }
         menuController.ShowSlotPane();
         return 0f;
     }

@@ -81,6 +81,11 @@ namespace Tests
 			PlayerPrefs.SetString("Drum1", Yesterday);
 			OpenSlots();
 			Assert.True(Active("Wheel1/FreeSpinButton"));
+
+			Menu();  // a slot button with no new icon, as Start allows, opens the pane too
+			Get<SlotButton>("SlotButton").NewIco = null;
+			Run("tap SlotButton");
+			Assert.True(Active("BackButton"));
 		}
 
 		[Fact]
