@@ -122,10 +122,12 @@ public class MissionPopup : MonoBehaviour, IPane
         }
 
         iTween.MoveTo(Popup, iTween.Hash("position", new Vector3(0, 0, 0), "time", 1f));
+        // A Hide less than a second ago would still switch the object off.
+        CancelInvoke("OffGameObject");
         gameObject.SetActive(true);
         // Stopped before restarting so the description always retypes from the beginning.
         StopCoroutine("TypeWriter");
-        this.StartCoroutine(TypeWriter());
+        this.StartCoroutine("TypeWriter");
 		ShowHideAudio.Play();
 
         return 1f;
