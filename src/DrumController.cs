@@ -177,6 +177,7 @@ public class DrumController : MonoBehaviour {
                 if (Items[IntColum].Amount.text == "-1")
                 {
                     Items[IntColum].Amount.gameObject.SetActive(false);
+                    Items[IntColum].Infini.SetActive(true);
                 }
                 if (Weel == 3)
                 {
@@ -210,11 +211,13 @@ public class DrumController : MonoBehaviour {
     public int RandItem()
     {
         float rand = Random.Range(0f, 1f);
+        int last = SlotsData.GetSlotsCount() - 1;
         
         for (int i = 1; i < SlotsData.GetSlotsCount(); i++)
         {
             if (SlotsData.GetSlotSPINWHEEL(i) == Weel)
             {
+                last = i;
                 // Because the test is <=, a slot with chance 0 is never picked.
                 if (SlotsData.GetSlotCHANCE(i) <= rand)
                 {
@@ -227,8 +230,8 @@ public class DrumController : MonoBehaviour {
             }
         }    
         // Reached only if rand is left over after all of this wheel's chances, for example when
-        // they sum to less than 1. The last table row may belong to another wheel.
-        return SlotsData.GetSlotsCount() - 1;
+        // they sum to less than 1: this wheel's last slot.
+        return last;
     }
 
     /// <summary>
