@@ -185,7 +185,7 @@ public class PopupController : MonoBehaviour
         InfoPopupDesc.text = desc;
         Button1Action = b1;
         InfoPupup.SetActive(true);
-        Global.BackAction += () =>
+        Global.BackAction = () =>
         {
             if (InfoPupup != null)
             {
