@@ -57,8 +57,7 @@ public class SoundAudioSource : MonoBehaviour {
 
     void UpdateMusic()
     {
-        // The handler stays subscribed after this object is destroyed; the Unity null check skips
-        // the destroyed source.
+        // OnDestroy removes the handler; the Unity null check skips a source destroyed on its own.
         if (audio != null)
         {
             if (Global.MusicVolume)
@@ -85,5 +84,11 @@ public class SoundAudioSource : MonoBehaviour {
                 audio.volume = 0;
             }
         }
+    }
+
+    void OnDestroy()
+    {
+        Global.ChangeMusicVolume -= this.UpdateMusic;
+        Global.ChangeSoundVolume -= this.UpdateSound;
     }
 }
