@@ -215,9 +215,9 @@ public class NewLoader : MonoBehaviour, IClickable
         string characters = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890,./+-";
 
         int cnt = 0;
-        // With the loop starting at index 1, this makes 26 sizes × 67 characters = 1742 requests.
-        // A yield every 30 spreads them over about 58 frames.
-        for (var j = 1; j < ListOfAllFontSizes.Length; j++)
+        // This makes 27 sizes × 67 characters = 1809 requests.
+        // A yield every 30 spreads them over about 60 frames.
+        for (var j = 0; j < ListOfAllFontSizes.Length; j++)
         {
             for (int i = 0; i < characters.Length; i++)
             {
