@@ -60,15 +60,15 @@ public class StarterGift : MonoBehaviour {
             softCurrencyWithVideoAdTextMesh.text = softCurrencyWithVideoAd.ToString();
             if (WeaponSpriteController.instance != null)
             {
-                // weaponSprites finds the gun by its ID. Only IDs from 1 to count-1 pass.
-                if (weaponIDWithoutVideoAd > 0 && weaponIDWithoutVideoAd < WeaponSpriteController.instance.count)
+                // weaponSprites finds the gun by its ID. Only IDs from 1 to count pass.
+                if (weaponIDWithoutVideoAd > 0 && weaponIDWithoutVideoAd <= WeaponSpriteController.instance.count)
                 {
                     weaponIDWithoutVideoAdSpriteRenderer.sprite = WeaponSpriteController.instance.weaponSprites(weaponIDWithoutVideoAd);
                 }
             }
             if (WeaponSpriteController.instance != null)
             {
-                if (weaponIDWithVideoAd > 0 && weaponIDWithVideoAd < WeaponSpriteController.instance.count)
+                if (weaponIDWithVideoAd > 0 && weaponIDWithVideoAd <= WeaponSpriteController.instance.count)
                 {
                     weaponIDWithVideoAdSpriteRenderer.sprite = WeaponSpriteController.instance.weaponSprites(weaponIDWithVideoAd);
                 }
