@@ -81,6 +81,11 @@ namespace Tests
 			PlayerPrefs.SetString("Drum1", Yesterday);
 			OpenSlots();
 			Assert.True(Active("Wheel1/FreeSpinButton"));
+
+			Menu();  // a slot button with no new icon, as Start allows, opens the pane too
+			Get<SlotButton>("SlotButton").NewIco = null;
+			Run("tap SlotButton");
+			Assert.True(Active("BackButton"));
 		}
 
 		[Fact]
@@ -91,6 +96,12 @@ namespace Tests
 			Run("wait 5");
 			Assert.True(drum.CanSpin());
 			Assert.Equal(Prize(drum), Won());
+			// Videos closed before their reward, clicked again, on this load and the next: one reward, one spin.
+			Action closed = () => { Host.Commands.Find("Wheel1/VideoSpinButton").SendMessage("Clicked"); Engine.DestroyNow(AdManager.Instance.gameObject); };
+			closed(); closed(); OpenSlots(); closed();
+			var log = new System.IO.StringWriter(); var old = Console.Out; Console.SetOut(log);
+			try { Run("call Wheel1/VideoSpinButton Clicked"); Run("wait 5"); } finally { Console.SetOut(old); }
+			Assert.Single(log.ToString().Split('\n'), l => l.StartsWith("analytics: video_spin"));
 		}
 
 		[Fact]
@@ -144,6 +155,8 @@ namespace Tests
 			Run("call DailyTasks ButtonDailyTaskClicked 1");
 			Assert.Equal(1000, Silver());
 			Assert.True(Active("DailyTasks/Book/Task1/Check"));
+			Run("call DailyTasks ButtonDailyTaskClicked 3");  // the share task's Go
+			Assert.True(Active("DailyTasks/SharePopup"));
 
 			Menu();
 			Assert.False(Active("DailyTasks/Book/Task1/Button"));
