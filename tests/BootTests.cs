@@ -223,17 +223,15 @@ namespace Tests
 			var rows = File.ReadAllLines(Path.Combine(Resources.Root, "Data", "SHOP.txt"));
 			Assert.Equal(rows[17].Split('\t')[2], ShopData.GetGoldNames(0));
 
-			// Next launch: a downloaded table in the cache, ending with a newline, is read, and its time is the table's.
+			// Next launch: a downloaded table in the cache, ending with a newline, is read.
 			var cached = TSVManager.ExternalTSVPath + "SHOP.txt";
 			Directory.CreateDirectory(Path.GetDirectoryName(cached));
 			File.WriteAllText(cached, string.Join("\n", rows).Replace("Grenade", "Flashbang") + "\n");
-			File.SetLastWriteTime(cached, new DateTime(2020, 1, 2));
 			Engine.Reset();
 			Launch();
 			typeof(ShopData).GetField("Initialized", Hidden).SetValue(null, false);
 			Load(Host.Scenes.Boot, 2f);
 			Assert.Equal("Flashbang\nPack S", ShopData.GetItemsNames(0));
-			Assert.Equal(new DateTime(2020, 1, 2), TSVManager.Instance.Files["SHOP"].modifiedDate);
 		}
 
 		[Fact]

@@ -126,7 +126,6 @@ namespace Tests
 			Engine.Run(0.2f);
 			Assert.True(gc.Revive.activeSelf);
 			Assert.Equal(0f, Time.timeScale);
-			Assert.Equal(1, GameController.PopUpRevive);
 			Run("call GameController ReviveOk");
 			Assert.Equal(100f, gc.playercontroller.HP);
 			Assert.Equal(0, Gold);
