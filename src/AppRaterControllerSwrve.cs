@@ -57,11 +57,11 @@ public class AppRaterControllerSwrve : MonoBehaviour {
 	
 	static void SetConfig(string json)
 	{
-		object obj = ABTest.Json.Deserialize(json);
+		object parsed = ABTest.Json.Deserialize(json);
 		
 		try
 		{
-			var result = (IDictionary)obj;
+			var result = (IDictionary)parsed;
 			SesionCounter = int.Parse(result["SesionCounter"].ToString());
 			GameCounter = int.Parse(result["GameCounter"].ToString());
 			MinimumGameBalance = int.Parse(result["MinimumGameBalance"].ToString());

@@ -127,12 +127,12 @@ public class BoostItemController : MonoBehaviour
             // The slot index j, not the catalogue index i, sets the position, so skipped entries
             // leave no gap.
             Vector3 pos = new Vector3(135, 160f - j * 120f, -1);
-            var obj = (GameObject)Instantiate(BoostItemPrefab, pos, gameObject.transform.rotation);
+            var row = (GameObject)Instantiate(BoostItemPrefab, pos, gameObject.transform.rotation);
             // Instantiate places the object in world space. The position is reapplied as a local
             // position after parenting so the row lands in list coordinates.
-            obj.transform.parent = gameObject.transform;
-            obj.transform.localPosition = pos;
-            BoostItems[j] = obj.GetComponent<BoostItem>();
+            row.transform.parent = gameObject.transform;
+            row.transform.localPosition = pos;
+            BoostItems[j] = row.GetComponent<BoostItem>();
             BoostItems[j].boostItemController = this;
             BoostItems[j].BoostPlaceHolder.sprite = BoostObjects[i].BoostTexture;
             BoostItems[j].Name.text = BoostObjects[i].Name;

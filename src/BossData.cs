@@ -66,11 +66,11 @@ public class BossData : MonoBehaviour
 		{
 			BossData.Initialize();
 		}
-		string[] array = BossData.lines[51 + mission].Split(new char[]
+		string[] cells = BossData.lines[51 + mission].Split(new char[]
 		{
 			'\t'
 		});
-		return array[2];
+		return cells[2];
 	}
 	public static string GetBossDesc(int mission)
 	{
@@ -78,11 +78,11 @@ public class BossData : MonoBehaviour
 		{
 			BossData.Initialize();
 		}
-		string[] array = BossData.lines[51 + mission].Split(new char[]
+		string[] cells = BossData.lines[51 + mission].Split(new char[]
 		{
 			'\t'
 		});
-		return array[3];
+		return cells[3];
 	}
 	/// <summary>
 	/// HP is in column 8. A non-numeric cell makes int.Parse throw.
@@ -93,11 +93,11 @@ public class BossData : MonoBehaviour
 		{
 			BossData.Initialize();
 		}
-		string[] array = BossData.lines[boss].Split(new char[]
+		string[] cells = BossData.lines[boss].Split(new char[]
 		{
 			'\t'
 		});
-		return int.Parse(array[8]);
+		return int.Parse(cells[8]);
 	}
 	public static int GetBossDMG(int boss)
 	{
@@ -105,11 +105,11 @@ public class BossData : MonoBehaviour
 		{
 			BossData.Initialize();
 		}
-		string[] array = BossData.lines[boss].Split(new char[]
+		string[] cells = BossData.lines[boss].Split(new char[]
 		{
 			'\t'
 		});
-		return int.Parse(array[10]);
+		return int.Parse(cells[10]);
 	}
 	public static int GetBossSilverForKill(int boss)
 	{
@@ -117,12 +117,12 @@ public class BossData : MonoBehaviour
 		{
 			BossData.Initialize();
 		}
-		string[] array = BossData.lines[boss].Split(new char[]
+		string[] cells = BossData.lines[boss].Split(new char[]
 		{
 			'\t'
 		});
 		// Silver reward is in column 13, and experience is in column 14.
-		return int.Parse(array[13]);
+		return int.Parse(cells[13]);
 	}
 	public static int GetBossEXPForKill(int boss)
 	{
@@ -130,11 +130,11 @@ public class BossData : MonoBehaviour
 		{
 			BossData.Initialize();
 		}
-		string[] array = BossData.lines[boss].Split(new char[]
+		string[] cells = BossData.lines[boss].Split(new char[]
 		{
 			'\t'
 		});
-		return int.Parse(array[14]);
+		return int.Parse(cells[14]);
 	}
 	public static int GetBossArmor(int boss)
 	{
@@ -142,12 +142,12 @@ public class BossData : MonoBehaviour
 		{
 			BossData.Initialize();
 		}
-		string[] array = BossData.lines[boss].Split(new char[]
+		string[] cells = BossData.lines[boss].Split(new char[]
 		{
 			'\t'
 		});
 		// Armor is in column 20, after the immune and hit columns 15 and 16.
-		return int.Parse(array[20]);
+		return int.Parse(cells[20]);
 	}
 	public static int GetBossIMMUNE(int boss)
 	{
@@ -155,11 +155,11 @@ public class BossData : MonoBehaviour
 		{
 			BossData.Initialize();
 		}
-		string[] array = BossData.lines[boss].Split(new char[]
+		string[] cells = BossData.lines[boss].Split(new char[]
 		{
 			'\t'
 		});
-		return int.Parse(array[15]);
+		return int.Parse(cells[15]);
 	}
 	public static int GetBossHIT(int boss)
 	{
@@ -167,10 +167,10 @@ public class BossData : MonoBehaviour
 		{
 			BossData.Initialize();
 		}
-		string[] array = BossData.lines[boss].Split(new char[]
+		string[] cells = BossData.lines[boss].Split(new char[]
 		{
 			'\t'
 		});
-		return int.Parse(array[16]);
+		return int.Parse(cells[16]);
 	}
 }

@@ -60,14 +60,14 @@ public class BossMissionsData : MonoBehaviour
 		string[] fallback = null;
 		for (int i = 1; i < BossMissionsData.lines.Length; i++)
 		{
-			string[] array = BossMissionsData.lines[i].Split('\t');
-			if (array[0] == Mission.ToString())
+			string[] cells = BossMissionsData.lines[i].Split('\t');
+			if (cells[0] == Mission.ToString())
 			{
-				return array[column];
+				return cells[column];
 			}
-			if (array[0] == "7")
+			if (cells[0] == "7")
 			{
-				fallback = array;
+				fallback = cells;
 			}
 		}
 		return fallback[column];

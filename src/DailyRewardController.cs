@@ -85,11 +85,11 @@ public class DailyRewardController : MonoBehaviour, IPane
 
 	public static bool CanGetDailyReward()
 	{
-		DateTime result;
-		DateTime.TryParse(PlayerPrefs.GetString("LastTakenDailyReward", string.Empty), out result);
+		DateTime lastTaken;
+		DateTime.TryParse(PlayerPrefs.GetString("LastTakenDailyReward", string.Empty), out lastTaken);
 		// If the stored date is missing or unparsable, TryParse leaves DateTime.MinValue, so a
 		// first-time player can claim.
-		if (DateTime.Now.Date.CompareTo(result) > 0 && result != DateTime.Now.Date)
+		if (DateTime.Now.Date.CompareTo(lastTaken) > 0 && lastTaken != DateTime.Now.Date)
 		{
 			return true;
 		}
@@ -98,19 +98,18 @@ public class DailyRewardController : MonoBehaviour, IPane
 
 	public static int GetRewardNo()
 	{
-		DateTime result;
+		DateTime lastLogin;
 		// The default is today, so on first run there is no increment and no reset.
-		DateTime.TryParse(PlayerPrefs.GetString("LastLoginDailyReward", DateTime.Now.Date.ToString()), out result);
+		DateTime.TryParse(PlayerPrefs.GetString("LastLoginDailyReward", DateTime.Now.Date.ToString()), out lastLogin);
 		PlayerPrefs.SetString("LastLoginDailyReward", DateTime.Now.Date.ToString());
 		PlayerPrefs.Save();
 		// Consider a last login on day D. On D+1 the streak grows. On D+2 it neither grows nor
 		// resets. From D+3 on, the next check resets it to 0.
-		if (result.AddDays(1.0).Date == DateTime.Now.Date)
+		if (lastLogin.AddDays(1.0).Date == DateTime.Now.Date)
 		{
 			RewardNo++;
 		}
-		TimeSpan timeSpan = DateTime.Now.Date.Subtract(result);
-		if (timeSpan.TotalDays > 2.0)
+		if (DateTime.Now.Date.Subtract(lastLogin).TotalDays > 2.0)
 		{
 			RewardNo = 0;
 		}

@@ -215,8 +215,8 @@ public class DailyTaskContoller : MonoBehaviour, IClickable, IPane
 		}
 		case 2:
 		{
-			int currencyAmount2 = ((PlayerPrefs.GetInt("DailyTask1DayFinish", 0) == 0) ? 2500 : 5000);
-			VirtualCurrencyController.CreditVirtualCurrency(CurrencyEnum.NormalCoins.ToString(), currencyAmount2);
+			int currencyAmount = ((PlayerPrefs.GetInt("DailyTask1DayFinish", 0) == 0) ? 2500 : 5000);
+			VirtualCurrencyController.CreditVirtualCurrency(CurrencyEnum.NormalCoins.ToString(), currencyAmount);
 			Daily2RewardTaken();
 			break;
 		}

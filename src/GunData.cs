@@ -208,10 +208,10 @@ public class GunData : MonoBehaviour
 		int row = 0;
 		for (int i = 1; i < GunData.lines.Length; i++)
 		{
-			string[] array = GunData.lines[i].Split('\t');
-			if (array[0] == ID.ToString())
+			string[] cells = GunData.lines[i].Split('\t');
+			if (cells[0] == ID.ToString())
 			{
-				row = i + Mathf.Clamp(Upgrade, 0, int.Parse(array[6]));
+				row = i + Mathf.Clamp(Upgrade, 0, int.Parse(cells[6]));
 				break;
 			}
 		}

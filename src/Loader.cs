@@ -150,7 +150,7 @@ public class Loader : MonoBehaviour {
         Global.BackAction = privacyPolicyPopup.Close;
 
         // The handler ignores the flag, so any way of closing the popup finishes loading.
-        PrivacyPolicy.onClosed += delegate (bool obj)
+        PrivacyPolicy.onClosed += delegate (bool wasShown)
         {
             CloseLoaderReally();
         };

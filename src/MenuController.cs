@@ -232,10 +232,10 @@ public class MenuController : MonoBehaviour
 			if (Global.Lvl > Global.LvlShowPopup)
 			{
 				SwrveUserAttributesManager.MissionsSinceLvlUp = 0;
-				int ShowPopup = Global.LvlShowPopup - 1;
-				ShowPopup = Mathf.Clamp(ShowPopup, 0, this.levels.Length - 1);
-				Levels temp = this.levels[ShowPopup];
-				this.popupController.ShowLevelUp(temp.Silver, temp.Gold, temp.BoostSprite, temp.FirstSprite, temp.SecondSprite, this.LevelCheckIt[Mathf.Clamp(Global.LvlShowPopup - 1, 0, this.LevelCheckIt.Length - 1)]);
+				int levelIndex = Global.LvlShowPopup - 1;
+				levelIndex = Mathf.Clamp(levelIndex, 0, this.levels.Length - 1);
+				Levels levelReward = this.levels[levelIndex];
+				this.popupController.ShowLevelUp(levelReward.Silver, levelReward.Gold, levelReward.BoostSprite, levelReward.FirstSprite, levelReward.SecondSprite, this.LevelCheckIt[Mathf.Clamp(Global.LvlShowPopup - 1, 0, this.LevelCheckIt.Length - 1)]);
 				SwrveUserAttributesManager.WeaponUpdate();
 				if (Global.Lvl == 5)
 				{
@@ -257,12 +257,12 @@ public class MenuController : MonoBehaviour
 				{
 					MercenaryButton.ShowNewIco = true;
 				}
-				VirtualCurrencyController.CreditVirtualCurrency(CurrencyEnum.NormalCoins.ToString(), temp.Silver);
-				VirtualCurrencyController.CreditVirtualCurrency(CurrencyEnum.GoldCoins.ToString(), temp.Gold);
-				if (temp.boostEnum != BoostEnum.NONE)
+				VirtualCurrencyController.CreditVirtualCurrency(CurrencyEnum.NormalCoins.ToString(), levelReward.Silver);
+				VirtualCurrencyController.CreditVirtualCurrency(CurrencyEnum.GoldCoins.ToString(), levelReward.Gold);
+				if (levelReward.boostEnum != BoostEnum.NONE)
 				{
 					// A boost reward always adds 3 of that boost.
-					Global.AddBoostAmount(temp.boostEnum, 3);
+					Global.AddBoostAmount(levelReward.boostEnum, 3);
 				}
 				Global.LvlShowPopup++;
 				this.upperBarcontroller.UpdateStats();

@@ -94,18 +94,18 @@ public class MercenaryData : MonoBehaviour
 		}
 		// The name is in column 5 of the turret's base row.
 		int mercenaryRow = MercenaryData.GetMercenaryRow(Mercenary, 0);
-		string[] array = MercenaryData.lines[mercenaryRow].Split(new char[]
+		string[] cells = MercenaryData.lines[mercenaryRow].Split(new char[]
 		{
 			'\t'
 		});
-		return array[5];
+		return cells[5];
 	}
 	/// <summary>
 	/// Descriptions are fixed in code and indexed from ID 1. Any ID outside 1 to 5 throws.
 	/// </summary>
 	public static string GetMercenaryDesc(int Mercenary)
 	{
-		string[] array = new string[]
+		string[] descriptions = new string[]
 		{
 			"Standard prototype gun turret. It shoots .50 caliber bullets\nto obliterate Zombie Demons.",
 			"Special twin cannon turret with healing module.\nIt will heal your wounds during missions.",
@@ -113,7 +113,7 @@ public class MercenaryData : MonoBehaviour
 			"Deadly combination of piercing rifle and mashing gatling gun.\nIncreases damage dealt to enemies.",
 			"This advanced gatling turret can extract silver from Demon flesh.\nIncreases silver gain from missions."
 		};
-		return array[Mercenary - 1];
+		return descriptions[Mercenary - 1];
 	}
 	public static int GetMercenaryLevelLock(int Mercenary)
 	{
@@ -122,12 +122,12 @@ public class MercenaryData : MonoBehaviour
 			MercenaryData.Initialize();
 		}
 		int mercenaryRow = MercenaryData.GetMercenaryRow(Mercenary, 0);
-		string[] array = MercenaryData.lines[mercenaryRow].Split(new char[]
+		string[] cells = MercenaryData.lines[mercenaryRow].Split(new char[]
 		{
 			'\t'
 		});
 		// Column 1 holds the player level needed to unlock the turret.
-		return int.Parse(array[1]);
+		return int.Parse(cells[1]);
 	}
 	public static int GetMercenaryGoldUnlock(int Mercenary)
 	{
@@ -136,11 +136,11 @@ public class MercenaryData : MonoBehaviour
 			MercenaryData.Initialize();
 		}
 		int mercenaryRow = MercenaryData.GetMercenaryRow(Mercenary, 0);
-		string[] array = MercenaryData.lines[mercenaryRow].Split(new char[]
+		string[] cells = MercenaryData.lines[mercenaryRow].Split(new char[]
 		{
 			'\t'
 		});
-		return int.Parse(array[3]);
+		return int.Parse(cells[3]);
 	}
 	public static int GetMercenaryCost(int Mercenary, int Upgrade)
 	{
@@ -149,17 +149,17 @@ public class MercenaryData : MonoBehaviour
 			MercenaryData.Initialize();
 		}
 		int mercenaryRow = MercenaryData.GetMercenaryRow(Mercenary, Upgrade);
-		string[] array = MercenaryData.lines[mercenaryRow].Split(new char[]
+		string[] cells = MercenaryData.lines[mercenaryRow].Split(new char[]
 		{
 			'\t'
 		});
 		// A "?" or an empty cell means free. The stat getters below treat only "?" as 0, so an
 		// empty cell makes int.Parse throw.
-		if (array[9] == "?" || array[9] == string.Empty)
+		if (cells[9] == "?" || cells[9] == string.Empty)
 		{
 			return 0;
 		}
-		return int.Parse(array[9]);
+		return int.Parse(cells[9]);
 	}
 	public static int GetSurvive(int Mercenary, int Upgrade)
 	{
@@ -168,15 +168,15 @@ public class MercenaryData : MonoBehaviour
 			MercenaryData.Initialize();
 		}
 		int mercenaryRow = MercenaryData.GetMercenaryRow(Mercenary, Upgrade);
-		string[] array = MercenaryData.lines[mercenaryRow].Split(new char[]
+		string[] cells = MercenaryData.lines[mercenaryRow].Split(new char[]
 		{
 			'\t'
 		});
-		if (array[10] == "?")
+		if (cells[10] == "?")
 		{
 			return 0;
 		}
-		return int.Parse(array[10]);
+		return int.Parse(cells[10]);
 	}
 	public static int GetProfiency(int Mercenary, int Upgrade)
 	{
@@ -185,15 +185,15 @@ public class MercenaryData : MonoBehaviour
 			MercenaryData.Initialize();
 		}
 		int mercenaryRow = MercenaryData.GetMercenaryRow(Mercenary, Upgrade);
-		string[] array = MercenaryData.lines[mercenaryRow].Split(new char[]
+		string[] cells = MercenaryData.lines[mercenaryRow].Split(new char[]
 		{
 			'\t'
 		});
-		if (array[11] == "?")
+		if (cells[11] == "?")
 		{
 			return 0;
 		}
-		return int.Parse(array[11]);
+		return int.Parse(cells[11]);
 	}
 	public static int GetHeadShot(int Mercenary, int Upgrade)
 	{
@@ -202,15 +202,15 @@ public class MercenaryData : MonoBehaviour
 			MercenaryData.Initialize();
 		}
 		int mercenaryRow = MercenaryData.GetMercenaryRow(Mercenary, Upgrade);
-		string[] array = MercenaryData.lines[mercenaryRow].Split(new char[]
+		string[] cells = MercenaryData.lines[mercenaryRow].Split(new char[]
 		{
 			'\t'
 		});
-		if (array[12] == "?")
+		if (cells[12] == "?")
 		{
 			return 0;
 		}
-		return int.Parse(array[12]);
+		return int.Parse(cells[12]);
 	}
 	public static int GetDamage(int Mercenary, int Upgrade)
 	{
@@ -219,15 +219,15 @@ public class MercenaryData : MonoBehaviour
 			MercenaryData.Initialize();
 		}
 		int mercenaryRow = MercenaryData.GetMercenaryRow(Mercenary, Upgrade);
-		string[] array = MercenaryData.lines[mercenaryRow].Split(new char[]
+		string[] cells = MercenaryData.lines[mercenaryRow].Split(new char[]
 		{
 			'\t'
 		});
-		if (array[13] == "?")
+		if (cells[13] == "?")
 		{
 			return 0;
 		}
-		return int.Parse(array[13]);
+		return int.Parse(cells[13]);
 	}
 	public static int GetFRate(int Mercenary, int Upgrade)
 	{
@@ -236,15 +236,15 @@ public class MercenaryData : MonoBehaviour
 			MercenaryData.Initialize();
 		}
 		int mercenaryRow = MercenaryData.GetMercenaryRow(Mercenary, Upgrade);
-		string[] array = MercenaryData.lines[mercenaryRow].Split(new char[]
+		string[] cells = MercenaryData.lines[mercenaryRow].Split(new char[]
 		{
 			'\t'
 		});
-		if (array[14] == "?")
+		if (cells[14] == "?")
 		{
 			return 0;
 		}
-		return int.Parse(array[14]);
+		return int.Parse(cells[14]);
 	}
 	public static int GetCS(int Mercenary, int Upgrade)
 	{
@@ -253,15 +253,15 @@ public class MercenaryData : MonoBehaviour
 			MercenaryData.Initialize();
 		}
 		int mercenaryRow = MercenaryData.GetMercenaryRow(Mercenary, Upgrade);
-		string[] array = MercenaryData.lines[mercenaryRow].Split(new char[]
+		string[] cells = MercenaryData.lines[mercenaryRow].Split(new char[]
 		{
 			'\t'
 		});
-		if (array[15] == "?")
+		if (cells[15] == "?")
 		{
 			return 0;
 		}
-		return int.Parse(array[15]);
+		return int.Parse(cells[15]);
 	}
 	public static float GetRELOADTIME(int Mercenary, int Upgrade)
 	{
@@ -270,16 +270,16 @@ public class MercenaryData : MonoBehaviour
 			MercenaryData.Initialize();
 		}
 		int mercenaryRow = MercenaryData.GetMercenaryRow(Mercenary, Upgrade);
-		string[] array = MercenaryData.lines[mercenaryRow].Split(new char[]
+		string[] cells = MercenaryData.lines[mercenaryRow].Split(new char[]
 		{
 			'\t'
 		});
-		if (array[16] == "?")
+		if (cells[16] == "?")
 		{
 			return 0f;
 		}
 		// Accepts a comma as the decimal separator, so "1,5" parses as 1.5 in any locale.
-		return float.Parse(array[16].Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
+		return float.Parse(cells[16].Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
 	}
 	/// <summary>
 	/// Finds the first row whose column 4 equals the ID and adds the upgrade level: an ID found on
@@ -287,20 +287,20 @@ public class MercenaryData : MonoBehaviour
 	/// </summary>
 	private static int GetMercenaryRow(int Mercenary, int Upgrade)
 	{
-		int num = 0;
+		int row = 0;
 		for (int i = 1; i < MercenaryData.lines.Length; i++)
 		{
-			string[] array = MercenaryData.lines[i].Split(new char[]
+			string[] cells = MercenaryData.lines[i].Split(new char[]
 			{
 				'\t'
 			});
-			if (array[4] == Mercenary.ToString())
+			if (cells[4] == Mercenary.ToString())
 			{
-				num = i + Upgrade;
+				row = i + Upgrade;
 				break;
 			}
 		}
-		return num;
+		return row;
 	}
 	/// <summary>
 	/// Fixed table, not read from data. Turret 1, other IDs and upgrades outside 0 to 5 give 0.

@@ -137,15 +137,15 @@ public class MissionArmory : MonoBehaviour, IPane
         {
             // Cost is 20 per missing point plus 50 per armor level. For example, Armor 30 of 50 at
             // level 2 gives 20*20 + 2*50 = 500.
-            int num = (Global.ArmorMAX - Global.Armor) * 20 + (Global.ArmorLv * 50);
+            int cost = (Global.ArmorMAX - Global.Armor) * 20 + (Global.ArmorLv * 50);
 
-            if (VirtualCurrencyController.VirtualCurrencyBalance(CurrencyEnum.NormalCoins.ToString()) >= num)
+            if (VirtualCurrencyController.VirtualCurrencyBalance(CurrencyEnum.NormalCoins.ToString()) >= cost)
             {
-                popupcontroller.ShowBuyItemNormalPopup(num, ArmorRepairConfirm, null, "Are you sure you\n want to repair the armor?\n It will cost");
+                popupcontroller.ShowBuyItemNormalPopup(cost, ArmorRepairConfirm, null, "Are you sure you\n want to repair the armor?\n It will cost");
             }
             else
             {
-                popupcontroller.ShowBuyItemNoEnoughtNormalPopup(num, () => { popupcontroller.GoToShop(); }, null, "You don't have enough silver!");
+                popupcontroller.ShowBuyItemNoEnoughtNormalPopup(cost, () => { popupcontroller.GoToShop(); }, null, "You don't have enough silver!");
             }
 
         }
@@ -713,31 +713,31 @@ public int LvToUnlock;
 
     public int GetCount()
     {
-        int t;
+        int amount;
      
         // These three boosts are read from the ICloude store, the same store BuyInfi writes to.
         if (BoostEnum == BoostEnum.ARMOR_PIERCING_BULLET || BoostEnum == BoostEnum.INFINITE_BULLETS || BoostEnum == BoostEnum.NO_RELOAD)
-            t = Global.GetBoostAmountICloude(BoostEnum);
+            amount = Global.GetBoostAmountICloude(BoostEnum);
         else
-            t = Global.GetBoostAmount(BoostEnum);
+            amount = Global.GetBoostAmount(BoostEnum);
 
         if (Count != null)
         {
-            if (t == 0)
+            if (amount == 0)
             {
                 Count.SetActive(false);
             }
-            else if (t <= -1)
+            else if (amount <= -1)
             {
                 Count.SetActive(true);
             }
-            else if (t > 0)
+            else if (amount > 0)
             {
                 Count.SetActive(true);
-                Count.GetComponent<TextMesh>().text = "x" + t;
+                Count.GetComponent<TextMesh>().text = "x" + amount;
             }
         }
-        return t;
+        return amount;
     }
 }
 

@@ -100,14 +100,14 @@ public class MissionData : MonoBehaviour
 		string[] fallback = null;
 		for (int i = 1; i < MissionData.lines.Length; i++)
 		{
-			string[] array = MissionData.lines[i].Split('\t');
-			if (array[0] == Mission.ToString())
+			string[] cells = MissionData.lines[i].Split('\t');
+			if (cells[0] == Mission.ToString())
 			{
-				return array[column];
+				return cells[column];
 			}
-			if (array[0] == "7")
+			if (cells[0] == "7")
 			{
-				fallback = array;
+				fallback = cells;
 			}
 		}
 		return fallback[column];

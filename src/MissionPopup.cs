@@ -154,18 +154,18 @@ public class MissionPopup : MonoBehaviour, IPane
     }
     TypeWriterAudio.Play();
     Desc.text = string.Empty;
-    char[] temp = descyption.ToCharArray();
-    for (int i = 0; i < temp.Length; i++)
+    char[] chars = descyption.ToCharArray();
+    for (int i = 0; i < chars.Length; i++)
     {
         // A '/' in the description becomes a line break.
-        if(temp[i] =='/')
+        if(chars[i] =='/')
         {
             Desc.text += "\n";
         }
-        else Desc.text += temp[i];
+        else Desc.text += chars[i];
         // Each character takes one frame, and a space waits 0.1 s instead. For example, "Go
         // now/Run" takes 9 frames plus one 0.1 s pause.
-        if (temp[i] == ' ') yield return new WaitForSeconds(0.1f);
+        if (chars[i] == ' ') yield return new WaitForSeconds(0.1f);
         else yield return null;
     }
     TypeWriterAudio.Stop();

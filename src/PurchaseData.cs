@@ -93,19 +93,19 @@ public class PurchaseData : MonoBehaviour
         
         // -1 means not found. Only GetRealPriceInUSD and GetIAPID(string) check for it, so the
         // other getters throw on an unknown ID.
-        int number = -1;
+        int row = -1;
         for (int i = 1; i < lines.Length; i++)
         {
             var line = lines[i].Split('\t');
             
             if (line[0] == ID)
             {
-                number = i;
+                row = i;
                 break;
             }
         }
 
-        return number;
+        return row;
     }
 
     private static int GetPurchaseRowByIAPID(string IAPID)
@@ -115,19 +115,19 @@ public class PurchaseData : MonoBehaviour
 
         // Not found yields 0, the header row, so GetIDByIAPID then returns the header's first
         // cell.
-        int number = 0;
+        int row = 0;
         for (int i = 1; i < lines.Length; i++)
         {
             var line = lines[i].Split('\t');
 
             if (line[7] == IAPID)
             {
-                number = i;
+                row = i;
                 break;
             }
         }
 
-        return number;
+        return row;
     }
 
     public static string GetIDByIAPID(string IAPID)

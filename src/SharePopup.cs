@@ -63,9 +63,9 @@ public class SharePopup : MonoBehaviour {
 		}
 	}
 	
-	private static void ManualFBComplete(string a)
+	private static void ManualFBComplete(string url)
 	{
-		if(a.Contains("post") && OnShareComplete != null)
+		if(url.Contains("post") && OnShareComplete != null)
 		{
 			OnShareComplete();
 		}

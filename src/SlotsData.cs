@@ -66,23 +66,21 @@ public class SlotsData : MonoBehaviour
         if (!Init)
             Initialize();
         // Each getter splits the line again on every call.
-        string[] rows = lines[Slot].Split('\t');
+        string[] columns = lines[Slot].Split('\t');
         // "n/a" maps to -1, which the wheel shows as infinite.
-        if (rows[8] == "n/a")
+        if (columns[8] == "n/a")
             return -1;
-        return int.Parse(rows[8]);
+        return int.Parse(columns[8]);
     }
 
     public static float GetSlotCHANCE(int Slot)
     {
         if (!Init)
             Initialize();
-        float chance;
-        string[] rows = lines[Slot].Split('\t');
+        string[] columns = lines[Slot].Split('\t');
         // Accepts either a comma or a dot as the decimal mark, parsed culture-independently, so
         // "0,25" and "0.25" both give 0.25.
-        chance = float.Parse(rows[9].Replace(',', '.'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
-        return chance;
+        return float.Parse(columns[9].Replace(',', '.'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public static ItemEnum GetSlotITEMENUM(int Slot)
@@ -90,8 +88,8 @@ public class SlotsData : MonoBehaviour
         if (!Init)
             Initialize();
         ItemEnum tag;
-        string[] rows = lines[Slot].Split('\t');
-        switch (rows[7])
+        string[] columns = lines[Slot].Split('\t');
+        switch (columns[7])
         {
             case "CASH":
                 {
@@ -155,8 +153,8 @@ public class SlotsData : MonoBehaviour
     {
         if (!Init)
             Initialize();
-        string[] rows = lines[Slot].Split('\t');
-        return int.Parse(rows[1]);
+        string[] columns = lines[Slot].Split('\t');
+        return int.Parse(columns[1]);
     }
 
     /// <summary>

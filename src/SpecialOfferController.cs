@@ -21,7 +21,7 @@ public class SpecialOfferController : MonoBehaviour
             // there is no offer.
             if (specialOffer != string.Empty && specialOffer != "null")
             {
-                if (SpecialOfferController.SpecialOfferShowed(specialOffer))
+                if (SpecialOfferController.SpecialOfferNotShowed(specialOffer))
                 {
                     string timeEnd = SwrveABTestController.GetResourceAttribute<string>("SPECIALOFFER", "active_time", "0");
                     if (!string.IsNullOrEmpty(timeEnd) && timeEnd != "null")
@@ -41,13 +41,13 @@ public class SpecialOfferController : MonoBehaviour
     {
         // If the stored date fails to parse, TryParse sets this to DateTime.MinValue. The
         // remaining time is then negative and the stored date is cleared.
-        DateTime currentTime = System.DateTime.Now;
+        DateTime endTime = System.DateTime.Now;
         string endOfferTime = PlayerPrefs.GetString("offerEndDate", string.Empty);
         if (endOfferTime != string.Empty)
         {
-            DateTime.TryParse(endOfferTime, out currentTime);
+            DateTime.TryParse(endOfferTime, out endTime);
         }
-        TimeSpan finalTime = currentTime.Subtract(System.DateTime.Now);
+        TimeSpan finalTime = endTime.Subtract(System.DateTime.Now);
         if (finalTime.TotalSeconds > 0)
         {
             return finalTime;
@@ -86,7 +86,7 @@ public class SpecialOfferController : MonoBehaviour
         PlayerPrefs.Save();
     }
 
-    public static bool SpecialOfferShowed(string specialofer)
+    public static bool SpecialOfferNotShowed(string specialofer)
     {
         // Returns true while the flag is still 0, meaning the offer for this event has not been
         // started yet.

@@ -219,21 +219,21 @@ public static void PrimaryWeapon()
 public static void WeaponUpdate()
 {
     bool all = true;
-    string lowestwep = string.Empty;
-    string highestwep = string.Empty;
+    string highestUnlocked = string.Empty;
+    string nextLocked = string.Empty;
 
-    // Index 0 is never checked. lowestwep ends as the name of the highest index whose level lock
-    // is met, and highestwep as the name of the next index. For example, with locks met up to
-    // index 3 of 6 guns, the values are names 3 and 4. highestwep stays empty when the last met
+    // Index 0 is never checked. highestUnlocked ends as the name of the highest index whose level
+    // lock is met, and nextLocked as the name of the next index. For example, with locks met up to
+    // index 3 of 6 guns, the values are names 3 and 4. nextLocked stays empty when the last met
     // index is the final gun.
     for (int i = 1; i < GunData.GetGunCount(); i++)
     {
         if(Global.Lvl >= GunData.GetGunLevelLock(i))
         {
-            lowestwep = GunData.GetGunName(i);
+            highestUnlocked = GunData.GetGunName(i);
             if( i+1 < GunData.GetGunCount())
             {
-                highestwep = GunData.GetGunName(i + 1);
+                nextLocked = GunData.GetGunName(i + 1);
             }
         }
 
@@ -246,8 +246,8 @@ public static void WeaponUpdate()
     
     Dictionary<string,string> attributes = new Dictionary<string,string>();
     attributes.Add("own_highest_unlocked_weapon", all.ToString());
-    attributes.Add("highest_unlocked_weapon", lowestwep.ToString());
-    attributes.Add("highest_not_unlocked_weapon", highestwep.ToString());
+    attributes.Add("highest_unlocked_weapon", highestUnlocked.ToString());
+    attributes.Add("highest_not_unlocked_weapon", nextLocked.ToString());
 
     if ( SwrveComponent.Instance != null )
     {
@@ -367,17 +367,17 @@ public static void VideoStatus()
     }
     public static void OnMercenaryUnlock()
     {
-        bool oneleft = false;
+        bool ownsTurret = false;
         // Only ids 1 through 5 are checked. The flag is true if any one of them is bought.
         for (int i = 1; i <= 5; i++)
         {
             if (MercenaryData.MercenaryIsBought(i))
             {
-                oneleft = true;
+                ownsTurret = true;
             }
         }
         Dictionary<string,string> attributes = new Dictionary<string,string>();
-        attributes.Add("own_turret", oneleft.ToString());
+        attributes.Add("own_turret", ownsTurret.ToString());
         if ( SwrveComponent.Instance != null )
         {
             SwrveComponent.Instance.SDK.UserUpdate( attributes ); 
