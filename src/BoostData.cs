@@ -26,9 +26,7 @@ public class BoostData : MonoBehaviour
     public static BoostEnum GetBoostEquiped(int boostslot)
     {
         // A slot never set reads back as 0 cast to BoostEnum.
-        BoostEnum id = (BoostEnum)PlayerPrefs.GetInt("Boost" + boostslot, 0);
-
-        return id;
+        return (BoostEnum)PlayerPrefs.GetInt("Boost" + boostslot, 0);
     }
 
     public static bool GetBoostSlotUnlocked(int id)

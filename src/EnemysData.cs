@@ -61,12 +61,10 @@ public class EnemysData : MonoBehaviour
         {
             Initialize();
         }
-        string desc = string.Empty;
         // Each normal type owns a block of 6 rows, row 0 is skipped, and the colour picks the row
         // inside the block. Example: type 2, colour 3 gives 2*6+1+3 = 16.
         string[] tempLine = lines[((((int)NormalType) * 6) + 1) + (int)ColorType].Split('\t');
-        desc = tempLine[5];
-        return desc;
+        return tempLine[5];
     }
 
     public static float GetEnemyHP(EnemysNormalType NormalType, EnemyColorEnum ColorType)
@@ -75,12 +73,10 @@ public class EnemysData : MonoBehaviour
         {
             Initialize();
         }
-        string s = string.Empty;
         string[] tempLine = lines[((((int)NormalType) * 6) + 1) + (int)ColorType].Split('\t');
-        s = tempLine[8];
         // Commas become dots before an invariant parse, so "1,5" and "1.5" both read as 1.5 on any
         // device locale.
-        return float.Parse(s.Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture);
+        return float.Parse(tempLine[8].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture);
     }
 
     public static float GetEnemySPD(EnemysNormalType NormalType, EnemyColorEnum ColorType)
@@ -89,10 +85,8 @@ public class EnemysData : MonoBehaviour
         {
             Initialize();
         }
-        string s = string.Empty;
         string[] tempLine = lines[((((int)NormalType) * 6) + 1) + (int)ColorType].Split('\t');
-        s = tempLine[9];
-        return float.Parse(s.Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture);
+        return float.Parse(tempLine[9].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture);
     }
 
     public static float GetEnemyDMG(EnemysNormalType NormalType, EnemyColorEnum ColorType)
@@ -101,10 +95,8 @@ public class EnemysData : MonoBehaviour
         {
             Initialize();
         }
-        string s = string.Empty;
         string[] tempLine = lines[((((int)NormalType) * 6) + 1) + (int)ColorType].Split('\t');
-        s = tempLine[10];
-        return float.Parse(s.Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture);
+        return float.Parse(tempLine[10].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture);
     }
     public static int GetEnemySilverForKill(EnemysNormalType NormalType, EnemyColorEnum ColorType)
     {
@@ -112,11 +104,9 @@ public class EnemysData : MonoBehaviour
         {
             Initialize();
         }
-        string s = string.Empty;
         string[] tempLine = lines[((((int)NormalType) * 6) + 1) + (int)ColorType].Split('\t');
-        s = tempLine[13];
         // Current-culture parse; an empty or non-numeric cell throws FormatException.
-        return int.Parse(s);
+        return int.Parse(tempLine[13]);
     }
 
     public static int GetEnemyEXP(EnemysNormalType NormalType, EnemyColorEnum ColorType)
@@ -125,10 +115,8 @@ public class EnemysData : MonoBehaviour
         {
             Initialize();
         }
-        string s = string.Empty;
         string[] tempLine = lines[((((int)NormalType) * 6) + 1) + (int)ColorType].Split('\t');
-        s = tempLine[14];
-        return int.Parse(s);
+        return int.Parse(tempLine[14]);
     }
 
     public static int GetEnemyARMOR(EnemysNormalType NormalType, EnemyColorEnum ColorType)
@@ -137,10 +125,8 @@ public class EnemysData : MonoBehaviour
         {
             Initialize();
         }
-        string s = string.Empty;
         string[] tempLine = lines[((((int)NormalType) * 6) + 1) + (int)ColorType].Split('\t');
-        s = tempLine[20];
-        return int.Parse(s);
+        return int.Parse(tempLine[20]);
     }
     public static float GetEnemyATACKDEALAY(EnemysNormalType NormalType, EnemyColorEnum ColorType)
     {
@@ -148,9 +134,7 @@ public class EnemysData : MonoBehaviour
         {
             Initialize();
         }
-        string s = string.Empty;
         string[] tempLine = lines[((((int)NormalType) * 6) + 1) + (int)ColorType].Split('\t');
-        s = tempLine[11];
-        return float.Parse(s.Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture);
+        return float.Parse(tempLine[11].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture);
     }
 }

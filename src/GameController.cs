@@ -247,10 +247,8 @@ public class GameController : MonoBehaviour
         playercontroller.gameObject.SetActive(false);
         SkipIntroOutroButton.SetActive(true);
         GunCamera.SetActive(false);
-        float time = 0;
-
         IIntroOutro io = IntroOutro.GetComponent(typeof(IIntroOutro)) as IIntroOutro;
-        time = io.Intro();
+        float time = io.Intro();
 
         // StartMission is scheduled for when the intro clip ends. SkipIntroOutro cancels this call
         // so the mission is not started twice.
@@ -288,9 +286,8 @@ public class GameController : MonoBehaviour
         gameplayMissionStatus.gameObject.SetActive(false);
         GunCamera.SetActive(false);
 
-        float time = 0;
         IIntroOutro io = IntroOutro.GetComponent(typeof(IIntroOutro)) as IIntroOutro;
-        time = io.Outro();
+        float time = io.Outro();
 
         Invoke("StartEndGame", time);
     }
@@ -543,8 +540,7 @@ public class GameController : MonoBehaviour
     void Dead()
     {
         // A revive is offered only with at least 5 gold coins, the same amount ReviveOk debits.
-        int c = VirtualCurrencyController.VirtualCurrencyBalance(CurrencyEnum.GoldCoins.ToString());
-        if (c >= 5)
+        if (VirtualCurrencyController.VirtualCurrencyBalance(CurrencyEnum.GoldCoins.ToString()) >= 5)
         {
             //Revive
             Time.timeScale = 0;
@@ -995,7 +991,7 @@ public class GameController : MonoBehaviour
 
     public int SkipOverheat()
     {
-        float ot = 0;
+        int cost = 0;
         switch (playercontroller.weaponenum)
         {
             case (WeaponEnum.Primary):
@@ -1003,12 +999,12 @@ public class GameController : MonoBehaviour
                     // The gun's current heat is written to GunData before the cost lookup and the
                     // reset.
                     GunData.SetGunOVERHEATED(playercontroller.PrimaryGun.ID, playercontroller.PrimaryGun.OVERHEATED);
-                    ot = GunData.GetGunOVERHEATCost(playercontroller.PrimaryGun.ID, 0);
+                    cost = GunData.GetGunOVERHEATCost(playercontroller.PrimaryGun.ID, 0);
                     // Clearing the heat needs enough normal coins. The cost is returned whether or
                     // not it was paid.
-                    if (VirtualCurrencyController.VirtualCurrencyBalance(CurrencyEnum.NormalCoins.ToString()) >= (int)ot)
+                    if (VirtualCurrencyController.VirtualCurrencyBalance(CurrencyEnum.NormalCoins.ToString()) >= cost)
                     {
-                        VirtualCurrencyController.DebitVirtualCurrency(CurrencyEnum.NormalCoins.ToString(), (int)ot, "OVRHT.InG", 1);
+                        VirtualCurrencyController.DebitVirtualCurrency(CurrencyEnum.NormalCoins.ToString(), cost, "OVRHT.InG", 1);
                         GunData.SetGunOVERHEATED(playercontroller.PrimaryGun.ID, 0);
                         playercontroller.PrimaryGun.UpdateOverHeat();
                     }
@@ -1017,10 +1013,10 @@ public class GameController : MonoBehaviour
             case (WeaponEnum.Secondary):
                 {
                     GunData.SetGunOVERHEATED(playercontroller.SecondaryGun.ID, playercontroller.SecondaryGun.OVERHEATED);
-                    ot = GunData.GetGunOVERHEATCost(playercontroller.SecondaryGun.ID, 0);
-                    if (VirtualCurrencyController.VirtualCurrencyBalance(CurrencyEnum.NormalCoins.ToString()) >= (int)ot)
+                    cost = GunData.GetGunOVERHEATCost(playercontroller.SecondaryGun.ID, 0);
+                    if (VirtualCurrencyController.VirtualCurrencyBalance(CurrencyEnum.NormalCoins.ToString()) >= cost)
                     {
-                        VirtualCurrencyController.DebitVirtualCurrency(CurrencyEnum.NormalCoins.ToString(), (int)ot, "OVRHT.InG", 1);
+                        VirtualCurrencyController.DebitVirtualCurrency(CurrencyEnum.NormalCoins.ToString(), cost, "OVRHT.InG", 1);
                         GunData.SetGunOVERHEATED(playercontroller.SecondaryGun.ID, 0);
                         playercontroller.SecondaryGun.UpdateOverHeat();
                     }
@@ -1028,7 +1024,7 @@ public class GameController : MonoBehaviour
                 break;
         } 
   
-        return (int)ot;
+        return cost;
     }
 
     public void PlayLowHpSound()

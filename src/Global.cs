@@ -704,10 +704,7 @@ public class Global : MonoBehaviour
 
     public static int GetBoostAmount(BoostEnum boost)
     {
-        int value = 0;
-        value = PlayerPrefs.GetInt("Boost" + boost.ToString() + "Amount", 0);
-
-        return value;
+        return PlayerPrefs.GetInt("Boost" + boost.ToString() + "Amount", 0);
     }
 
     public static void SetBoostAmount(BoostEnum boost, int amount)
@@ -724,10 +721,7 @@ public class Global : MonoBehaviour
 
     public static int GetBoostAmountICloude(BoostEnum boost)
     {
-        int value = 0;
-        value = PlayerPrefs.GetInt("Boost" + boost.ToString() + "Amount", 0);
-
-        return value;
+        return PlayerPrefs.GetInt("Boost" + boost.ToString() + "Amount", 0);
     }
 
     public static void SetBoostAmountICloude(BoostEnum boost, int amount)
@@ -742,8 +736,7 @@ public class Global : MonoBehaviour
 
     public static void AddBoostAmount(BoostEnum boost, int amount)
     {
-        int value = 0;
-        value = PlayerPrefs.GetInt("Boost" + boost.ToString() + "Amount", 0);
+        int value = PlayerPrefs.GetInt("Boost" + boost.ToString() + "Amount", 0);
 
         value += amount;
 

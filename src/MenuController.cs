@@ -452,10 +452,8 @@ public class MenuController : MonoBehaviour
 	}
 	public int GetBoostCount(BoostEnum boost)
 	{
-		int result = 0;
 		// MissionArmory must carry a MissionArmory component.
-		result = this.MissionArmory.GetComponent<MissionArmory>().GetBoost(boost).GetCount();
-		return result;
+		return this.MissionArmory.GetComponent<MissionArmory>().GetBoost(boost).GetCount();
 	}
 	/// <summary>
 	/// Hides the current pane, waits the seconds its Hide returns, then shows the new one and waits

@@ -31,32 +31,24 @@ public class ShopData : MonoBehaviour
         Init();
         // Each group is read at a fixed row offset into the sheet: items 0, boosts 8, gold 16,
         // silver 21. A literal \n in a name becomes a line break.
-        var x = data[id];
-
-        return x["Name"].Replace(@"\n", "\n");
+        return data[id]["Name"].Replace(@"\n", "\n");
     }
 
     public static string GetBoostNames(int id)
     {
         Init();
-        var x = data[id + 8];
-
-        return x["Name"].Replace(@"\n", "\n");
+        return data[id + 8]["Name"].Replace(@"\n", "\n");
     }
 
     public static string GetSilverNames(int id)
     {
         Init();
-        var x = data[id + 21];
-
-        return x["Name"].Replace(@"\n", "\n");
+        return data[id + 21]["Name"].Replace(@"\n", "\n");
     }
 
     public static string GetGoldNames(int id)
     {
         Init();
-        var x = data[id + 16];
-
-        return x["Name"].Replace(@"\n", "\n");
+        return data[id + 16]["Name"].Replace(@"\n", "\n");
     }
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using System;
 
 public class WeaponController : MonoBehaviour, IPane
 {
@@ -180,13 +179,11 @@ public class WeaponController : MonoBehaviour, IPane
 		equipGunController.gameObject.SetActive (true);
 		equipGunController.UpdateView ();
 		UpdateStats ();
-		Action back = null;
 		// The back action hides the equip panel and removes itself, so it fires only once.
-		back = () => {
+		Global.BackAction = () => {
 			equipGunController.gameObject.SetActive (false);
 			Global.BackAction = null;
 		};
-		Global.BackAction = back;
 	}
 
 	/// <summary>
