@@ -8,9 +8,8 @@ public enum CurrencyEnum
 }
 
 /// <summary>
-/// Boosts. NOPE (0) is an empty slot: MissionArmory.EquipBoost and GameController.EndGame test
-/// the int 0, and BoostData reads an unset slot as 0. LOCK marks a locked slot, NONE a level
-/// without a boost reward (MenuController).
+/// Boosts. NOPE (0) is an empty slot, and BoostData reads an unset slot as 0. LOCK marks a locked
+/// slot, NONE a level without a boost reward (MenuController).
 /// </summary>
 public enum BoostEnum
 {

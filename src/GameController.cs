@@ -658,10 +658,10 @@ public class GameController : MonoBehaviour
 
         // Increment boosters
         int boost_used = 0;
-        // Checks the five boost slots. A slot counts when it is neither empty (0) nor LOCK.
+        // Checks the five boost slots. A slot counts when it is neither empty (NOPE) nor LOCK.
         for (int i = 0; i < 5; i++)
         {
-            if (BoostData.GetBoostEquiped(i) != 0 && BoostData.GetBoostEquiped(i) != BoostEnum.LOCK)
+            if (BoostData.GetBoostEquiped(i) != BoostEnum.NOPE && BoostData.GetBoostEquiped(i) != BoostEnum.LOCK)
                 boost_used++;
         }
         if (boost_used > 0)

@@ -102,9 +102,9 @@ public class Loader : MonoBehaviour {
 
         yield return StartCoroutine(MilestoneContentManager.instance.GetContent());
 
-        // Any forced version above 1.2 blocks the launch. The popup only opens the store page, and
+        // Any forced version above this build's version blocks the launch. The popup only opens the store page, and
         // the loop below never ends, so the menu never loads.
-        if (MilestoneContentManager.ForcedAplicationVersion > 1.2f)
+        if (MilestoneContentManager.ForcedAplicationVersion > Global.AplicationVersion)
         {
             while (PopupController.instance == null)
             {

@@ -312,7 +312,7 @@ public class MissionArmory : MonoBehaviour, IPane
                 {
                     return;
                 }
-                if ((int)BoostSlots[i].BoostEnum == 0)
+                if (BoostSlots[i].BoostEnum == BoostEnum.NOPE)
                 {
                     BoostSlots[i].BoostTexture.sprite = BoostPlaceHolder.sprite;
                     BoostSlots[i].BoostEnum = Boost;

@@ -39,7 +39,7 @@ public static class Notifications
     static void CreateNotification(DateTime date, string title, string message, int id = 0)
     {
         // Repeats once a week
-        NotificationsAndroid.SetRepeatingNotification(id, date, TimeSpan.FromDays(7).Ticks / 10000, "Kill Enemies!", title, message);
+        NotificationsAndroid.SetRepeatingNotification(id, date, TimeSpan.FromDays(7).Ticks / TimeSpan.TicksPerMillisecond, "Kill Enemies!", title, message);
     }
 
     static DateTime NearestDay(DayOfWeek dayOfWeek, int hour)

@@ -9,9 +9,9 @@ public class ShopScrollBar : ScrollBar
 
     public void Start()
     {
-        // Starts on the third list. SwitchMenu indexes by ShopEnum value, so the array order must
+        // Starts on the items list. SwitchMenu indexes by ShopEnum value, so the array order must
         // follow that enum.
-        item = items[2];
+        item = items[(int)ShopEnum.ITEMS];
     }
 
     public void Update()

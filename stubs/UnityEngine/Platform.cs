@@ -61,7 +61,7 @@ namespace UnityEngine
 	public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
 	public static class Screen
 	{
-		public static int width = 1280, height = 720, sleepTimeout = -2;
+		public static int width = 1280, height = 720, sleepTimeout = SleepTimeout.SystemSetting;
 	}
 
 	public static class Debug
