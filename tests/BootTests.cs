@@ -1,4 +1,4 @@
-// Boot and content jobs (1-7), ads (26) and notifications (32): the boot scenes as the start
+// Boot, content downloads, ads and notifications: the boot scenes as the start
 // loads them, the content server stand-in where a job downloads.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Jobs 18-20 and 22 in scene Menu3.0: slot machine, daily login reward, daily kill tasks, gallery.
+// Menu3.0: slot machine, daily login reward, daily kill tasks, gallery.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 29-31: the loading screen, a mission run to its result screen, sharing and the Facebook
+// The loading screen, a mission run to its result screen, sharing and the Facebook
 // relaunch summary; then the rules a run rests on (revive offer, exit as a loss, pause).
 using System.Linq;
 using UnityEngine;

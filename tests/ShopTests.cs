@@ -1,5 +1,5 @@
-// Menu3.0 shop part: boost store (13), items store (14), bank (15), special offer (16), starter
-// gift (17), and the rules they rest on.
+// Menu3.0 shop part: boost store, items store, bank, special offer, starter gift, and the rules
+// they rest on.
 using System;
 using System.Threading;
 using UnityEngine;
