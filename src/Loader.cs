@@ -102,8 +102,8 @@ public class Loader : MonoBehaviour {
 
         yield return StartCoroutine(MilestoneContentManager.instance.GetContent());
 
-        // Any forced version above this build's version blocks the launch. The popup only opens the store page, and
-        // the loop below never ends, so the menu never loads.
+        // Any forced version above this build's version blocks the launch. The popup only opens the
+        // store page, and the loop below never ends, so the menu never loads.
         if (MilestoneContentManager.ForcedAplicationVersion > Global.AplicationVersion)
         {
             while (PopupController.instance == null)
